@@ -1,0 +1,16 @@
+using ApiBase.Base;
+using ApiBase.Helpers;
+using ApiBase.Localization;
+using ApiBase.Errors;
+using ApiBase.Messages.Requests;
+using Cyrinor.FentaRen.FentaRen.LorvaLio.Enums;
+using Cyrinor.FentaRen.FentaRen.LorvaLio.Models;
+namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Messages.Requests
+{
+  /// <summary>
+  /// Hand-written extension point for the generated channel group request.
+  /// </summary>
+  public class GetChannelGroupServiceRequest: GetChannelGroupServiceRequestGenerated
+  {
+  }//end GetChannelGroupServiceRequest
+}//end namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Messages.Requests

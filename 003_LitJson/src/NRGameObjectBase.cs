@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class NRGameObjectBase : MonoBehaviour
+{
+	protected virtual void Start()
+	{
+		// Subscribes in Start but unsubscribes in OnDisable, so re-enabling an object does not
+		// subscribe it again.
+		NREventBus.Instance.OnNRDispose += Unload;
+	}
+
+	/// <summary>
+	/// We unsubscribe to the OnDispose event when this object is disabled
+	/// </summary>
+	protected virtual void OnDisable()
+	{
+		NREventBus.Instance.OnNRDispose -= Unload;
+	}
+
+	/// <summary>
+	/// Just destroy the GameObject
+	/// </summary>
+	protected virtual void Unload()
+	{
+		// Unity's overloaded null check is false for an already destroyed object, so a repeated
+		// dispose does not destroy twice.
+		if (gameObject != null)
+		{
+			Destroy(gameObject);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class ServiceTests
+{
+	/// <summary>
+	/// Test case description.
+	/// </summary>
+	public String TestDescription;
+	public String ExperienceDescriptor;
+}
