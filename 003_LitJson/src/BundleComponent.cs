@@ -46,7 +46,7 @@ public class BundleComponent : MonoBehaviour
 
     public void Initialize(ContentSDKModel content)
     {
-            if (content.Configurations.Any(c => c.NavigatorMode == NavigatorModeType.GESTURES))
+            if (content.Configurations.Any(c => c.NavigatorMode == NavigatorModeType.GestureNavigator))
             {
                 this.navigator = gameObject.AddComponent<NavigatorComponentGesture>();
             

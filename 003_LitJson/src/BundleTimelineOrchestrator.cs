@@ -111,13 +111,13 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
     /// </summary>
     private void PlayItem(int index)
     {
-        if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.AutoPlay)
+        if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.WithPrevious)
         {
             items[index].Play();
             lastPlayedItem = index;
             isPlaying = true;
         }
-        else if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.InteractivePlay)
+        else if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.OnClick)
         {
             items[index].SetOnTouchReceiver(items[index].item.ClickObjectName);
             items[index].OnTouchReceived += ItemReceivedTouch;
@@ -143,7 +143,7 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
     {
         bool shouldPlayNext = false;
 
-        if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.AutoPlay)
+        if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.WithPrevious)
         {
             shouldPlayNext = true;
         }
@@ -178,7 +178,7 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
 
         // Loop mode restarts from the first item only while this GameObject is itself active.
         // Otherwise the next Activate starts it.
-        if (timeline.PlayMode == BundleTimelinePlayModeType.PlayInALoop)
+        if (timeline.PlayMode == BundleTimelinePlayModeType.Loop)
         {
             Reset();
 

@@ -185,13 +185,13 @@ public class ContentsHelperLansato
     {
         bool isActive = false;
 
-        if (content.Rules.Any(r => r.RuleType == ContentRuleType.Date))
+        if (content.Rules.Any(r => r.RuleType == ContentRuleType.Schedule))
         {
             if (content.Rules.Count > 0)
             {
                 foreach (RuleSDKModel rule in content.Rules)
                 {
-                    if (rule.RuleType == ContentRuleType.Date)
+                    if (rule.RuleType == ContentRuleType.Schedule)
                     {
                         // Every date rule must have both StartDate and EndDate set, or Value
                         // throws. The dates go through ToString and back through Parse, so both

@@ -105,7 +105,7 @@ public class EditorComm : MonoBehaviour
                     // Toolbar returns the index of the selected button, and that index is cast
                     // straight back to the enum. The button order must therefore match the
                     // BackendType values, starting at 0.
-                    backend = (Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType)GUILayout.Toolbar((int)backend, new string[] { Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.Backoffice.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.Lansato.ToString() });
+                    backend = (Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType)GUILayout.Toolbar((int)backend, new string[] { Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.BO.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.Lansato.ToString() });
 
                     GUILayout.BeginHorizontal();
                     // Each column is half the window width, so the two columns together take up
@@ -158,11 +158,11 @@ public class EditorComm : MonoBehaviour
                     GUILayout.Label("Download Mode:");
                     // As with the backend toolbar, the button order must match the
                     // DownloadModeType values so the index cast maps correctly.
-                    downloadMode = (Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType)GUILayout.Toolbar((int)downloadMode, new string[] { Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Silent.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Minimum.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Complete.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.All.ToString() });
+                    downloadMode = (Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType)GUILayout.Toolbar((int)downloadMode, new string[] { Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Default.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Local.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Auto.ToString(), Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Preload.ToString() });
                     GUILayout.FlexibleSpace();
                     GUILayout.EndHorizontal();
 
-                    if (downloadMode == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Silent)
+                    if (downloadMode == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Default)
                     {
                         GUILayout.BeginHorizontal();
                         GUILayout.Label("Min Download Size: ");
@@ -216,7 +216,7 @@ public class EditorComm : MonoBehaviour
 
                     GUILayout.BeginVertical(GUILayout.Width(windowRect.width / 2));
 
-                    if(backend == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.Backoffice)
+                    if(backend == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.BO)
                     {
                         GUILayout.BeginHorizontal();
                         GUILayout.Label("Backoffice Host: ");

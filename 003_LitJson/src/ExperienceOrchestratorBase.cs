@@ -131,7 +131,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
 
         List<ExperienceStep> expSteps = new List<ExperienceStep>();
 
-        if (activeContents.Any(cont => cont.Configurations.Any(c => c.GalleryMode == GalleryModeType.PairedGallery))) {
+        if (activeContents.Any(cont => cont.Configurations.Any(c => c.GalleryMode == GalleryModeType.Gallery))) {
             ExperienceStep galleryStep = CreateGalleryExperienceStep(activeContents);
             expSteps.Add(galleryStep);
         }
@@ -142,7 +142,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
             ExperienceStep step = new ExperienceStep();
             step.name = activeContents[i].Name;
             step.contentsList = new List<ContentSDKModel>() {activeContents[i]};
-            step.stepType = activeContents[i].ContentType;
+            step.stepType = (ExperienceStepType)activeContents[i].ContentType;
             expSteps.Add(step);
 
 
@@ -216,8 +216,8 @@ public class ExperienceOrchestratorBase : MonoBehaviour
 
         //Check groups
         foreach (ContentSDKModel content in activeContents) {
-            if (content.Configurations.Any(c => c.GalleryMode == GalleryModeType.PairedGallery)) {
-                galleryGroup = content.Configurations.Where(c => c.GalleryMode == GalleryModeType.PairedGallery).Select(g => g.GalleryGroup).FirstOrDefault();
+            if (content.Configurations.Any(c => c.GalleryMode == GalleryModeType.Gallery)) {
+                galleryGroup = content.Configurations.Where(c => c.GalleryMode == GalleryModeType.Gallery).Select(g => g.GalleryGroup).FirstOrDefault();
                 break;
             }
         }
@@ -230,7 +230,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
         {
             // A content joins the gallery when any of its configurations is paired and in the
             // chosen group, not only its first.
-            if (content.Configurations.Any(c => c.GalleryMode == GalleryModeType.PairedGallery && c.GalleryGroup == galleryGroup)) {
+            if (content.Configurations.Any(c => c.GalleryMode == GalleryModeType.Gallery && c.GalleryGroup == galleryGroup)) {
                 step.contentsList.Add(content);
                 addedContents.Add(content);
             } 
@@ -322,14 +322,14 @@ public class ExperienceOrchestratorBase : MonoBehaviour
             {
                 switch (steps[currentStep].contentsList[0].Configurations[0].ExtendedTrackingMode)
                 {
-                    case ExtendedTrackingModeType.Static:
+                    case ExtendedTrackingModeType.Enabled:
                     if (marker.GetComponent<ImageTargetBehaviour>()!=null)
                     {
                         marker.GetComponent<ImageTargetBehaviour>().ImageTarget.StartExtendedTracking();    
                     }
 
                     break;
-                    case ExtendedTrackingModeType.Dynamic:
+                    case ExtendedTrackingModeType.Disabled:
                     if (marker.GetComponent<ImageTargetBehaviour>()!=null)
                     {
                         marker.GetComponent<ImageTargetBehaviour>().ImageTarget.StopExtendedTracking();    
@@ -410,7 +410,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
         switch (finishMode)
         {
             // Advancing past the last step wraps around to step 0 instead of ending.
-            case FinishModeType.Next:
+            case FinishModeType.Continue:
                 if (currentStep < steps.Count-1)
                 {
                     currentStep++;
@@ -421,12 +421,12 @@ public class ExperienceOrchestratorBase : MonoBehaviour
                 }
                 StartCurrentStep();
                 break;
-            case FinishModeType.Replay:
+            case FinishModeType.FinishExperience:
                 VuforiaHelper.ResetVuforiaTracker();
                 currentStep = 0;
                 StartCurrentStep();
                 break;
-            case FinishModeType.Stop:
+            case FinishModeType.FinishFentaRen:
                 NREventBus.Instance.RaiseRuntimeEnded();
                 break;
         }

@@ -173,7 +173,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 		bool hasImageMarker = false;
 
-		if (experiences.Any (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType == ExperienceActivationType.ImageMarker))
+		if (experiences.Any (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType == ExperienceActivationType.Img))
 			hasImageMarker = true;
 
 		return hasImageMarker;
@@ -191,7 +191,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		// Collects marker ids only from image-marker experiences. Markers without an id are
 		// skipped.
 		foreach (ExperienceSDKModel experience in experiences) {
-			if (((ExperienceSDKModelGenerated)experience).ExperienceActivationType == ExperienceActivationType.ImageMarker) {
+			if (((ExperienceSDKModelGenerated)experience).ExperienceActivationType == ExperienceActivationType.Img) {
 				foreach (ContentSDKModel content in ((ExperienceSDKModelGenerated)experience).Contents) {
 					if (((ContentSDKModelGenerated)content).Markers != null && ((ContentSDKModelGenerated)content).Markers.Count > 0)
 						imageMarkersIds.AddRange (((ContentSDKModelGenerated)content).Markers.Where (m => ((MarkerSDKModelGenerated)m).XmlMCId.HasValue).Select (m => ((MarkerSDKModelGenerated)m).XmlMCId.Value));
@@ -223,7 +223,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 		foreach (ExperienceSDKModel experience in experiences) {
 			switch (((ExperienceSDKModelGenerated)experience).ExperienceActivationType) {
-			case ExperienceActivationType.ImageMarker:
+			case ExperienceActivationType.Img:
 				ExperienceOrchestratorImage experienceOrchestrator = new GameObject (((ExperienceSDKModelGenerated)experience).Name, typeof(ExperienceOrchestratorImage)).GetComponent<ExperienceOrchestratorImage>();
 				experienceOrchestrator.OnInitializationIsDone += ExperienceIsInit;
 				experienceOrchestrator.Initialize (experience, shareEnabled);
@@ -240,10 +240,10 @@ public class ExperiencesManager : LansatoGameObjectBase {
 				break;
 
 			// GPS experiences get no orchestrator.
-			case ExperienceActivationType.GPS:
+			case ExperienceActivationType.Geo:
 				break;
 
-			case ExperienceActivationType.Auto:
+			case ExperienceActivationType.AutoStart:
 				ExperienceOrchestratorAuto experienceOrchestratorAuto = new GameObject (((ExperienceSDKModelGenerated)experience).Name, typeof(ExperienceOrchestratorAuto)).GetComponent<ExperienceOrchestratorAuto>();
 				experienceOrchestratorAuto.OnInitializationIsDone += ExperienceIsInit;
 				experienceOrchestratorAuto.Initialize (experience, shareEnabled);

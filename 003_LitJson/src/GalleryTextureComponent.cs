@@ -99,7 +99,7 @@ public class GalleryTextureComponent : MonoBehaviour
 		float H_minVisibleDistance = 1.4f;
 		float H_maxVisibleDistance = 2.1f;
 		
-		if (OrientationHelper.CurrentOrientation == ScreenOrientation.Unknown) {
+		if (Screen.orientation == ScreenOrientation.Unknown) {
 			return (distance <= H_minVisibleDistance && distance > -H_minVisibleDistance);
 		} else {
 			return (distance <= H_maxVisibleDistance && distance > -H_maxVisibleDistance);

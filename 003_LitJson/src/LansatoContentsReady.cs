@@ -22,7 +22,7 @@ public class LansatoContentsReady : NRComponentBase
 	{
 		foreach (string key in localFiles.Keys)
 		{
-			if (localFiles[key].FileType == MediaContentType.WebPage)
+			if (localFiles[key].FileType == MediaContentType.WebLocal)
 			{
 				if (localFiles[key].IsDirty)
 				{

@@ -70,7 +70,7 @@ public class LansatoLocalCleanup : NRComponentBase
             // file entries are kept.
             if(
                 localFiles[path].IsDirty &&
-                localFiles[path].FileType == MediaContentType.WebGL)
+                localFiles[path].FileType == MediaContentType.WebLocal)
             {
                 string directory = WebLocalHelper.GetWebLocalDirectory(localFiles[path].LocalPath);
                 if (FileSystemHelper.CheckIfDirectoryExists(directory))

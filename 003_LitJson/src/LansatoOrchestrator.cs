@@ -61,8 +61,8 @@ public class LansatoOrchestrator : NRComponentBase
         
         switch (setup.DownloadMode)
         {
-            case DownloadModeType.WiFiOnly:
-            case DownloadModeType.AllNetworks:
+            case DownloadModeType.Default:
+            case DownloadModeType.Auto:
                 if (InternetHelper.IsInternetAvailable())
                 {
                     DownloadDescriptor(setup);
@@ -73,13 +73,13 @@ public class LansatoOrchestrator : NRComponentBase
                 }
                 break;
 
-            case DownloadModeType.Offline:
+            case DownloadModeType.Local:
                 GetLocalDescriptor();
                 break;
 
             // Preloader mode never falls back to the cache, because its purpose is to fill the
             // cache.
-            case DownloadModeType.Preloader:
+            case DownloadModeType.Preload:
                 if (InternetHelper.IsInternetAvailable())
                 {
                     DownloadDescriptor(setup);
@@ -168,7 +168,7 @@ public class LansatoOrchestrator : NRComponentBase
         DebugHelper.Log("Minimum Download Size: " + setup.MinimumDownloadSize);
         switch (setup.DownloadMode)
         {
-            case DownloadModeType.WiFiOnly:
+            case DownloadModeType.Default:
                 if (InternetHelper.IsInternetAvailable())
                 {
                     // Above the threshold the user is asked first. The answer arrives via
@@ -190,12 +190,12 @@ public class LansatoOrchestrator : NRComponentBase
 
             // This is reached offline when the cached descriptor lists files that are missing or
             // different on disk.
-            case DownloadModeType.Offline:
+            case DownloadModeType.Local:
                 NREventBus.Instance.RaiseThrowError(ErrorEnum.CommunicationError);
                 break;
 
-            case DownloadModeType.AllNetworks:
-            case DownloadModeType.Preloader:
+            case DownloadModeType.Auto:
+            case DownloadModeType.Preload:
                 if (InternetHelper.IsInternetAvailable())
                 {
                     DownloadNewContents();
@@ -213,7 +213,7 @@ public class LansatoOrchestrator : NRComponentBase
         DebugHelper.Log("DownloadNewContentsRejected");
         // Switching to Offline makes a second mismatch raise CommunicationError instead of
         // prompting again.
-        setup.DownloadMode = DownloadModeType.Offline;
+        setup.DownloadMode = DownloadModeType.Local;
         GetLocalDescriptor();
     }
     private void DownloadNewContents()
@@ -256,7 +256,7 @@ public class LansatoOrchestrator : NRComponentBase
     private void LoadExperiencesManager()
     {
         DebugHelper.Log("LoadExperiencesManager");
-        if (setup.DownloadMode == DownloadModeType.Preloader)
+        if (setup.DownloadMode == DownloadModeType.Preload)
         {
             NREventBus.Instance.RaisePreloadIsDone();
         }

@@ -27,7 +27,7 @@ public class LansatoProject
         setup.ApiKey = apiKey;
         setup.AppIdentifier = appIdentifier;
         setup.DeviceConfiguration.AppVersion = "ND";
-        setup.Backend = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.production;
+        setup.Backend = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.Lansato;
         setup.CloudConfiguration = "ND";
         setup.DaysToKeep = 30;
         setup.DefaultShareText = "ND";
@@ -36,9 +36,9 @@ public class LansatoProject
         setup.DeviceConfiguration.DeviceId = System.Guid.NewGuid();
         setup.DeviceConfiguration.DeviceMaker = "ND";
         setup.DeviceConfiguration.DeviceModelVersion = "ND";
-        setup.DownloadMode = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.unknown;
+        setup.DownloadMode = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.DownloadModeType.Default;
         setup.Environment = "ND";
-        setup.ExperienceConfigurationMode = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceConfigurationModeType.string_ids;
+        setup.ExperienceConfigurationMode = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceConfigurationModeType.Live;
         setup.ExperienceGroups = new List<long>();
         setup.ExperienceGroupSets = new List<ExperienceSetModel>();
         setup.Experiences = new List<long>();

@@ -211,11 +211,11 @@ public class LansatoUIOrchestrator : MonoBehaviour
     /// </summary>
     public void SetShowLogo(LogoType logoType)
     {
-        if (logoType == LogoType.FentaRen)
+        if (logoType == LogoType.Required)
         {
             showNRLogo = true;
         }
-        else if (logoType == LogoType.SetupShowLogo)
+        else if (logoType == LogoType.Optional)
         {
             showNRLogo = setup.ShowLogo;
         }
@@ -239,7 +239,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
         {
             GUI.skin = NRGUISkinManager.skin;
 
-            if (OrientationHelper.CurrentOrientation == ScreenOrientation.Portrait)
+            if (OrientationHelper.CurrentOrientation == OrientationHelper.Orientation.Portrait)
             {
                 offsetGUIElements = Screen.height*GUI_ELEMENTS_OFFSET;
                 offsetLogos = Screen.height * LOGOS_OFFSET;
@@ -273,7 +273,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
 
             if (showButtonNext)
             {
-                if (OrientationHelper.CurrentOrientation == ScreenOrientation.Portrait)
+                if (OrientationHelper.CurrentOrientation == OrientationHelper.Orientation.Portrait)
                 {
                     // The UD button below uses the same rectangle, so if both are visible they
                     // overlap.
@@ -307,7 +307,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
 
             if (showUDButton)
             {
-                if (OrientationHelper.CurrentOrientation == ScreenOrientation.Portrait)
+                if (OrientationHelper.CurrentOrientation == OrientationHelper.Orientation.Portrait)
                 {
                     buttonUDRect = new Rect(Screen.width - (buttonsSize + offsetGUIElements), (Screen.height / 2) - (buttonsSize / 2), buttonsSize, buttonsSize);
                 }
@@ -358,7 +358,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
             // button.
             if (showInfoLabel && !string.IsNullOrEmpty(infoLabelText) && showButtonInfo)
             {
-                if (OrientationHelper.CurrentOrientation == ScreenOrientation.Portrait)
+                if (OrientationHelper.CurrentOrientation == OrientationHelper.Orientation.Portrait)
                 {
                     infoLabelRect = new Rect(offsetGUIElements * 2 + buttonsSize, Screen.height - (offsetLogos + logoHeight + offsetGUIElements + buttonsSize * 2), Screen.width - (offsetGUIElements * 4 + buttonsSize * 2), buttonsSize * 2);
                 }
@@ -804,7 +804,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
         initializationState = InitializationState.DownloadContents;
 
 		// Each alert adds another dialogue component to this object.
-		LansatoUIDownloadDialogue updp = ComponentsHelper.AddComponent<LansatoUIDownloadDialogue>(this.gameObject);
+		LansatoUIDownloadDialogue updp = (LansatoUIDownloadDialogue)ComponentsHelper.AddComponent<LansatoUIDownloadDialogue>(this.gameObject);
         updp.Initialize(size, updateMessage, uiColorPrimary);
     }
 
@@ -812,7 +812,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
     {
         initializationState = InitializationState.DownloadContents;
 
-		LansatoUIDownloadContents uidp = ComponentsHelper.AddComponent<LansatoUIDownloadContents>(this.gameObject);
+		LansatoUIDownloadContents uidp = (LansatoUIDownloadContents)ComponentsHelper.AddComponent<LansatoUIDownloadContents>(this.gameObject);
         uidp.Initialize(size, uiColorPrimary);
     }
 
@@ -820,7 +820,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
     {
         // In WifiLocalVideos mode the content-loading graphic is skipped and the state stays as it
         // was.
-        if (setup.DownloadMode != DownloadModeType.WifiLocalVideos)
+        if (setup.DownloadMode != DownloadModeType.Preload)
         {
             loadContentsUI = Resources.Load("Initialization/loadcontents") as Texture2D;
 

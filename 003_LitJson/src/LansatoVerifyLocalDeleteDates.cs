@@ -25,7 +25,7 @@ public class LansatoVerifyLocalDeleteDates : NRComponentBase
         if (activeExperienceFiles != null && activeExperienceFiles.Count > 0)
         {
             // Links and configuration menus have no local file, so they are skipped.
-            foreach (LocalFile localFile in activeExperienceFiles.Where(i => i.FileType != MediaContentType.Link && i.FileType != MediaContentType.ConfigurationMenu))
+            foreach (LocalFile localFile in activeExperienceFiles.Where(i => i.FileType != MediaContentType.Youtube && i.FileType != MediaContentType.Url))
             {
                 // Active files missing from the map are left alone rather than added.
                 if (localFiles.ContainsKey(localFile.LocalPath))

@@ -46,7 +46,7 @@ public class LansatoVerifyNewContents : NRComponentBase
         List<LocalFile> filesToSync = new List<LocalFile>();
         string localPath;
 
-        foreach (LocalFile localFile in lansatoFiles.Where(i => i.FileType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Link && i.FileType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.ConfigurationMenu))
+        foreach (LocalFile localFile in lansatoFiles.Where(i => i.FileType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Youtube && i.FileType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Url))
         {
             localPath = localFile.LocalPath;
 

@@ -28,7 +28,7 @@ public class LocalFilesAdapter
             {
                 // Link and Url entries have no download location, so the remote path is used as
                 // both local path and url.
-                case Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Link:
+                case Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Youtube:
                 case Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Url:
                     retval.LocalPath = mediaContent.Path;
                     retval.Url = mediaContent.Path;
@@ -60,7 +60,7 @@ public class LocalFilesAdapter
         // out here.
         if (mediaContents != null && mediaContents.Count > 0)
         foreach (var mediaContent in mediaContents)
-            if (mediaContent.MediaContentType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Link && !(mediaContent.MediaContentType == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Url))
+            if (mediaContent.MediaContentType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Youtube && !(mediaContent.MediaContentType == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Url))
                 retval.Add(ToLocalFile(mediaContent));
 
         return retval;

@@ -207,11 +207,11 @@ public class NGUIOrchestrator : MonoBehaviour
     /// </summary>
     public void SetShowLogo(LogoType logoType)
     {
-        if (logoType == LogoType.Maker)
+        if (logoType == LogoType.Required)
         {
             this.fentaRenLogoTexture.alpha = 1;
         }
-        else if (logoType == LogoType.Client)
+        else if (logoType == LogoType.Optional)
         {
             this.fentaRenLogoTexture.alpha = setup.ShowLogo ? 1 : 0;
         }

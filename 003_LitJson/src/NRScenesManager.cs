@@ -53,7 +53,7 @@ public class NRScenesManager : MonoBehaviour
 			if (instance == null) {
 				// If no Awake has run yet, the component is added to the object tagged
 				// "fentaren".
-				instance = ComponentsHelper.AddComponent<NRScenesManager> (GameObject.FindGameObjectWithTag ("fentaren"));
+				instance = (NRScenesManager)ComponentsHelper.AddComponent<NRScenesManager> (GameObject.FindGameObjectWithTag ("fentaren"));
 			}
 		
 			return instance;

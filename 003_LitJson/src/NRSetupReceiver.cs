@@ -44,7 +44,7 @@ public class NRSetupReceiver : MonoBehaviour
 	{
 		switch (setup.Backend)
 		{
-			case BackendType.LansatoGrid:
+			case BackendType.Lansato:
 			NGUIOrchestrator.Instance.Initialize(setup); //Starts the UI Orchestrator
 			// The UI orchestrator is initialized first, and then the backend orchestrator.
 			LansatoOrchestrator chk = (LansatoOrchestrator)ComponentsHelper.AddComponent<LansatoOrchestrator>(gameObject);

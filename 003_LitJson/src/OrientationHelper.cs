@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class OrientationHelper : MonoBehaviour 
+public partial class OrientationHelper : MonoBehaviour 
 {
 	/// <summary>
 	/// A square screen counts as Portrait.

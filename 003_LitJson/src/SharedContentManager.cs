@@ -59,12 +59,11 @@ public class SharedContentManager : LansatoGameObjectBase {
 		// ToDictionary throws on duplicate ids, so every media item must have a unique Id.
 		this.mediaContents = mediaContents.ToDictionary(mc => mc.Id);
 
-		// Video and image items get no local path, so GetImage, GetLocalVideoFile and the other
-		// localContents lookups throw KeyNotFoundException for those ids.
-		localContents = mediaContents.Where(m => m.MediaContentType != MediaContentType.VIDEO && m.MediaContentType != MediaContentType.IMAGE)
+		// YouTube and URL items are not downloaded, so they get no local path.
+		localContents = mediaContents.Where(m => m.MediaContentType != MediaContentType.Youtube && m.MediaContentType != MediaContentType.Url)
 			.ToDictionary(mc => mc.Id, mc => GetMediaContentLocalPath(mc.Path));
 
-		List<string> bundleContents = mediaContents.Where(mc => mc.MediaContentType == MediaContentType.BUNDLE || mc.MediaContentType == MediaContentType.COVERS).Select(mc => GetMediaContentLocalPath(mc.Path)).ToList();
+		List<string> bundleContents = mediaContents.Where(mc => mc.MediaContentType == MediaContentType.Bundle || mc.MediaContentType == MediaContentType.CydaVel).Select(mc => GetMediaContentLocalPath(mc.Path)).ToList();
 
 		// Initialization is done right away unless bundles are preloaded, in which case it is
 		// raised only after the bundle manager reports the preload finished.

@@ -30,7 +30,7 @@ public class StepOrchestratorAssetBundle : StepOrchestratorBase {
 		bundleComponent.Initialize(step.contentsList[0]);
 
 		// The finish handler is attached only when the step finishes on an object click.
-		if(finishEvent == FinishEventType.ON_OBJECT_CLICK)
+		if(finishEvent == FinishEventType.OnObjectClick)
 		{
 			bundleComponent.OnClickFinishEvent += OnClickFinishEvent;
 			bundleComponent.SetOnObjectClickFinishEvent(finishObjectId);
@@ -94,7 +94,7 @@ public class StepOrchestratorAssetBundle : StepOrchestratorBase {
 			{
 				// Image-based experiences destroy each bundle by its content key; other
 				// experiences only reset the bundle component so it can be reused.
-				if (orchestrator.currentExperience.ExperienceActivationType == ExperienceActivationType.IMAGE_BASED)
+				if (orchestrator.currentExperience.ExperienceActivationType == ExperienceActivationType.Img)
 					LansatoAssetBundleManager.Instance.DestroyBundle(key);
 				else if(contentInstances[key].GetComponent<BundleComponent>() != null)
 					contentInstances[key].GetComponent<BundleComponent>().Reset();

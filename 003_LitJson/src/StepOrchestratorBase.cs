@@ -78,7 +78,7 @@ public class StepOrchestratorBase : MonoBehaviour
 
     public virtual void StartStep()
     {
-        if (step.contentsList[0].Configurations[0].StartMode == StartModeType.OnStepStart)
+        if (step.contentsList[0].Configurations[0].StartMode == StartModeType.Autostart)
         {
             Activate(null);
         }
@@ -102,24 +102,24 @@ public class StepOrchestratorBase : MonoBehaviour
             // on in Deactivate.
             switch (config.FinishEvent)
             {
-                case FinishEventType.UserAction:
+                case FinishEventType.OnMarkerLost:
                     break;
 
-                case FinishEventType.Feedback:
+                case FinishEventType.OnContentFinished:
                     break;
 
-                case FinishEventType.TimeToLive:
+                case FinishEventType.None:
                     break;
 
-                case FinishEventType.MenuNextAction:
+                case FinishEventType.OnMenuNextAction:
                     SetFinishOnMenuNextAction(config);
                     break;
 
-                case FinishEventType.ObjectClick:
+                case FinishEventType.OnObjectClick:
                     SetFinishEventOnObjectClick(config);
                     break;
 
-                case FinishEventType.FromSeconds:
+                case FinishEventType.OnTimeToLiveExpired:
                     // FromSeconds is the case that reads TimeToLiveMillis, not the TimeToLive
                     // case.
                     SetFinishEventOnTimeToLive(config);
@@ -136,14 +136,14 @@ public class StepOrchestratorBase : MonoBehaviour
     private void SetStartConfiguration(ConfigSDKModel config)
     {
         if (config.StartMode != null)
-            autoStart = config.StartMode.Value == StartModeType.OnStepStart;
+            autoStart = config.StartMode.Value == StartModeType.Autostart;
     }
 
     private void SetFinishEventOnObjectClick(ConfigSDKModel config)
     {
         if (config.FinishEventObjectId != null)
         {
-            finishEvent = FinishEventType.ObjectClick;
+            finishEvent = FinishEventType.OnObjectClick;
             finishObjectId = config.FinishEventObjectId;
         }
         else
@@ -157,7 +157,7 @@ public class StepOrchestratorBase : MonoBehaviour
     {
         if (config.TimeToLiveMillis != null)
         {
-            finishEvent = FinishEventType.FromSeconds;
+            finishEvent = FinishEventType.OnTimeToLiveExpired;
             // Milliseconds become seconds to match Time.time, e.g. 2500 gives 2.5.
             finishTimeToLive = (float) config.TimeToLiveMillis.Value / 1000.0f;
         }
@@ -170,7 +170,7 @@ public class StepOrchestratorBase : MonoBehaviour
 
     private void SetFinishOnMenuNextAction(ConfigSDKModel config)
     {
-        finishEvent = FinishEventType.MenuNextAction;
+        finishEvent = FinishEventType.OnMenuNextAction;
         // Subscribes each time it is called and never unsubscribes, so a disposed step can still
         // receive the click; the isActive check in ButtonNextClicked limits that to active steps.
         NREventBus.Instance.OnButtonNextOnClick += ButtonNextClicked;
@@ -190,7 +190,7 @@ public class StepOrchestratorBase : MonoBehaviour
 
     public virtual void Update()
     {
-        if (finishEvent == FinishEventType.FromSeconds)
+        if (finishEvent == FinishEventType.OnTimeToLiveExpired)
         {
             // activationTime of 0 means the timer is not running; EnableContentInstance sets it
             // and FinishStepOrchestrator clears it. With activationTime 10 and a time to live of
@@ -247,7 +247,7 @@ public class StepOrchestratorBase : MonoBehaviour
 
         // Hides the next button on any deactivation, including losing the marker, not only when
         // the step finishes.
-        if (finishEvent == FinishEventType.MenuNextAction)
+        if (finishEvent == FinishEventType.OnMenuNextAction)
         {
             NREventBus.Instance.RaiseHideButtonNext(stepGuid);
         }
@@ -258,7 +258,7 @@ public class StepOrchestratorBase : MonoBehaviour
             {
                 // Content is hidden on marker loss only in MakerBased mode; in OnStepStart mode it
                 // stays visible.
-                case ActivationModeType.MakerBased:
+                case ActivationModeType.HideOnLost:
                     if (marker.GetComponent<MarkerComponent>() != null)
                     {
                         DeactivateContentInstance(marker.GetComponent<MarkerComponent>());
@@ -269,13 +269,13 @@ public class StepOrchestratorBase : MonoBehaviour
                     }
                     break;
 
-                case ActivationModeType.OnStepStart:
+                case ActivationModeType.JumpToFrontOnLost:
                     break;
             }
         }
 
         // With UserAction, losing the marker finishes the step.
-        if (finishEvent == FinishEventType.UserAction)
+        if (finishEvent == FinishEventType.OnMarkerLost)
         {
             FinishStepOrchestrator(finishMode);
         }
@@ -375,11 +375,11 @@ public class StepOrchestratorBase : MonoBehaviour
 
     protected virtual void EnableContentInstance(GameObject instance)
     {
-        if (finishEvent == FinishEventType.FromSeconds)
+        if (finishEvent == FinishEventType.OnTimeToLiveExpired)
         {
             activationTime = Time.time;
         }
-        if (finishEvent == FinishEventType.MenuNextAction)
+        if (finishEvent == FinishEventType.OnMenuNextAction)
         {
             orchestrator.ShowNextContentButton(stepIndex, stepGuid);
         }

@@ -44,7 +44,7 @@ public class StepOrchestratorGallery : StepOrchestratorBase
         // so later contents are never checked.
         foreach (var c in step.contentsList)
         {
-            if (useFrontCamera && c.Configurations[0].CameraMode == CameraModeType.BackOnly)
+            if (useFrontCamera && c.Configurations[0].CameraMode == CameraModeType.Off)
             {
                 useFrontCamera = false;
             }
@@ -85,11 +85,11 @@ public class StepOrchestratorGallery : StepOrchestratorBase
     /// </summary>
     protected override void EnableContentInstance(GameObject instance)
     {
-        if (finishEvent == FinishEventType.FromSeconds)
+        if (finishEvent == FinishEventType.OnTimeToLiveExpired)
         {
             activationTime = Time.time;
         }
-        if (finishEvent == FinishEventType.MenuNextAction)
+        if (finishEvent == FinishEventType.OnMenuNextAction)
         {
             orchestrator.ShowNextContentButton(stepIndex, stepGuid);
         }

@@ -73,7 +73,7 @@ public class StepOrchestratorImage : StepOrchestratorBase
 	{
 		// In ShowAll mode every loaded instance is destroyed and the dictionary emptied, rather
 		// than using the base reset.
-		if (orchestrator.currentExperience.ExperienceActivationType == ExperienceActivationType.ShowAll) {
+		if (orchestrator.currentExperience.ExperienceActivationType == ExperienceActivationType.AutoStart) {
 			
 			foreach (GameObject obj in this.contentInstances.Values) {
 				if (obj != null) {
@@ -99,7 +99,7 @@ public class StepOrchestratorImage : StepOrchestratorBase
 		if (DebugHelper.IsDebugBuild() && contentInstance != null) {
 			// Button size follows the short side of the screen: 9% for each button and 1% for each
 			// margin, so a 1080-pixel side gives 97.2 and 10.8.
-			if (OrientationHelper.CurrentOrientation == DeviceOrientation.Portrait) {
+			if (OrientationHelper.CurrentOrientation == OrientationHelper.Orientation.Portrait) {
 				buttonSize = Screen.width * 0.09f;
 				buttonMargin = Screen.width * 0.01f;
 			} else {

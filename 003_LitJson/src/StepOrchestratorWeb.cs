@@ -78,7 +78,7 @@ public class StepOrchestratorWeb : StepOrchestratorBase
 			}
 		} else {
 			NREventBus.Instance.RaiseThrowError(ErrorEnum.NoInternetContent);
-			FinishStepOrchestrator(autoStart?finishMode:FinishModeType.SkipStep);
+			FinishStepOrchestrator(autoStart?finishMode:FinishModeType.Continue);
 			if (!autoStart) {
 				VuforiaHelper.ResetVuforiaTracker();
 			}
@@ -126,7 +126,7 @@ public class StepOrchestratorWeb : StepOrchestratorBase
 	void BackPressedOnWebView ()
 	{
 		// Back on a step that was not auto-started skips the step; a normal close uses finishMode.
-		FinishStepOrchestrator(autoStart?finishMode:FinishModeType.SkipStep);
+		FinishStepOrchestrator(autoStart?finishMode:FinishModeType.Continue);
 		if (!autoStart) {
 			VuforiaHelper.StartVuforiaTracker();
 		}

@@ -7,7 +7,7 @@ public class SupportedFeaturesHelper : MonoBehaviour
 	/// <summary>
 	/// Stays None until SetSupportedFeatures is called.
 	/// </summary>
-	private static LogoType logoType = LogoType.None;
+	private static LogoType logoType = default;
 
 	public SupportedFeaturesHelper ()
 	{

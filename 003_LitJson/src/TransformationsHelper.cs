@@ -17,7 +17,7 @@ public class TransformationsHelper
 	{
 		switch (markerComponent.ActivationType)
 		{
-			case ExperienceActivationType.Marker:
+			case ExperienceActivationType.Img:
 				// The first marker with this key and a non-null transformation wins; later
 				// duplicates are ignored.
 				var marker = step.contentsList[0].Markers.Where(ms => ms.MarkerKey == markerComponent.Key).Where(m => m.Transformation != null).FirstOrDefault();
@@ -26,7 +26,7 @@ public class TransformationsHelper
 					SetTransformation(instance, marker.Transformation);
 				}
 				break;
-			case ExperienceActivationType.UserDefinedMarker:
+			case ExperienceActivationType.UserDefined:
 				var udm = step.contentsList[0].UserDefinedMarkers.Where(udms => udms.Id == markerComponent.Id).Where(m => m.Transformation != null).FirstOrDefault();
 
 				if (udm != null && udm.Transformation != null)
@@ -34,7 +34,7 @@ public class TransformationsHelper
 					SetTransformation(instance, udm.Transformation);
 				}
 				break;
-			case ExperienceActivationType.None:
+			case ExperienceActivationType.AutoStart:
 				break;
 		}
 		if (step.contentsList[0].Items.Transformation != null)

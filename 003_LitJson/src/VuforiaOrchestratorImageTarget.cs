@@ -153,7 +153,7 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
                 tb.gameObject.AddComponent<NRVuforiaTrackableEventHandler>();
 
                 var markercomp = tb.gameObject.AddComponent<MarkerComponent>();
-                markercomp.ActivationType = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceActivationType.Image;
+                markercomp.ActivationType = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceActivationType.Img;
                 markercomp.Key = tb.TrackableName;
                 markercomp.Id = 0;
                 // The identifier is the key with the id appended; for example, key "poster" gives

@@ -175,7 +175,7 @@ public class VuforiaOrchestratorUserDefined : NRGameObjectBase, IUserDefinedTarg
 
         //New marker
         var newMarker = newImageTarget.gameObject.AddComponent<MarkerComponent>();
-        newMarker.ActivationType = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceActivationType.USERDEFINED_IMAGETARGET;
+        newMarker.ActivationType = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceActivationType.UserDefined;
         newMarker.Id = markerId;
         newMarker.Key = markerId.ToString();
         // With markerId 42, Key is "42" and Identifier is "4242".
