@@ -81,6 +81,7 @@ public class CommunicationGateway : MonoBehaviour
         NREventBus.Instance.OnPreloadIsDone += PreloadIsDone;
         NREventBus.Instance.OnShowComplementaryView += ShowComplementaryView;
         NREventBus.Instance.OnShare += Share;
+        NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize += GetNewContentAlertWithTotalSize;
     }
 
     void Update()
@@ -113,6 +114,7 @@ public class CommunicationGateway : MonoBehaviour
         NREventBus.Instance.OnPreloadIsDone -= PreloadIsDone;
         NREventBus.Instance.OnShowComplementaryView -= ShowComplementaryView;
         NREventBus.Instance.OnShare -= Share;
+        NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize -= GetNewContentAlertWithTotalSize;
     }
     #endregion
 

@@ -24,6 +24,9 @@ public class LansatoProject
     private SetupModel CreateNewSetup(string appIdentifier, string apiKey)
     {
         SetupModel setup = new SetupModel();
+        setup.DeviceConfiguration = new DeviceConfigurationModel();
+        setup.UIConfiguration = new UIConfigurationModel();
+        setup.BehaviorConfiguration = new BehaviorConfigurationModel();
         setup.ApiKey = apiKey;
         setup.AppIdentifier = appIdentifier;
         setup.DeviceConfiguration.AppVersion = "ND";

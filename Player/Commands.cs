@@ -1,0 +1,111 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// One line of the start's input: a native-to-Unity message (sent by SendMessage to the object
+/// tagged "fentaren", as the native app does) or a device event.
+/// </summary>
+public static class Commands
+{
+    static readonly string[] nativeMessages =
+    {
+        "Setup", "ApproveNewContentsDownload", "RejectNewContentsDownload", "Dispose",
+        "EnableTracking", "MemoryWarningReceived", "OrientationHasChanged",
+    };
+
+    /// <summary>
+    /// Carries out a line; false when it asks to quit. An exception that the runtime throws is
+    /// logged and the start goes on, as in Unity.
+    /// </summary>
+    public static bool Execute(string line)
+    {
+        try
+        {
+            return Run(line);
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+            return true;
+        }
+    }
+
+    static bool Run(string line)
+    {
+        string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return true;
+        string rest = words.Length > 1 ? words[1] : "";
+        string[] args = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (words[0])
+        {
+            case "quit":
+                return false;
+            case "Setup":
+                Native("Setup", rest.StartsWith("@") ? File.ReadAllText(rest.Substring(1)) : rest);
+                break;
+            case "track":
+                if (!Vuforia.DeviceStandIn.Track(rest))
+                    Console.Error.WriteLine("no loaded image target " + rest);
+                break;
+            case "lose":
+                Vuforia.DeviceStandIn.Lose(rest);
+                break;
+            case "touch":
+                EngineHost.QueueTouch(Number(args[0]), Number(args[1]));
+                break;
+            case "drag":
+                EngineHost.QueueDrag(Number(args[0]), Number(args[1]), Number(args[2]), Number(args[3]));
+                break;
+            case "key":
+                if (rest != "escape")
+                    Console.Error.WriteLine("unknown key " + rest);
+                else if (!UniWebView.PressBack())
+                    EngineHost.QueueKey(KeyCode.Escape);
+                break;
+            case "orientation":
+                EngineHost.Orientation = rest == "landscape" ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
+                break;
+            case "click":
+                GameObject target = GameObject.Find(rest);
+                if (target == null)
+                    Console.Error.WriteLine("no active object " + rest);
+                else
+                    UICamera.SimulateClick(target);
+                break;
+            case "gui":
+                foreach (string drawn in EngineHost.GuiLines)
+                    Console.WriteLine("gui: " + drawn);
+                break;
+            case "press":
+                EngineHost.QueuePress(rest);
+                break;
+            case "type":
+                EngineHost.TypeText(int.Parse(args[0], CultureInfo.InvariantCulture), rest.Substring(args[0].Length).Trim());
+                break;
+            default:
+                if (Array.IndexOf(nativeMessages, words[0]) < 0)
+                    Console.Error.WriteLine("unknown command " + words[0]);
+                else
+                    Native(words[0], null);
+                break;
+        }
+        return true;
+    }
+
+    static void Native(string message, string argument)
+    {
+        GameObject gateway = GameObject.FindGameObjectWithTag("fentaren");
+        if (argument == null)
+            gateway.SendMessage(message);
+        else
+            gateway.SendMessage(message, argument);
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
+}
