@@ -68,6 +68,20 @@ public sealed class PlayerSession : IDisposable
         return "Setup " + (change == null ? json : change(json)).Replace("\n", " ");
     }
 
+    /// <summary>
+    /// A session brought to Ready on the Player's setup for the given group, new contents approved.
+    /// </summary>
+    public static PlayerSession Ready(ServiceFixture service, long group = Catalogue.ChannelGroup)
+    {
+        PlayerSession player = new PlayerSession();
+        player.WaitFor("Started");
+        player.Send(Setup(service, json => json.Replace("[201]", "[" + group + "]")));
+        player.WaitFor("GetNewContentAlertWithTotalSize");
+        player.Send("ApproveNewContentsDownload");
+        player.WaitFor("Ready");
+        return player;
+    }
+
     public void Dispose()
     {
         EngineHost.Reset();

@@ -161,10 +161,13 @@ public class BundleComponent : MonoBehaviour
 
     public void SetOnObjectClickFinishEvent(string objectName)
     {
+        finishTouchReceiver = GameObject.Find(objectName);
+        (finishTouchReceiver.GetComponent<BundleTouchReceiver>() ?? finishTouchReceiver.AddComponent<BundleTouchReceiver>()).OnTouchReceived += TouchReceived;
     }
 
     private void TouchReceived(GameObject receiver)
     {
+        RaiseClickFinishEvent();
     }
 
     public void Reset()

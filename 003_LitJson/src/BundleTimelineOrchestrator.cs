@@ -231,7 +231,7 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
                 item.OnFinishedPlaying -= TimelineFinished;
 
                 item.Reset();
-                item.animation.clip = null;
+                if (item.animation != null) item.animation.clip = null;
             }
         }
         items.Reverse();

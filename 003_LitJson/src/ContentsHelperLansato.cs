@@ -185,7 +185,7 @@ public class ContentsHelperLansato
     {
         bool isActive = false;
 
-        if (content.Rules.Any(r => r.RuleType == ContentRuleType.Schedule))
+        if (content.Rules != null && content.Rules.Any(r => r.RuleType == ContentRuleType.Schedule))
         {
             if (content.Rules.Count > 0)
             {

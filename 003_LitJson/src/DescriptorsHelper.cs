@@ -52,9 +52,8 @@ public class DescriptorsHelper {
         
         hashCodeString += ApplicationHelper.GetLanguage();
 
-        // string.GetHashCode is not guaranteed stable across runtimes or processes, so the stored
-        // file name matches only while the runtime produces the same hash.
-        return hashCodeString.GetHashCode().ToString();
+        // A fixed string hash, so the stored file name matches in every later run.
+        return hashCodeString.Aggregate(0, (h, c) => h * 31 + c).ToString();
     }
     
     /// <summary>

@@ -74,11 +74,17 @@ public class EditorComm : MonoBehaviour
         // once per enable cycle. A disable followed by a re-enable does not re-subscribe, because
         // Start runs only once.
         NREventBus.Instance.OnNRDisposeIsComplete += DisposeIsComplete;
+        NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize += GetNewContentAlertWithTotalSize;
+        NREventBus.Instance.OnThrowError += Error;
+        NREventBus.Instance.OnShowContentsOnNative += ShowContent;
     }
 
     void OnDisable()
     {
         NREventBus.Instance.OnNRDisposeIsComplete -= DisposeIsComplete;
+        NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize -= GetNewContentAlertWithTotalSize;
+        NREventBus.Instance.OnThrowError -= Error;
+        NREventBus.Instance.OnShowContentsOnNative -= ShowContent;
     }
 
     void OnGUI()
@@ -166,7 +172,7 @@ public class EditorComm : MonoBehaviour
                     {
                         GUILayout.BeginHorizontal();
                         GUILayout.Label("Min Download Size: ");
-                        // This field is only shown for Silent mode, and SendSetup never reads it.
+                        // This field is only shown for Default mode; SendSetup parses it with long.Parse.
                         minDownloadSize = GUILayout.TextField(minDownloadSize, GUILayout.Width(Screen.width * BUTTON_SIZE));
                         GUILayout.FlexibleSpace();
                         GUILayout.EndHorizontal();
@@ -377,8 +383,8 @@ public class EditorComm : MonoBehaviour
                     }
                     if (GUILayout.Button("No"))
                     {
-                        CommunicationGateway.Instance.RejectNewContentsDownload();
                         showWindow = false;
+                        CommunicationGateway.Instance.RejectNewContentsDownload();
                     }
                     GUILayout.EndHorizontal();
                     GUILayout.EndArea();
@@ -404,8 +410,8 @@ public class EditorComm : MonoBehaviour
                         // Closing an error raises dispose. When OnNRDisposeIsComplete fires, the
                         // handler subscribed in Start calls CallStarted, which reopens the setup
                         // window.
-                        NREventBus.Instance.RaiseNRDispose();
                         showWindow = false;
+                        NREventBus.Instance.RaiseNRDispose();
                     }
                     GUILayout.EndArea();
                     break;
@@ -445,6 +451,7 @@ public class EditorComm : MonoBehaviour
         model.TestMode = isTest;
         model.DaysToKeep = int.Parse(daysToKeep);
         model.DownloadMode = downloadMode;
+        model.MinimumDownloadSize = long.Parse(minDownloadSize);
         model.Logo = clientLogoPath;
         // This is a fixed value. The backoffice host field is not sent.
         model.URL = "B:EDE900";
@@ -500,9 +507,9 @@ public class EditorComm : MonoBehaviour
             PlayerPrefs.DeleteAll();
         }
 
-        // The window is hidden only after Setup returns without throwing.
-        CommunicationGateway.Instance.Setup(model.ToJson().ToString());
+        // The window is hidden before Setup is sent, so a window that Setup opens at once stays.
         showWindow = false;
+        CommunicationGateway.Instance.Setup(model.ToJson().ToString());
     }
 
     #endregion

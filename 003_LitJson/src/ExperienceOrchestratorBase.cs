@@ -53,6 +53,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
     {
         NREventBus.Instance.OnMarkerWasDetected -= MarkerDetected;
         NREventBus.Instance.OnMarkerWasLost -= MarkerLost;
+        NREventBus.Instance.OnButtonResetPressed -= Reset;
     }
 
     #endregion
@@ -89,7 +90,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
 
     /// <summary>
     /// Called once per step handler. The first step starts only when the last pending init reports
-    /// back, so the count must be raised before each handler's Initialize.
+    /// back.
     /// </summary>
     public virtual void InitializationIsDone()
     {
@@ -158,6 +159,10 @@ public class ExperienceOrchestratorBase : MonoBehaviour
     /// </summary>
     protected virtual void InstantiateStepOrchestrators(List<ExperienceStep> steps)
     {
+        // Every step is counted before any Initialize, because a handler that finishes
+        // synchronously calls InitializationIsDone at once.
+        numberOfPendingInits = steps.Count;
+
         for (int i = 0; i < steps.Count; i++)
         {
             
@@ -190,11 +195,6 @@ public class ExperienceOrchestratorBase : MonoBehaviour
                     break;
             }
             steps[i].orchestrator = orchestrator;
-
-            // This is incremented before Initialize because a handler that finishes synchronously
-            // calls InitializationIsDone at once. Counting afterwards would drop the count to -1
-            // and never start.
-            numberOfPendingInits++;
 
             orchestrator.OnInitializationIsDone += InitializationIsDone;
 

@@ -109,9 +109,9 @@ public class GalleryTextureComponent : MonoBehaviour
     private void LoadTexture()
 	{ 
 		long start = System.DateTime.Now.Millisecond;
-		// Drops the first 8 characters of the path, so imagePath must be at least 8 characters
+		// Drops the first 7 characters of the path, so imagePath must be at least 7 characters
 		// long or Remove throws.
-		string pathCleaned = imagePath.Remove (0, 8); // this takes also "file://"
+		string pathCleaned = imagePath.Remove (0, 7); // this takes also "file://"
 		DebugHelper.Log(pathCleaned);
 		
 		if (System.IO.File.Exists(pathCleaned) && !string.IsNullOrEmpty(pathCleaned))

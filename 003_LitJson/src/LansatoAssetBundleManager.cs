@@ -289,6 +289,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 
 		// Overwrites any earlier entry for this identifier. The same bundle can be listed under
 		// several identifiers.
+		bundle.identifier = markerComponent.Identifier;
 		instantiatedBundles [markerComponent.Identifier] = bundle;
 
 		//Raise the associated event

@@ -19,6 +19,7 @@ public abstract class NRComponentBase : MonoBehaviour
     /// </summary>
     protected virtual void OnDisable()
     {
+        NREventBus.Instance.OnNRDispose -= Unload;
     }
 
     /// <summary>

@@ -185,6 +185,7 @@ public class StepOrchestratorBase : MonoBehaviour
         if (isActive)
         {
             FinishStepOrchestrator(finishMode);
+            VuforiaHelper.ResetVuforiaTracker();
         }
     }
 
@@ -277,7 +278,7 @@ public class StepOrchestratorBase : MonoBehaviour
         // With UserAction, losing the marker finishes the step.
         if (finishEvent == FinishEventType.OnMarkerLost)
         {
-            FinishStepOrchestrator(finishMode);
+            orchestrator.StepFinished(finishMode);
         }
     }
 

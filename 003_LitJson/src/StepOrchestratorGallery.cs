@@ -134,10 +134,16 @@ public class StepOrchestratorGallery : StepOrchestratorBase
 
     public override void Deactivate(GameObject marker)
     {
+        // Stopping the tracker loses the marker: that loss leaves the open gallery as it is.
+        // Finishing the step (no marker) closes it and resumes tracking.
+        if (marker != null && !autoStart)
+        {
+            return;
+        }
         isActive = false;
         DisableContentInstance(instance);
 
-        if (marker != null && !autoStart)
+        if (!autoStart)
         {
             VuforiaHelper.StartVuforiaTracker();
         }

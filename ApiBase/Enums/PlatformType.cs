@@ -1,14 +1,15 @@
 namespace ApiBase.Enums
 {
     /// <summary>
-    /// The client platform sent with every request.
+    /// The client platform sent with every request. EditorComm's selection grid lists the device
+    /// platforms in their numeric order.
     /// </summary>
     public enum PlatformType
     {
-        UnityPlayer = 0,
-        Android_GGP = 1,
-        Apple = 2,
-        Google_CarDboard = 3,
-        Google_WideVine = 4
+        Android_GGP = 0,
+        Apple = 1,
+        Google_CarDboard = 2,
+        Google_WideVine = 3,
+        UnityPlayer = 4
     }
 }

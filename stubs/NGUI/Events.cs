@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>A callback, either a delegate or a method named on a target (as wired in the inspector).</summary>
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
@@ -13,6 +14,8 @@ public class EventDelegate
     public string methodName;
 
     private Callback callback;
+
+    public EventDelegate() { }
 
     public EventDelegate(Callback call)
     {

@@ -218,7 +218,8 @@ namespace UnityEngine
 
         public static void BeginArea(Rect screenRect) => GuiFrame.depth++;
         public static void BeginArea(Rect screenRect, GUIStyle style) => GuiFrame.depth++;
-        public static void EndArea() => GuiFrame.depth--;
+        // A label names the controls after it only within its area.
+        public static void EndArea() { GuiFrame.depth--; GuiFrame.lastLabel = ""; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] options) { }

@@ -1,6 +1,7 @@
 // Stand-in for the Vuforia video playback sample (VideoPlaybackBehaviour, VideoPlayerHelper). The
-// stand-in player does not decode: a video file that exists plays for a fixed two seconds of game
-// time, then reaches its end and is rewound (STOPPED); a missing file is an ERROR.
+// stand-in player does not decode: a video file (a path or a file:// URL) that exists plays for a
+// fixed two seconds of game time, then reaches its end and is rewound (STOPPED); a missing file is
+// an ERROR.
 using UnityEngine;
 
 public class VideoPlayerHelper
@@ -14,6 +15,8 @@ public class VideoPlayerHelper
 
     internal void Open(string filename)
     {
+        if (filename.StartsWith("file://", System.StringComparison.OrdinalIgnoreCase))
+            filename = filename.Substring(7);
         state = System.IO.File.Exists(filename) ? MediaState.READY : MediaState.ERROR;
         position = 0f;
     }
