@@ -131,10 +131,6 @@ public class ProgressionTests
         }
     }
 
-    /// <summary>
-    /// The gateway's part of J22. No content raises the event yet: experience 108's content group
-    /// gets a plain step handler that shows nothing (see StepHandlersFollowTheStepKind).
-    /// </summary>
     [Fact]
     public void J22_AContentGroupForTheNativeAppIsHandedOnAsShowContentGroup()
     {
@@ -142,8 +138,8 @@ public class ProgressionTests
         {
             player.Send("track card_theta");
             player.WaitFor("ExperienceActivated 108");
-            NREventBus.Instance.RaiseShowContentsOnNative("{\"Group\":\"native-cards\"}", "card_theta", "native-cards");
-            player.WaitFor("ShowContentGroup {\"Group\":\"native-cards\"} card_theta native-cards");
+            player.WaitFor("ShowContentGroup {");
+            Assert.Matches("native: ShowContentGroup \\{.*\"Group\":\"native-cards\".*\\} card_theta native-cards", player.Native.ToString());
         }
     }
 
@@ -225,7 +221,7 @@ public class ProgressionTests
         {
             ExperienceOrchestratorBase orchestrator = Orchestrate<ExperienceOrchestratorImage>(
                 Content("Image", 1, "{}"), Content("Web", 5, "{}"), Content("Video", 2, "{}"), Content("Group", 16, "{}"));
-            Assert.Equal(new[] { typeof(StepOrchestratorImage), typeof(StepOrchestratorWeb), typeof(StepOrchestratorLocalVideo), typeof(StepOrchestratorBase) },
+            Assert.Equal(new[] { typeof(StepOrchestratorImage), typeof(StepOrchestratorWeb), typeof(StepOrchestratorLocalVideo), typeof(StepOrchestratorNative) },
                 orchestrator.steps.Select(s => s.orchestrator.GetType()));
         }
     }

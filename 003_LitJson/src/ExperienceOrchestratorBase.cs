@@ -190,6 +190,9 @@ public class ExperienceOrchestratorBase : MonoBehaviour
                 case ExperienceStepType.Video:
                     orchestrator = new GameObject(orchestratorName, typeof(StepOrchestratorLocalVideo)).GetComponent<StepOrchestratorLocalVideo>();
                     break;
+                case ExperienceStepType.FentaRenExperienceGroup:
+                    orchestrator = new GameObject(orchestratorName, typeof(StepOrchestratorNative)).GetComponent<StepOrchestratorNative>();
+                    break;
                 default:
                     orchestrator = new GameObject(orchestratorName, typeof(StepOrchestratorBase)).GetComponent<StepOrchestratorBase>();
                     break;

@@ -13,5 +13,6 @@ public enum ExperienceStepType
     Obj3D = 8,
     Bundle = 10,
     CydaVel = 11,
-    Gallery = 12
+    Gallery = 12,
+    FentaRenExperienceGroup = 16
 }
