@@ -105,8 +105,8 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
     #region Item playback
 
     /// <summary>
-    /// Starts the item at index. Each following AutoPlay item is started at once through recursion.
-    /// The finish handler goes on the last item before a non-AutoPlay one, or TimelineFinished goes
+    /// Starts the item at index. Each following WithPrevious item is started at once through recursion.
+    /// The finish handler goes on the last item before a non-WithPrevious one, or TimelineFinished goes
     /// on the final item. Needs index within items, so an empty list throws here.
     /// </summary>
     private void PlayItem(int index)

@@ -475,7 +475,7 @@ public class EditorComm : MonoBehaviour
 
 
         // Credentials, device and experience IDs are only sent for the Lansato backend. With
-        // Backoffice these fields stay unset on the model.
+        // BO these fields stay unset on the model.
         if(backend == Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.BackendType.Lansato)
         {
             model.ApiKey = apiKey;

@@ -77,7 +77,7 @@ public class LansatoOrchestrator : NRComponentBase
                 GetLocalDescriptor();
                 break;
 
-            // Preloader mode never falls back to the cache, because its purpose is to fill the
+            // Preload mode never falls back to the cache, because its purpose is to fill the
             // cache.
             case DownloadModeType.Preload:
                 if (InternetHelper.IsInternetAvailable())

@@ -818,7 +818,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
 
     void LoadContentsStarted()
     {
-        // In WifiLocalVideos mode the content-loading graphic is skipped and the state stays as it
+        // In Preload mode the content-loading graphic is skipped and the state stays as it
         // was.
         if (setup.DownloadMode != DownloadModeType.Preload)
         {

@@ -60,7 +60,7 @@ public class StepOrchestratorBase : MonoBehaviour
         contentItemMCId = step.contentsList[0].Items.MCId;
         stepGuid = Guid.NewGuid();
         // A missing finish mode falls back to Continue, and a missing or incomplete finish event
-        // falls back to MenuNextAction.
+        // falls back to OnMenuNextAction.
         SetFinishConfiguration(step.contentsList[0].Configurations[0]);
         SetStartConfiguration(step.contentsList[0].Configurations[0]);
 
@@ -98,7 +98,7 @@ public class StepOrchestratorBase : MonoBehaviour
         if (config.FinishEvent != null)
         {
             finishEvent = config.FinishEvent.Value;
-            // UserAction, Feedback and TimeToLive only record the event here; UserAction is acted
+            // OnMarkerLost, OnContentFinished and None only record the event here; OnMarkerLost is acted
             // on in Deactivate.
             switch (config.FinishEvent)
             {
@@ -120,8 +120,7 @@ public class StepOrchestratorBase : MonoBehaviour
                     break;
 
                 case FinishEventType.OnTimeToLiveExpired:
-                    // FromSeconds is the case that reads TimeToLiveMillis, not the TimeToLive
-                    // case.
+                    // OnTimeToLiveExpired is the case that reads TimeToLiveMillis.
                     SetFinishEventOnTimeToLive(config);
                     break;
             }
@@ -257,7 +256,7 @@ public class StepOrchestratorBase : MonoBehaviour
         {
             switch (step.contentsList[0].Configurations[0].ActivationMode)
             {
-                // Content is hidden on marker loss only in MakerBased mode; in OnStepStart mode it
+                // Content is hidden on marker loss only in HideOnLost mode; in JumpToFrontOnLost mode it
                 // stays visible.
                 case ActivationModeType.HideOnLost:
                     if (marker.GetComponent<MarkerComponent>() != null)
@@ -275,7 +274,7 @@ public class StepOrchestratorBase : MonoBehaviour
             }
         }
 
-        // With UserAction, losing the marker finishes the step.
+        // With OnMarkerLost, losing the marker finishes the step.
         if (finishEvent == FinishEventType.OnMarkerLost)
         {
             orchestrator.StepFinished(finishMode);

@@ -40,7 +40,7 @@ public class StepOrchestratorGallery : StepOrchestratorBase
         long? backgroundMCId = null;
         bool useFrontCamera = true;
         // The front camera is used unless a content before the first one with a background, or
-        // that content itself, is BackOnly. The loop stops at the first BackgroundMCId it finds,
+        // that content itself, is Off. The loop stops at the first BackgroundMCId it finds,
         // so later contents are never checked.
         foreach (var c in step.contentsList)
         {
