@@ -60,12 +60,6 @@ public class EventDelegate
         return del;
     }
 
-    public static void Set(List<EventDelegate> list, Callback call)
-    {
-        list.Clear();
-        Add(list, call);
-    }
-
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
@@ -116,14 +110,6 @@ public class UICamera : MonoBehaviour
         Notify(go, "OnPress", true);
         Notify(go, "OnPress", false);
         Notify(go, "OnClick", null);
-        End();
-    }
-
-    /// <summary>A press on go (pressed true) or its release (false), without a click.</summary>
-    public static void SimulatePress(GameObject go, bool pressed)
-    {
-        Begin(go, Vector2.zero);
-        Notify(go, "OnPress", pressed);
         End();
     }
 
@@ -294,12 +280,6 @@ public class UIToggle : MonoBehaviour
                 Set(value, true);
             }
         }
-    }
-
-    public bool isChecked
-    {
-        get { return value; }
-        set { this.value = value; }
     }
 
     private void OnEnable() { list.Add(this); }

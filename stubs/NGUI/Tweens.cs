@@ -24,12 +24,6 @@ public abstract class UITweener : MonoBehaviour
     private bool started;
     private float delayLeft;
 
-    public float tweenFactor
-    {
-        get { return factor; }
-        set { factor = Mathf.Clamp01(value); }
-    }
-
     public void PlayForward() { Play(true); }
 
     public void PlayReverse() { Play(false); }
@@ -45,23 +39,6 @@ public abstract class UITweener : MonoBehaviour
     public void Toggle()
     {
         Play(factor > 0f ? direction < 0f : true);
-    }
-
-    public void ResetToBeginning()
-    {
-        started = false;
-        factor = direction < 0f ? 1f : 0f;
-        Sample(factor, false);
-    }
-
-    public void SetOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Set(onFinished, del);
-    }
-
-    public void AddOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Add(onFinished, del);
     }
 
     public void Sample(float f, bool isFinished)

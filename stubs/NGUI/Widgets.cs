@@ -17,13 +17,6 @@ public class UIWidget : MonoBehaviour
         set { Color c = color; c.a = value; color = c; }
     }
 
-    /// <summary>Anchors all four sides to the target with no offsets (same size as the target).</summary>
-    public void SetAnchor(Transform target)
-    {
-        anchorTarget = target;
-        UpdateAnchors();
-    }
-
     /// <summary>Takes the size of the anchor target: a UIRoot gives the screen in root units.</summary>
     public void UpdateAnchors()
     {

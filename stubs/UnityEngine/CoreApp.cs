@@ -49,7 +49,6 @@ namespace UnityEngine
 
         public static int loadedLevel { get { return EngineHost.loadedLevel; } }
         public static string loadedLevelName { get { return EngineHost.loadedLevelName; } }
-        public static int levelCount { get { return EngineHost.SceneCount; } }
 
         public static string persistentDataPath
         {
@@ -69,7 +68,6 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform { get { return EngineHost.Platform; } }
-        public static bool isEditor { get { return false; } }
         public static SystemLanguage systemLanguage { get { return EngineHost.Language; } }
 
         /// <summary>Saves PlayerPrefs and sets EngineHost.QuitRequested; the start ends the run.</summary>
@@ -86,7 +84,6 @@ namespace UnityEngine
 
         public static int width { get { return EngineHost.ScreenWidth; } }
         public static int height { get { return EngineHost.ScreenHeight; } }
-        public static float dpi { get { return EngineHost.Dpi; } }
 
         /// <summary>The device's orientation while auto-rotating; a fixed orientation once one is set.</summary>
         public static ScreenOrientation orientation
@@ -209,7 +206,6 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { lock (gate) Values[key] = value ?? ""; }
         public static void SetInt(string key, int value) { lock (gate) Values[key] = value; }
-        public static void SetFloat(string key, float value) { lock (gate) Values[key] = value; }
 
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }

@@ -26,7 +26,6 @@ namespace UnityEngine
         public static string DataPath;
         public static int ScreenWidth;
         public static int ScreenHeight;
-        public static float Dpi;
         public static SystemLanguage Language;
         public static RuntimePlatform Platform;
         /// <summary>When above 0 every frame advances Time by exactly this; otherwise by real elapsed time.</summary>
@@ -71,7 +70,6 @@ namespace UnityEngine
             DataPath = AppContext.BaseDirectory.TrimEnd('/', '\\');
             ScreenWidth = 1080;
             ScreenHeight = 1920;
-            Dpi = 320;
             Language = SystemLanguage.English;
             Platform = RuntimePlatform.Android;
             FixedDeltaTime = 0;
@@ -117,7 +115,7 @@ namespace UnityEngine
             Input.QueueFrame(touches);
         }
 
-        /// <summary>A key press: GetKeyDown/GetKey in the next frame, GetKeyUp in the one after.</summary>
+        /// <summary>A key press: held in the next frame, GetKeyUp in the one after.</summary>
         public static void QueueKey(KeyCode key)
         {
             Input.QueueKey(key);
@@ -145,8 +143,6 @@ namespace UnityEngine
         {
             return scenes.FindIndex(s => s.Key == name);
         }
-
-        internal static int SceneCount { get { return scenes.Count; } }
 
         internal static void RequestLevel(int index)
         {
@@ -224,18 +220,6 @@ namespace UnityEngine
                 RunFrame();
         }
 
-        /// <summary>Runs frames until condition holds (checked before each frame); false if maxFrames ran out.</summary>
-        public static bool RunUntil(Func<bool> condition, int maxFrames = 1000)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                if (condition())
-                    return true;
-                RunFrame();
-            }
-            return condition();
-        }
-
         /// <summary>A root object outside the scene (a prefab or bundle asset): objects parented under it are assets too, get no messages and are not found; Instantiate copies it into the scene.</summary>
         public static GameObject NewPrefab(string name)
         {
@@ -279,7 +263,7 @@ namespace UnityEngine
         // ---- Time ----
 
         internal const float MaximumDeltaTime = 0.3333333f;
-        internal static readonly Stopwatch clock = Stopwatch.StartNew();
+        private static readonly Stopwatch clock = Stopwatch.StartNew();
         private static double lastTick;
         internal static float time, deltaTime, levelLoadTime;
         internal static int frameCount;
@@ -964,6 +948,5 @@ namespace UnityEngine
         public static float deltaTime { get { return EngineHost.deltaTime; } }
         public static float timeSinceLevelLoad { get { return EngineHost.time - EngineHost.levelLoadTime; } }
         public static int frameCount { get { return EngineHost.frameCount; } }
-        public static float realtimeSinceStartup { get { return (float)EngineHost.clock.Elapsed.TotalSeconds; } }
     }
 }

@@ -36,28 +36,20 @@ namespace UnityEngine
     {
         private static readonly Queue<Touch[]> frames = new Queue<Touch[]>();
         private static readonly Queue<KeyCode> keys = new Queue<KeyCode>();
-        private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         private static Touch[] current = new Touch[0];
         private static Vector3 mouse;
         private static bool mouseDown, mouseHeld, mouseUp;
 
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static int touchCount { get { return current.Length; } }
-        public static Touch GetTouch(int index) { return current[index]; }
 
         public static Vector3 mousePosition { get { return mouse; } }
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-
-        public static DeviceOrientation deviceOrientation
-        {
-            get { return EngineHost.Orientation == ScreenOrientation.Portrait ? DeviceOrientation.Portrait : DeviceOrientation.LandscapeLeft; }
-        }
 
         internal static void QueueFrame(Touch[] touches)
         {
@@ -118,14 +110,12 @@ namespace UnityEngine
                 else
                     mouseDown = mouseHeld = mouseUp = false;
 
-                down.Clear();
                 up.Clear();
                 up.UnionWith(held);
                 held.Clear();
                 if (keys.Count > 0 && !up.Contains(keys.Peek()))
                 {
                     KeyCode k = keys.Dequeue();
-                    down.Add(k);
                     held.Add(k);
                 }
             }
@@ -137,7 +127,6 @@ namespace UnityEngine
             {
                 frames.Clear();
                 keys.Clear();
-                down.Clear();
                 held.Clear();
                 up.Clear();
                 current = new Touch[0];

@@ -219,8 +219,6 @@ namespace UnityEngine
 
         public AssetBundleRequest LoadAsync(string name, Type type) => new AssetBundleRequest(Load(name, type));
 
-        public Object[] LoadAll() => assets.Values.ToArray();
-
         // Unloads the templates; objects already instantiated from them stay.
         public void Unload(bool unloadAllLoadedObjects)
         {

@@ -35,11 +35,6 @@ public class QCARBehaviour : MonoBehaviour
             handler.OnInitialized();
     }
 
-    public bool UnregisterTrackerEventHandler(ITrackerEventHandler handler)
-    {
-        return handlers.Remove(handler);
-    }
-
     void Awake()
     {
         Current = this;

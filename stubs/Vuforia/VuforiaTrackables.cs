@@ -154,11 +154,6 @@ public abstract class TrackableBehaviour : MonoBehaviour
         handler.OnTrackableStateChanged(CurrentStatus, CurrentStatus);
     }
 
-    public bool UnregisterTrackableEventHandler(ITrackableEventHandler handler)
-    {
-        return handlers.Remove(handler);
-    }
-
     internal void Attach(Trackable trackable, DataSet dataSet)
     {
         Trackable = trackable;

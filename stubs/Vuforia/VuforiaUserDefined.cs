@@ -41,12 +41,6 @@ public class ImageTargetBuilder
         return true;
     }
 
-    public bool StopScan()
-    {
-        scanning = false;
-        return true;
-    }
-
     public FrameQuality GetFrameQuality()
     {
         return scanning ? FrameQuality.FRAME_QUALITY_HIGH : FrameQuality.FRAME_QUALITY_NONE;
