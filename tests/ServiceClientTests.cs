@@ -119,7 +119,9 @@ public class ServiceClientTests
         try
         {
             Assert.Null(Drive<GetExperiencesServiceResponse>(cb => api.GetExperiencesAsync(ExperiencesRequest(), cb)));
-            Assert.Null(api.GetExperiencesThreaded(ExperiencesRequest()).Wait());
+            ApiBase.Base.ServiceApiBase.ThreadedHttpCall<GetExperiencesServiceResponse> call = api.GetExperiencesThreaded(ExperiencesRequest());
+            Assert.True(SpinWait.SpinUntil(() => call.IsDone, 20000));
+            Assert.Null(call.Response);
         }
         finally
         {

@@ -162,7 +162,12 @@ public class BundleComponent : MonoBehaviour
     public void SetOnObjectClickFinishEvent(string objectName)
     {
         finishTouchReceiver = GameObject.Find(objectName);
-        (finishTouchReceiver.GetComponent<BundleTouchReceiver>() ?? finishTouchReceiver.AddComponent<BundleTouchReceiver>()).OnTouchReceived += TouchReceived;
+        BundleTouchReceiver touchReceiver = finishTouchReceiver.GetComponent<BundleTouchReceiver>();
+        if (touchReceiver == null)
+        {
+            touchReceiver = finishTouchReceiver.AddComponent<BundleTouchReceiver>();
+        }
+        touchReceiver.OnTouchReceived += TouchReceived;
     }
 
     private void TouchReceived(GameObject receiver)

@@ -231,7 +231,10 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
                 item.OnFinishedPlaying -= TimelineFinished;
 
                 item.Reset();
-                if (item.animation != null) item.animation.clip = null;
+                if (item.animation != null)
+                {
+                    item.animation.clip = null;
+                }
             }
         }
         items.Reverse();

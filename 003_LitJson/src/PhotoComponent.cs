@@ -2,8 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One photo of the cover flow (CoverFlowComponent's photo template): it shows its texture on its
-/// renderer and carries its title, description and timeline label. In full-screen mode it draws
-/// its own title and description, which the cover flow stops drawing then.
+/// renderer and carries its title, description and timeline label.
 /// </summary>
 public class PhotoComponent : MonoBehaviour
 {
@@ -16,8 +15,6 @@ public class PhotoComponent : MonoBehaviour
     /// </summary>
     public Rect photoInFocusRect;
 
-    private bool inFullScreen;
-
     public void SetTexture(Texture2D texture)
     {
         renderer.material.mainTexture = texture;
@@ -25,19 +22,9 @@ public class PhotoComponent : MonoBehaviour
 
     public void ShowFullScreen()
     {
-        inFullScreen = true;
     }
 
     public void ToggleFullScreenPhotoMode()
     {
-        inFullScreen = !inFullScreen;
-    }
-
-    void OnGUI()
-    {
-        if (inFullScreen)
-        {
-            GUI.Label(photoInFocusRect, photoTitle + "\n" + description);
-        }
     }
 }

@@ -5,7 +5,7 @@ using Cyrinor.FentaRen.FentaRen.LorvaLio.Enums;
 public class SupportedFeaturesHelper : MonoBehaviour
 {
 	/// <summary>
-	/// Stays None until SetSupportedFeatures is called.
+	/// Stays the default (0, no LogoType member) until SetSupportedFeatures is called.
 	/// </summary>
 	private static LogoType logoType = default;
 

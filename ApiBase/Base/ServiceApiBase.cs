@@ -100,7 +100,6 @@ namespace ApiBase.Base
         /// </summary>
         public class ThreadedHttpCall<T> where T : ResponseBase
         {
-            readonly Thread thread;
             volatile bool isDone;
 
             public T Response { get; private set; }
@@ -109,7 +108,7 @@ namespace ApiBase.Base
 
             public ThreadedHttpCall(Func<T> call)
             {
-                thread = new Thread(() =>
+                Thread thread = new Thread(() =>
                 {
                     try { Response = call(); }
                     catch (Exception e) { Error = e; }
@@ -117,13 +116,6 @@ namespace ApiBase.Base
                 });
                 thread.IsBackground = true;
                 thread.Start();
-            }
-
-            /// <summary>Blocks until the call has ended.</summary>
-            public T Wait()
-            {
-                thread.Join();
-                return Response;
             }
         }
     }
