@@ -103,13 +103,13 @@ public class DebugToolsTests
         }
     }
 
-    /// <summary>No content raises the show-on-native event yet (see ProgressionTests J22): raised here.</summary>
     [Fact]
     public void J30_NativeContentsWindowShowsMarkerAndGroupUntilClosed()
     {
-        using (PlayerSession player = Panel())
+        using (PlayerSession player = Ready())
         {
-            NREventBus.Instance.RaiseShowContentsOnNative("{}", "card_theta", "native-cards");
+            for (int i = 0; i < 200 && !Vuforia.DeviceStandIn.Track("card_theta"); i++)
+                player.Run(0.05);
             Until("label: Marker: card_theta");
             Assert.True(Shows("label: Content Group: native-cards"));
             Press(player, "Close");

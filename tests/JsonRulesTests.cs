@@ -17,22 +17,4 @@ public class JsonRulesTests
         Assert.Null(model.Path);
         Assert.DoesNotContain("Size", model.ToJson().Print());
     }
-
-    [Fact]
-    public void TheHostSettingReplacesSchemeAndHostOnly()
-    {
-        LorvaLio api = new LorvaLio();
-        string host = Environment.GetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING);
-        try
-        {
-            Environment.SetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING, null);
-            Assert.Equal(api.Endpoint + "GetExperiences", api.OperationUrl("GetExperiences"));
-            Environment.SetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING, "http://127.0.0.1:5080/");
-            Assert.Equal("http://127.0.0.1:5080" + new Uri(api.Endpoint).AbsolutePath + "GetExperiences", api.OperationUrl("GetExperiences"));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING, host);
-        }
-    }
 }

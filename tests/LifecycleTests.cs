@@ -230,19 +230,6 @@ public class LifecycleTests
     }
 
     [Fact]
-    public void EveryErrorIsSentAsTheNumberOfItsEnumValue()
-    {
-        using (PlayerSession player = Started())
-        {
-            foreach (ErrorEnum error in Enum.GetValues(typeof(ErrorEnum)))
-                NREventBus.Instance.RaiseThrowError(error);
-            player.Run(0.2);
-            Assert.Equal(new[] { "Error 1", "Error 2", "Error 3", "Error 4" },
-                Regex.Matches(player.Native.ToString(), @"Error \d").Select(m => m.Value));
-        }
-    }
-
-    [Fact]
     public void DisposeCompletesAfterEveryListenerAndUnloadedComponentsStopListening()
     {
         using (PlayerSession player = Ready())

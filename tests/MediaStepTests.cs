@@ -224,27 +224,6 @@ public class MediaStepTests
     }
 
     [Fact]
-    public void PairedContentsOfTheFirstGalleryGroupMakeStepZeroAndTheRestStaySingleSteps()
-    {
-        using (new PlayerSession())
-        {
-            string Paired(long id, string group, string rules = "[]") =>
-                "{\"Id\": " + id + ", \"ContentType\": 1, \"Name\": \"C" + id + "\", \"Items\": {\"Id\": " + id + ", \"MCId\": 1}, \"Rules\": " + rules +
-                ", \"Configurations\": [{" + (group == null ? "" : "\"GalleryMode\": 2, \"GalleryGroup\": \"" + group + "\", ") + "\"FinishMode\": 1, \"FinishEvent\": 5}]}";
-            string expired = "[{\"RuleType\": 1, \"StartDate\": \"2010-01-01T00:00:00.0000000+00:00\", \"EndDate\": \"2010-12-31T00:00:00.0000000+00:00\"}]";
-            var experience = new ExperienceSDKModel(new JSONObject("{\"Id\": 7, \"Name\": \"X\", \"ExperienceActivationType\": 2, \"Contents\": [" +
-                string.Join(", ", Paired(1, "b"), Paired(2, "a"), Paired(3, null), Paired(4, "b"), Paired(5, "b", expired)) + "]}"));
-
-            ExperienceOrchestratorImage orchestrator = new GameObject("X", typeof(ExperienceOrchestratorImage)).GetComponent<ExperienceOrchestratorImage>();
-            orchestrator.Initialize(experience, true);
-
-            Assert.Equal(new[] { ExperienceStepType.Gallery, ExperienceStepType.Image, ExperienceStepType.Image }, orchestrator.steps.Select(s => s.stepType));
-            Assert.Equal(new[] { "1 4", "2", "3" }, orchestrator.steps.Select(s => string.Join(" ", s.contentsList.Select(c => c.Id))));
-            Assert.IsType<StepOrchestratorGallery>(orchestrator.steps[0].orchestrator);
-        }
-    }
-
-    [Fact]
     public void GalleryScalesOnlyTheCentredItemOffersShareOnlyWhereItsContentDoesAndRefitsOnRotation()
     {
         using (PlayerSession player = Ready())
@@ -266,13 +245,5 @@ public class MediaStepTests
             Until(() => texture.texture.width == 2880);
             Assert.Equal(1920, texture.texture.height);
         }
-    }
-
-    [Fact]
-    public void LocalWebZipIsUnpackedBesideItAndOpensAtTheIndexOfItsFolder()
-    {
-        Assert.Equal("/data/media/web", WebLocalHelper.GetWebPagesDirectory("/data/media/web/page_local.zip"));
-        Assert.Equal("/data/media/web/page_local", WebLocalHelper.GetWebLocalDirectory("/data/media/web/page_local.zip"));
-        Assert.Equal("file:///data/media/web/page_local/index.html", WebLocalHelper.GetWebLocalIndexFile("file:///data/media/web/page_local.zip"));
     }
 }

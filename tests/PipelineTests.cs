@@ -122,10 +122,14 @@ public class PipelineTests
     }
 
     [Fact]
-    public void J6_TheDescriptorIsDownloadedAndCachedUnderTheRequestHash()
+    public void J6_TheDescriptorIsDownloadedAndCachedUnderTheRequestHashThatAFailedOrOfflineRunUses()
     {
         string setup = Setup(DownloadModeType.Auto);
+        WithServiceDown(() => Run(setup, ErrorNoContents).Dispose());
         string data = Filled(setup);
+        WithServiceDown(() => Run(setup, "Ready", data).Dispose());
+        // Another setup has another request hash, so it finds no cache.
+        Run(Setup(DownloadModeType.Auto, experiences: "110"), ErrorNoContents, data, offline: true).Dispose();
         using (PlayerSession player = Run(setup, "Ready", data, offline: true))
         {
             string hash = DescriptorsHelper.GetRequestHashCode(new SetupModel(new JSONObject(setup.Substring("Setup ".Length))));
@@ -265,21 +269,6 @@ public class PipelineTests
             Assert.NotNull(GameObject.Find("IMG-card_alpha"));
             Assert.True(preloadedAtReady);
         }
-    }
-
-    [Fact]
-    public void WithoutTheServiceTheCacheOfTheSameSetupIsUsedAndWithoutACacheNoContentsIsReported()
-    {
-        string setup = Setup(DownloadModeType.Auto);
-        using (PlayerSession player = Run(setup, ErrorNoContents, offline: true))
-            Assert.False(player.Received("Ready"));
-        WithServiceDown(() => Run(setup, ErrorNoContents).Dispose());
-
-        string data = Filled(setup);
-        Run(setup, "Ready", data, offline: true).Dispose();
-        WithServiceDown(() => Run(setup, "Ready", data).Dispose());
-        // Another setup has another request hash, so it finds no cache.
-        Run(Setup(DownloadModeType.Auto, experiences: "110"), ErrorNoContents, data, offline: true).Dispose();
     }
 
     [Fact]

@@ -199,18 +199,19 @@ public class ProgressionTests
     }
 
     [Fact]
-    public void StepsKeepTheDescriptorOrderAfterTheGalleryAndDropExpiredContents()
+    public void PairedContentsOfTheFirstGalleryGroupMakeTheFirstStepAndTheRestKeepTheirOrderWithoutExpiredOnes()
     {
         using (new PlayerSession(offline: true))
         {
             const string paired = "{'GalleryMode':2,'GalleryGroup':'g'}";
             const string expired = "'Rules':[{'RuleType':1,'StartDate':'2010-01-01T00:00:00+00:00','EndDate':'2010-12-31T00:00:00+00:00'}],";
             ExperienceOrchestratorBase orchestrator = Orchestrate<ExperienceOrchestratorImage>(
-                Content("A", 1, "{}"), Content("X", 1, paired), Content("Old", 1, "{}", expired),
+                Content("A", 1, "{}"), Content("X", 1, paired), Content("Old", 1, "{}", expired), Content("H", 1, "{'GalleryMode':2,'GalleryGroup':'h'}"),
                 Content("B", 5, "{}"), Content("Y", 1, paired), Content("Group", 16, "{}"));
             Assert.Equal(new[] { "X", "Y" }, orchestrator.steps[0].contentsList.Select(c => c.Name));
-            Assert.Equal(new[] { null, "A", "B", "Group" }, orchestrator.steps.Select(s => s.name));
-            Assert.Equal(new[] { 0, 1, 2, 3 }, orchestrator.steps.Select(s => s.orchestrator.stepIndex));
+            Assert.IsType<StepOrchestratorGallery>(orchestrator.steps[0].orchestrator);
+            Assert.Equal(new[] { null, "A", "H", "B", "Group" }, orchestrator.steps.Select(s => s.name));
+            Assert.Equal(new[] { 0, 1, 2, 3, 4 }, orchestrator.steps.Select(s => s.orchestrator.stepIndex));
         }
     }
 

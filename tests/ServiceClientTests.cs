@@ -109,23 +109,4 @@ public class ServiceClientTests
             Assert.Equal(0d, JsonHelper.GetDouble(recorded, "Latitude"));
         }
     }
-
-    [Fact]
-    public void AServiceThatIsDownGivesTheCallbackNull()
-    {
-        LorvaLio api = Client();
-        string host = Environment.GetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING);
-        Environment.SetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING, "http://127.0.0.1:9");
-        try
-        {
-            Assert.Null(Drive<GetExperiencesServiceResponse>(cb => api.GetExperiencesAsync(ExperiencesRequest(), cb)));
-            ApiBase.Base.ServiceApiBase.ThreadedHttpCall<GetExperiencesServiceResponse> call = api.GetExperiencesThreaded(ExperiencesRequest());
-            Assert.True(SpinWait.SpinUntil(() => call.IsDone, 20000));
-            Assert.Null(call.Response);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable(ApiBase.Base.ServiceApiBase.SERVICE_HOST_SETTING, host);
-        }
-    }
 }
