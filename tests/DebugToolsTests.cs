@@ -75,6 +75,7 @@ public class DebugToolsTests
             Assert.True(Shows("label: Current Experience: " + Showcase));
             Press(player, "Initialize");
             Until("label: Update Available ");
+            Assert.True(Shows("label: Update Available 1 MB."));
             Press(player, "No");
             Until("label: No contents to display.");
             Press(player, "Close");

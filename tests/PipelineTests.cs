@@ -200,6 +200,16 @@ public class PipelineTests
     }
 
     [Fact]
+    public void J9_ASetupWithoutFilesStoresAnEmptyListThatTheNextSetupReads()
+    {
+        string setup = Setup(DownloadModeType.Preload).Replace("[201]", "[999]"), data;
+        using (PlayerSession player = Run(setup, "PreloadIsDone"))
+            data = player.Data;
+        using (Run(setup, "PreloadIsDone", data))
+            Assert.Equal("[]", PlayerPrefs.GetString("localfiles"));
+    }
+
+    [Fact]
     public void J10_ZippedContentsAreUnpackedNextToThemBeforeTheContentsLoad()
     {
         bool loading = false;

@@ -533,7 +533,7 @@ public class EditorComm : MonoBehaviour
 
     private void CallGetNewContentAlertWithTotalSize(int size)
     {
-        downloadSize = size;
+        downloadSize = Mathf.CeilToInt(UnitConversionHelper.ConvertBytesToMegabytes(size));
         windowIndex = WindowType.NewContents;
         showWindow = true;
     }
@@ -617,7 +617,7 @@ public class EditorComm : MonoBehaviour
     string minDownloadSize = "1";
 
     /// <summary>
-    /// {0} receives the download size passed to GetNewContentAlertWithTotalSize.
+    /// {0} receives the download size passed to GetNewContentAlertWithTotalSize, in megabytes rounded up.
     /// </summary>
     string newContentsAlertMessage = "Update Available {0} MB. Do you want to download now?";
 

@@ -158,7 +158,7 @@ public class LocalFile
     public static JSONObject ToJsonArray(List<LocalFile> files)
     {
         // Each element is appended with Add.
-        JSONObject jsonArray = new JSONObject();
+        JSONObject jsonArray = new JSONObject(JSONObject.Type.ARRAY);
 
         for (int i = 0; i < files.Count; i++)
         {
