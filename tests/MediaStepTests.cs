@@ -140,6 +140,9 @@ public class MediaStepTests
             player.Send("click ButtonNextPortrait");
             Assert.False(gallery.gameObject.activeSelf);
             Assert.True(TrackerRunning);
+            // What the gallery and its screenshot hid shows again.
+            Assert.Equal(1f, NGUIOrchestrator.Instance.contentMenuController.GetComponent<UIWidget>().alpha);
+            Assert.True(NGUIOrchestrator.Instance.leftLogo.activeSelf && NGUIOrchestrator.Instance.rightLogo.activeSelf);
         }
     }
 

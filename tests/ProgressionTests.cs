@@ -92,6 +92,11 @@ public class ProgressionTests
             player.Send("click ButtonResetPortrait");
             Shown(player, "Card front-ContentInstance");
             Assert.False(back.activeSelf);
+
+            // After Reset, Next goes to the second step again, not past it.
+            player.Send("click ButtonNextPortrait");
+            Shown(player, "Card back-ContentInstance");
+            Assert.False(front.activeSelf);
         }
     }
 

@@ -258,16 +258,16 @@ public class NGUIOrchestrator : MonoBehaviour
     }
 
     /// <summary>
-    /// A gallery screenshot keeps the menus hidden afterwards, and logos come back only when they
-    /// were hidden.
+    /// A gallery screenshot keeps the main menu hidden afterwards (the full-screen gallery hides
+    /// it), and logos come back only when they were hidden.
     /// </summary>
     public void ScreenshotIsDone(bool withWatermark, bool fromGallery)
     {
         if (!fromGallery)
         {
             this.mainMenuController.GetComponent<UIWidget>().alpha = 1;
-            this.contentMenuController.GetComponent<UIWidget>().alpha = 1;
         }
+        this.contentMenuController.GetComponent<UIWidget>().alpha = 1;
 
         if (!withWatermark)
         {

@@ -410,6 +410,7 @@ public class StepOrchestratorBase : MonoBehaviour
     /// </summary>
     public virtual void Reset()
     {
+        isActive = false;
         if (contentInstances != null && contentInstances.Count > 0)
         {
             foreach (var contentInstance in contentInstances.Values)

@@ -142,6 +142,8 @@ public class StepOrchestratorGallery : StepOrchestratorBase
         }
         isActive = false;
         DisableContentInstance(instance);
+        NREventBus.Instance.RaiseShowLeftLogo();
+        NREventBus.Instance.RaiseShowRightLogo();
 
         if (!autoStart)
         {
