@@ -268,6 +268,39 @@ public class PipelineTests
     }
 
     [Fact]
+    public void J12_AGeoExperienceOrASecondDataSetStillGivesOneReadyOnceAllIsLoaded()
+    {
+        // Experience 111 is a Geo experience, which gets no orchestrator.
+        Run(Setup(DownloadModeType.Auto, experiences: "101, 111").Replace("[201]", "[]"), "Ready").Dispose();
+
+        // Group 205: experience 101 on a target in cards.xml, 113 on the one in tiles.xml.
+        bool tilesAtReady = false;
+        NREventBus.OnRuntimeIsReadyEvent ready = () => tilesAtReady = GameObject.Find("IMG-tile_one") != null;
+        using (PlayerSession player = new PlayerSession())
+        {
+            StringWriter log = new StringWriter();
+            EngineHost.LogOut = log;
+            NREventBus.Instance.OnRuntimeIsReady += ready;
+            try
+            {
+                player.WaitFor("Started");
+                player.Send(Setup(DownloadModeType.Auto).Replace("[201]", "[205]"));
+                player.WaitFor("Ready");
+            }
+            finally
+            {
+                NREventBus.Instance.OnRuntimeIsReady -= ready;
+            }
+            player.Send("track card_alpha");
+            player.WaitFor("ExperienceActivated 101");
+            player.Run(0.5);
+            Assert.True(tilesAtReady);
+            Assert.True(GameObject.Find("Card front-ContentInstance").activeSelf);
+            Assert.DoesNotContain("Exception", log.ToString());
+        }
+    }
+
+    [Fact]
     public void WithoutTheServiceTheCacheOfTheSameSetupIsUsedAndWithoutACacheNoContentsIsReported()
     {
         string setup = Setup(DownloadModeType.Auto);

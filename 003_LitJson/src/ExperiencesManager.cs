@@ -21,8 +21,8 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 	/// <summary>
 	/// Counts outstanding async setups: one for bundle preload when media exists, one for tracker
-	/// init when any experience uses user-defined or image markers, and one per experience. Three
-	/// experiences with media and image markers start at 5.
+	/// init when any experience uses user-defined or image markers, and one per experience that gets
+	/// an orchestrator (all but Geo ones). Three experiences with media and image markers start at 5.
 	/// </summary>
 	public int numberOfPendingInits;
 
@@ -105,7 +105,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		}
 
 		//Pending init for Experiences Initialization
-		numberOfPendingInits += 1 * experiences.Count;
+		numberOfPendingInits += experiences.Count (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType != ExperienceActivationType.Geo);
 
 
 		return numberOfPendingInits;

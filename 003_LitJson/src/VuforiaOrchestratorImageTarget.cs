@@ -76,8 +76,8 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
     }
 
     /// <summary>
-    /// Done or error is raised once per data set, so subscribers can receive several events for one
-    /// list. A null or empty list raises done exactly once.
+    /// Error is raised once per data set that fails; done is raised once for the list, when its last
+    /// data set is active. A null or empty list raises done exactly once.
     /// </summary>
     void LoadTrackables(List<long> datmcids)
     {
@@ -141,12 +141,14 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
         // Activate the data set:
         if (imageTracker.ActivateDataSet(dataSet))
         {
-            // This covers every trackable the state manager holds, not only those from this data
-            // set.
+            // The state manager holds the trackables of every data set loaded so far; only this
+            // data set's get a handler and a marker component.
             var tbs = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
 
             foreach (TrackableBehaviour tb in tbs)
             {
+                if (!dataSet.Contains(tb.Trackable))
+                    continue;
                 tb.gameObject.name = "IMG-" + tb.TrackableName;
 
                 // Add the Default Event Handler for changes in tracking status:
@@ -161,7 +163,8 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
                 markercomp.Identifier = markercomp.Key + markercomp.Id;
             }
 
-            RaiseVuforiaInitIsDone();
+            if (datmcid == datamcids[datamcids.Count - 1])
+                RaiseVuforiaInitIsDone();
         }
         else
         {

@@ -96,6 +96,11 @@ public class DataSet
         return trackables.ToArray();
     }
 
+    public bool Contains(Trackable trackable)
+    {
+        return trackables.Contains(trackable);
+    }
+
     /// <summary>Turns a user-defined target source into an image target tracked on the given GameObject.</summary>
     public DataSetTrackableBehaviour CreateTrackable(TrackableSource trackableSource, GameObject gameObject)
     {
