@@ -21,8 +21,8 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 	/// <summary>
 	/// Counts outstanding async setups: one for bundle preload when media exists, one for tracker
-	/// init when any experience uses user-defined or image markers, and one per experience. Three
-	/// experiences with media and image markers start at 5.
+	/// init, and one per experience that gets an orchestrator (all but Geo ones). Three experiences
+	/// with media and image markers start at 5.
 	/// </summary>
 	public int numberOfPendingInits;
 
@@ -98,14 +98,11 @@ public class ExperiencesManager : LansatoGameObjectBase {
 			numberOfPendingInits ++;
 		}
 
-		//Pending init for vuforia initialization
-		if (CheckForUserDefinedMarkers (experiences) ||
-			CheckForImageMarkers (experiences)) {
-			numberOfPendingInits ++;
-		}
+		//Pending init for vuforia initialization (Initialize always starts one)
+		numberOfPendingInits ++;
 
 		//Pending init for Experiences Initialization
-		numberOfPendingInits += 1 * experiences.Count;
+		numberOfPendingInits += experiences.Count (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType != ExperienceActivationType.Geo);
 
 
 		return numberOfPendingInits;
