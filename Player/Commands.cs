@@ -57,13 +57,21 @@ public static class Commands
                 EngineHost.QueueTouch(Number(args[0]), Number(args[1]));
                 break;
             case "drag":
+                UICamera.SimulateDrag(new Vector2(Number(args[0]), Number(args[1])), new Vector2(Number(args[2]), Number(args[3])));
                 EngineHost.QueueDrag(Number(args[0]), Number(args[1]), Number(args[2]), Number(args[3]));
+                break;
+            case "pinch":
+                Pinch(Array.ConvertAll(args, Number));
                 break;
             case "key":
                 if (rest != "escape")
                     Console.Error.WriteLine("unknown key " + rest);
                 else if (!UniWebView.PressBack())
                     EngineHost.QueueKey(KeyCode.Escape);
+                break;
+            case "webclose":
+                if (!UniWebView.PressClose())
+                    Console.Error.WriteLine("no web view shown");
                 break;
             case "orientation":
                 EngineHost.Orientation = rest == "landscape" ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
@@ -102,6 +110,29 @@ public static class Commands
             gateway.SendMessage(message);
         else
             gateway.SendMessage(message, argument);
+    }
+
+    /// <summary>
+    /// Two fingers put down at A and B (p[0..3]), held for a frame, moved in steps to A2 and B2
+    /// (p[4..7]) and lifted: a pinch, or a rotation when they turn around their centre.
+    /// </summary>
+    static void Pinch(float[] p)
+    {
+        const int steps = 5;
+        Fingers(p, 0f, TouchPhase.Began);
+        Fingers(p, 0f, TouchPhase.Stationary);
+        for (int i = 1; i <= steps; i++)
+            Fingers(p, (float)i / steps, TouchPhase.Moved);
+        Fingers(p, 1f, TouchPhase.Ended);
+        EngineHost.QueueTouches();
+    }
+
+    /// <summary>One frame of the two fingers, the fraction f of the way from A, B to A2, B2.</summary>
+    static void Fingers(float[] p, float f, TouchPhase phase)
+    {
+        EngineHost.QueueTouches(
+            new Touch { fingerId = 0, position = new Vector2(p[0] + (p[4] - p[0]) * f, p[1] + (p[5] - p[1]) * f), phase = phase },
+            new Touch { fingerId = 1, position = new Vector2(p[2] + (p[6] - p[2]) * f, p[3] + (p[7] - p[3]) * f), phase = phase });
     }
 
     static float Number(string text)

@@ -44,17 +44,6 @@ public class ImageAndBundleTests
         return p.x.ToString(CultureInfo.InvariantCulture) + " " + p.y.ToString(CultureInfo.InvariantCulture);
     }
 
-    static void TwoFingers(params (Vector2, Vector2)[] frames)
-    {
-        TouchPhase phase = TouchPhase.Began;
-        foreach ((Vector2 a, Vector2 b) in frames)
-        {
-            EngineHost.QueueTouches(new Touch { fingerId = 0, position = a, phase = phase }, new Touch { fingerId = 1, position = b, phase = phase });
-            phase = TouchPhase.Moved;
-        }
-        EngineHost.QueueTouches();
-    }
-
     static Material Material(string name)
     {
         return GameObject.Find(name).GetComponent<MeshRenderer>().material;
@@ -91,8 +80,7 @@ public class ImageAndBundleTests
             Seconds(0.5f);
             Assert.True(root.position.x > 0.2f && root.position.z > 0.2f && root.position.y == 0);
 
-            TwoFingers((new Vector2(440, 960), new Vector2(640, 960)), (new Vector2(440, 960), new Vector2(640, 960)),
-                (new Vector2(430, 940), new Vector2(650, 980)));
+            player.Send("pinch 440 960 640 960 430 940 650 980");
             Seconds(0.5f);
             Assert.Equal(1.118f, root.localScale.x, 3);
             Assert.Equal(349.7f, root.eulerAngles.y, 1);

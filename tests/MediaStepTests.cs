@@ -74,7 +74,7 @@ public class MediaStepTests
             Until(() => view.LoadedPage != null);
             Assert.Contains("Local web step", view.LoadedPage);
             player.Send("lose card_delta");
-            UniWebView.PressClose();
+            player.Send("webclose");
             Assert.False(view.IsShown);
             Assert.True(TrackerRunning);
 
@@ -252,7 +252,8 @@ public class MediaStepTests
             player.Send("track card_eta");
             player.WaitFor("ExperienceActivated 107");
             Until(() => GameObject.Find("Item2") != null && GameObject.Find("Grid").GetComponent<UICenterOnChild>().centeredObject != null);
-            UICamera.SimulateDrag(GameObject.Find("Item2/Texture"), new Vector2(600, 0));
+            player.Send("drag 540 960 1040 960");
+            Assert.Equal("Item1", GameObject.Find("Grid").GetComponent<UICenterOnChild>().centeredObject.name);
             Until(() => ItemTexture("Item1").transform.localRotation == Quaternion.identity);
             player.Send("click Item2/Texture");
             player.Send("click Item1/Texture");

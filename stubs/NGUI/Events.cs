@@ -1,5 +1,6 @@
 // Stand-in for the NGUI Unity plug-in: events (EventDelegate, UICamera with the Simulate* entries the
 // start program uses instead of touches, UIEventListener) and controls (UIButton, UIToggle, UIPopupList).
+// A drag from a screen point is ray-cast onto the colliders of the UI roots.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -84,7 +85,8 @@ public class EventDelegate
 
 /// <summary>
 /// NGUI's event camera. Touches are not ray-cast onto widgets here; the start program delivers
-/// press, drag and click events to a named object through the Simulate* entries, as NGUI would.
+/// press, drag and click events to a named object through the Simulate* entries, as NGUI would,
+/// and a drag from a screen point to the collider under that point.
 /// </summary>
 public class UICamera : MonoBehaviour
 {
@@ -152,6 +154,36 @@ public class UICamera : MonoBehaviour
             scrollView.Release();
         }
         End();
+    }
+
+    /// <summary>
+    /// A drag on the screen from one point to another: if an NGUI collider lies under the start
+    /// point, SimulateDrag on its object by the move in its UI root's units.
+    /// </summary>
+    public static void SimulateDrag(Vector2 from, Vector2 to)
+    {
+        GameObject go = null;
+        float units = 0f, nearest = float.MaxValue;
+        foreach (UIRoot root in Object.FindObjectsOfType<UIRoot>())
+        {
+            // The root's camera shows activeHeight units over the screen's height, centred on the root.
+            float scale = (float)root.activeHeight / Screen.height;
+            Transform t = root.transform;
+            Vector3 origin = t.TransformPoint(new Vector3((from.x - Screen.width * 0.5f) * scale, (from.y - Screen.height * 0.5f) * scale, -root.activeHeight));
+            foreach (Collider c in root.GetComponentsInChildren<Collider>())
+            {
+                if (c.enabled && c.Intersect(origin, t.rotation * Vector3.forward, out float distance) && distance < nearest)
+                {
+                    nearest = distance;
+                    go = c.gameObject;
+                    units = scale;
+                }
+            }
+        }
+        if (go != null)
+        {
+            SimulateDrag(go, (to - from) * units);
+        }
     }
 
     private static void Begin(GameObject go, Vector2 delta)
