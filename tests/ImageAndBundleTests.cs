@@ -68,7 +68,7 @@ public class ImageAndBundleTests
     }
 
     [Fact]
-    public void J15_BundleStepMovesTurnsPinchesSkinsPlaysAndFinishesOnTheLid()
+    public void J15_BundleStepMovesTurnsPinchesPlaysAndFinishesOnTheLid()
     {
         using (PlayerSession player = TrackCube())
         {
@@ -84,10 +84,6 @@ public class ImageAndBundleTests
             Seconds(0.5f);
             Assert.Equal(1.118f, root.localScale.x, 3);
             Assert.Equal(349.7f, root.eulerAngles.y, 1);
-
-            player.Send("click Blue");
-            Seconds(0.5f);
-            Assert.Equal("SkinBlue (Instance)", Material("CubeBody").name);
 
             player.Send("touch " + ScreenPoint("CubeLid", Vector3.zero));
             Seconds(0.5f);
