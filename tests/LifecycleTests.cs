@@ -137,10 +137,14 @@ public class LifecycleTests
     [Fact]
     public void J25_MemoryWarningKeepsTheBundleInUseAndFreesItOnceItsMarkerIsLost()
     {
-        using (PlayerSession player = Ready())
+        using (PlayerSession player = Ready(207))
         {
             player.Send("track card_beta");
             GameObject instance = Shown(player, "Cube-ContentInstance");
+            // The same bundle on card_kappa too, which is lost again: card_beta still shows it.
+            player.Send("track card_kappa");
+            player.WaitFor("ExperienceActivated 115");
+            player.Send("lose card_kappa");
             player.Send("MemoryWarningReceived");
             player.Run(0.2);
             Assert.True(instance != null && instance.activeSelf);

@@ -165,6 +165,9 @@ public class PipelineTests
             try
             {
                 player.WaitFor("Started");
+                // Fade-ins longer than the request and the download, as with every stand-in download.
+                GameObject.Find("DownloadWidget").GetComponent<TweenAlpha>().duration = 60f;
+                GameObject.Find("RequestIndicator").GetComponent<TweenAlpha>().duration = 60f;
                 player.Send(Setup(DownloadModeType.Auto));
                 player.WaitFor("Ready");
             }
@@ -183,6 +186,7 @@ public class PipelineTests
             Assert.All(shown, s => Assert.Equal(s.Percent + "%", s.Label));
             Assert.Contains(shown, s => s.Percent > 0 && s.Percent < 100);
             Assert.Equal(0f, GameObject.Find("DownloadWidget").GetComponent<UIWidget>().alpha);
+            Assert.Equal(0f, GameObject.Find("RequestIndicator").GetComponent<UIWidget>().alpha);
         }
     }
 

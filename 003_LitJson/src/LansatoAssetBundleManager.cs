@@ -352,7 +352,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 
 				// Active bundles are remembered so that inactive entries sharing the same asset
 				// are kept.
-				if (bundle.isActive) {
+				if (bundle.bundleInstances.Any (i => i != null && i.activeSelf)) {
 					activeBundles.Add (bundle);
 				} else if (!activeBundles.Any (b => b.bundleAsset == bundle.bundleAsset)) {
 					DisposeBundle (bundle);	
@@ -363,10 +363,10 @@ public class LansatoAssetBundleManager : NRComponentBase {
 		// Removal is deferred until after the loop because the dictionary cannot change while it
 		// is enumerated.
 		if (bundlesForDispose != null && bundlesForDispose.Count > 0) {
-			foreach (NRBundle bundle in bundlesForDispose) {
+			foreach (string key in instantiatedBundles.Keys.ToArray ()) {
 
-				if (instantiatedBundles.ContainsKey (bundle.identifier)) {
-					instantiatedBundles.Remove (bundle.identifier);
+				if (bundlesForDispose.Contains (instantiatedBundles [key])) {
+					instantiatedBundles.Remove (key);
 				}
 
 			}

@@ -49,6 +49,7 @@ public class NGUIDownload : MonoBehaviour
 
     public void Disable()
     {
+        this.tween.enabled = false;
         this.widget.alpha = 0;
     }
 

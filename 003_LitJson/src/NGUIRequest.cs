@@ -30,7 +30,8 @@ public class NGUIRequest : MonoBehaviour
 
     public void Disable()
     {
-        // Disable only hides the widget, so the scale tween keeps running.
+        // Disable stops only the fade-in, so the scale tween keeps running.
+        this.tweenAlpha.enabled = false;
         this.widget.alpha = 0;
     }
 
