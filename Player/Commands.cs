@@ -57,8 +57,9 @@ public static class Commands
                 EngineHost.QueueTouch(Number(args[0]), Number(args[1]));
                 break;
             case "drag":
-                UICamera.SimulateDrag(new Vector2(Number(args[0]), Number(args[1])), new Vector2(Number(args[2]), Number(args[3])));
-                EngineHost.QueueDrag(Number(args[0]), Number(args[1]), Number(args[2]), Number(args[3]));
+                float[] d = Array.ConvertAll(args, Number);
+                UICamera.SimulateDrag(new Vector2(d[0], d[1]), new Vector2(d[2], d[3]));
+                EngineHost.QueueDrag(d[0], d[1], d[2], d[3]);
                 break;
             case "pinch":
                 Pinch(Array.ConvertAll(args, Number));

@@ -1,10 +1,7 @@
-using System;
-using Cyrinor.FentaRen.FentaRen.LorvaLio;
 using Cyrinor.FentaRen.FentaRen.LorvaLio.Models;
 using Xunit;
 
-/// <summary>The JSON and endpoint rules the service clients rest on.</summary>
-[Collection("service")]
+/// <summary>The JSON rules the service clients rest on.</summary>
 public class JsonRulesTests
 {
     [Fact]

@@ -51,6 +51,14 @@ public class MediaStepTests
         return GameObject.Find(item + "/Texture").GetComponent<GalleryTextureComponent>();
     }
 
+    /// <summary>Tracks the gallery's target and runs until the gallery has built and centred its items.</summary>
+    static void OpenGallery(PlayerSession player)
+    {
+        player.Send("track card_eta");
+        player.WaitFor("ExperienceActivated 107");
+        Until(() => GameObject.Find("Item2") != null && GameObject.Find("Grid").GetComponent<UICenterOnChild>().centeredObject != null);
+    }
+
     [Fact]
     public void J16_WebStepsOpenInTheWebViewAndBackOrCloseFinishesThemAndRestartsTracking()
     {
@@ -112,9 +120,7 @@ public class MediaStepTests
     {
         using (PlayerSession player = Ready())
         {
-            player.Send("track card_eta");
-            player.WaitFor("ExperienceActivated 107");
-            Until(() => GameObject.Find("Item2") != null && GameObject.Find("Grid").GetComponent<UICenterOnChild>().centeredObject != null);
+            OpenGallery(player);
             GalleryOrchestrator gallery = GameObject.Find("-ContentInstance").GetComponent<GalleryOrchestrator>();
             Assert.Equal(new[] { "Gallery orange", "Gallery blue", "Gallery purple" },
                 gallery.items.Select(i => i.Instance.GetComponent<GalleryItemComponent>().labelTitleThumbnail.text));
@@ -231,9 +237,7 @@ public class MediaStepTests
     {
         using (PlayerSession player = Ready())
         {
-            player.Send("track card_eta");
-            player.WaitFor("ExperienceActivated 107");
-            Until(() => GameObject.Find("Item2") != null && GameObject.Find("Grid").GetComponent<UICenterOnChild>().centeredObject != null);
+            OpenGallery(player);
             player.Send("drag 540 960 1040 960");
             Assert.Equal("Item1", GameObject.Find("Grid").GetComponent<UICenterOnChild>().centeredObject.name);
             Until(() => ItemTexture("Item1").transform.localRotation == Quaternion.identity);

@@ -120,7 +120,7 @@ public class UICamera : MonoBehaviour
     /// OnDrag(delta), OnDragEnd, OnPress(false). The scroll view above go, if any, follows the drag
     /// and then centres on the nearest child.
     /// </summary>
-    public static void SimulateDrag(GameObject go, Vector2 delta)
+    private static void SimulateDrag(GameObject go, Vector2 delta)
     {
         Begin(go, delta);
         currentTouch.dragged = go;
