@@ -85,6 +85,10 @@ public class ImageAndBundleTests
             Assert.Equal(1.118f, root.localScale.x, 3);
             Assert.Equal(349.7f, root.eulerAngles.y, 1);
 
+            player.Send("pinch 440 960 640 960 430 940 650 980");
+            Seconds(0.5f);
+            Assert.Equal(1.25f, root.localScale.x, 3);
+
             player.Send("touch " + ScreenPoint("CubeLid", Vector3.zero));
             Seconds(0.5f);
             Assert.False(instance.activeSelf);

@@ -153,6 +153,7 @@ public class NGUIInputManager : MonoBehaviour
             // frame.
             firstTouchId = -1;
             lastPositionVector = Vector2.zero;
+            lastPositionVectorDouble = Vector2.zero;
 
             inputHastStarted = false;
             isUsingGUI = false;
