@@ -276,7 +276,7 @@ namespace Cyrinor.FentaRen.Analytics.AnalyticsAPI.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<GeoCountHitModel> models)
 		{
-			 JSONObject arrayJson = new JSONObject();
+			 JSONObject arrayJson = new JSONObject(JSONObject.Type.ARRAY);
 			for(int i = 0; i < models.Count; i++){
 				arrayJson.Add(models[i].ToJson());
 			}

@@ -161,7 +161,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
     {
       // Created without an explicit type, unlike the ARRAY used in the response lists; the type
       // comes from the first Add.
-      JSONObject ret = new JSONObject();
+      JSONObject ret = new JSONObject(JSONObject.Type.ARRAY);
       for(int i=0;i<models.Count;i++)
         ret.Add(models[i].ToJson());
       

@@ -93,7 +93,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<BundleAnimationItemModel> models)
 		{
-			JSONObject json = new JSONObject();
+			JSONObject json = new JSONObject(JSONObject.Type.ARRAY);
 			for (int i = 0; i < models.Count; i++) json.Add(models[i].ToJson());
 			return json;
 		}

@@ -71,7 +71,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			// null and empty distinct.
 			if (AnimationItems != null) 
 			{
-				JSONObject array = new JSONObject();
+				JSONObject array = new JSONObject(JSONObject.Type.ARRAY);
 				for (int i = 0; i < AnimationItems.Count; i++) array.Add(AnimationItems[i].ToJson());
 				json.AddField(JSON_ANIMATION_ITEMS, array);
 			}
@@ -80,7 +80,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 
 		public static JSONObject ToJsonArray(List<BundleAnimationModel> models)
 		{
-			JSONObject json = new JSONObject();
+			JSONObject json = new JSONObject(JSONObject.Type.ARRAY);
 			for (int i = 0; i < models.Count; i++) json.Add(models[i].ToJson());
 			return json;
 		}

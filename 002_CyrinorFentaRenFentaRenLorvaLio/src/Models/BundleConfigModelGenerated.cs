@@ -85,9 +85,8 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			// JsonHelper.GetBool returns for absent fields.
 			HasSkinChooser = ApiBase.Helpers.JsonHelper.GetBool(json, JSON_HAS_SKIN_CHOOSER);
 			HasTimelines = ApiBase.Helpers.JsonHelper.GetBool(json, JSON_HAS_TIMELINES);
-			// No presence check here, so parsing replaces the "SkinContainer" default even when
-			// the key is missing.
-			SkinContainerName = ApiBase.Helpers.JsonHelper.GetString(json, JSON_SKIN_CONTAINER_NAME);
+			// The "SkinContainer" default stays when the key is missing.
+			if (ApiBase.Helpers.JsonHelper.HasField(json, JSON_SKIN_CONTAINER_NAME)) SkinContainerName = ApiBase.Helpers.JsonHelper.GetString(json, JSON_SKIN_CONTAINER_NAME);
 			// Skins and Timelines each stay null when their key is absent; present keys always
 			// produce a new list.
 			if (ApiBase.Helpers.JsonHelper.HasField(json, JSON_SKINS)) 
@@ -116,13 +115,13 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			json.AddField(JSON_SKIN_CONTAINER_NAME, ApiBase.Helpers.JsonHelper.format(SkinContainerName));
 			if (Skins != null) 
 			{
-				JSONObject array = new JSONObject();
+				JSONObject array = new JSONObject(JSONObject.Type.ARRAY);
 				for (int i = 0; i < Skins.Count; i++) array.Add(Skins[i].ToJson());
 				json.AddField(JSON_SKINS, array);
 			}
 			if (Timelines != null) 
 			{
-				JSONObject array = new JSONObject();
+				JSONObject array = new JSONObject(JSONObject.Type.ARRAY);
 				for (int i = 0; i < Timelines.Count; i++) array.Add(Timelines[i].ToJson());
 				json.AddField(JSON_TIMELINES, array);
 			}
@@ -132,7 +131,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 
 		public static JSONObject ToJsonArray(List<BundleConfigModel> models)
 		{
-			JSONObject json = new JSONObject();
+			JSONObject json = new JSONObject(JSONObject.Type.ARRAY);
 			for (int i = 0; i < models.Count; i++) json.Add(models[i].ToJson());
 			return json;
 		}

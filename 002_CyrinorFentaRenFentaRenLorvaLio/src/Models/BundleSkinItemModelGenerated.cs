@@ -98,8 +98,8 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
     /// </summary>
     public static JSONObject ToJsonArray(List<BundleSkinItemModel> models)
     {
-      // An empty input list gives an untyped empty JSON object.
-      JSONObject ret = new JSONObject();
+      // An empty input list gives an empty JSON array.
+      JSONObject ret = new JSONObject(JSONObject.Type.ARRAY);
       for(int i=0;i<models.Count;i++)
         ret.Add(models[i].ToJson());
       

@@ -115,9 +115,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
         ret.AddField(JSON_SKIN_ITEM_MATERIAL_NAME, JsonHelper.format(SkinItemMaterialName));
       if(SkinItems != null) 
       {
-        // Untyped container, filled by Add; an empty SkinItems list is written as an untyped empty
-        // object.
-        JSONObject jsonList = new JSONObject();
+        JSONObject jsonList = new JSONObject(JSONObject.Type.ARRAY);
         for(int i=0;i<SkinItems.Count;i++)          jsonList.Add(SkinItems[i].ToJson());
         ret.AddField(JSON_SKIN_ITEMS, jsonList);
       }
@@ -131,7 +129,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
     public static JSONObject ToJsonArray(List<BundleSkinModel> models)
     {
       // A null models list throws; there is no guard here.
-      JSONObject ret = new JSONObject();
+      JSONObject ret = new JSONObject(JSONObject.Type.ARRAY);
       for(int i=0;i<models.Count;i++)
         ret.Add(models[i].ToJson());
       

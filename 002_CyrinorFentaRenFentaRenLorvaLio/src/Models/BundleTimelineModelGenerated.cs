@@ -82,7 +82,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			json.AddField(JSON_PLAY_MODE, ApiBase.Helpers.JsonHelper.format(PlayMode));
 			if (TimelineItems != null) 
 			{
-				JSONObject array = new JSONObject();
+				JSONObject array = new JSONObject(JSONObject.Type.ARRAY);
 				for (int i = 0; i < TimelineItems.Count; i++) array.Add(TimelineItems[i].ToJson());
 				json.AddField(JSON_TIMELINE_ITEMS, array);
 			}
@@ -91,7 +91,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 
 		public static JSONObject ToJsonArray(List<BundleTimelineModel> models)
 		{
-			JSONObject json = new JSONObject();
+			JSONObject json = new JSONObject(JSONObject.Type.ARRAY);
 			for (int i = 0; i < models.Count; i++) json.Add(models[i].ToJson());
 			return json;
 		}

@@ -352,11 +352,11 @@
       }
       /// <summary>
       /// Items are written in list order. A null list throws NullReferenceException at
-      /// models.Count, and an empty list yields an object with no items.
+      /// models.Count, and an empty list yields an empty array.
       /// </summary>
       public static JSONObject ToJsonArray(List<ConfigSDKModel> models)
       {
-          JSONObject arrItems = new JSONObject();
+          JSONObject arrItems = new JSONObject(JSONObject.Type.ARRAY);
           for (int i = 0; i < models.Count; i++)
           {
               arrItems.Add(models[i].ToJson());

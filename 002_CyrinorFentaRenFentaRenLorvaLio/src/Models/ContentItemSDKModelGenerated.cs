@@ -140,7 +140,7 @@
       /// </summary>
       public static JSONObject ToJsonArray(List<ContentItemSDKModel> models)
       {
-          JSONObject arrItems = new JSONObject();
+          JSONObject arrItems = new JSONObject(JSONObject.Type.ARRAY);
           for (int i = 0; i < models.Count; i++)
           {
               arrItems.Add(models[i].ToJson());

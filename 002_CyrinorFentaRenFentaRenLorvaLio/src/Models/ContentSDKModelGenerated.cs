@@ -341,9 +341,8 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(GeoMarkers == null))
             {
-                // This is built with the untyped constructor and filled through Add, which is
-                // meant to produce a JSON array.
-                JSONObject jsonGeoMarkers = new JSONObject();
+                // Built as a JSON array, so an empty list is written as [].
+                JSONObject jsonGeoMarkers = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < GeoMarkers.Count; i++)
                 {
                     jsonGeoMarkers.Add(GeoMarkers[i].ToJson());
@@ -353,7 +352,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(Markers == null))
             {
-                JSONObject jsonMarkers = new JSONObject();
+                JSONObject jsonMarkers = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < Markers.Count; i++)
                 {
                     jsonMarkers.Add(Markers[i].ToJson());
@@ -363,7 +362,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(UserDefinedMarkers == null))
             {
-                JSONObject jsonUserDefinedMarkers = new JSONObject();
+                JSONObject jsonUserDefinedMarkers = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < UserDefinedMarkers.Count; i++)
                 {
                     jsonUserDefinedMarkers.Add(UserDefinedMarkers[i].ToJson());
@@ -373,7 +372,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(Rules == null))
             {
-                JSONObject jsonRules = new JSONObject();
+                JSONObject jsonRules = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < Rules.Count; i++)
                 {
                     jsonRules.Add(Rules[i].ToJson());
@@ -383,7 +382,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(Configurations == null))
             {
-                JSONObject jsonConfigurations = new JSONObject();
+                JSONObject jsonConfigurations = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < Configurations.Count; i++)
                 {
                     jsonConfigurations.Add(Configurations[i].ToJson());
@@ -393,7 +392,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(Skins == null))
             {
-                JSONObject jsonSkins = new JSONObject();
+                JSONObject jsonSkins = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < Skins.Count; i++)
                 {
                     jsonSkins.Add(Skins[i].ToJson());
@@ -411,7 +410,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
         /// </summary>
         public static JSONObject ToJsonArray(List<ContentSDKModel> models)
         {
-            JSONObject jsonArray = new JSONObject();
+            JSONObject jsonArray = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jsonArray.Add(models[i].ToJson());

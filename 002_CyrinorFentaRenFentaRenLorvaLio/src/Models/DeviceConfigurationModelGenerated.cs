@@ -179,7 +179,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
         /// </summary>
         public static JSONObject ToJsonArray(List<DeviceConfigurationModel> models)
         {
-            JSONObject jsonArray = new JSONObject();
+            JSONObject jsonArray = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jsonArray.Add(models[i].ToJson());

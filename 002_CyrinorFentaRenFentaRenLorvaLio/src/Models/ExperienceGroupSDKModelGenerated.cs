@@ -339,13 +339,10 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(MCIds == null))
             {
-                JSONObject jsonMCIds = new JSONObject();
+                JSONObject jsonMCIds = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < MCIds.Count; i++)
                 {
-                    // Each id is stored as a float. A float carries 24 bits of mantissa, so ids
-                    // above 16,777,216 lose precision: for example 16,777,217 is written as
-                    // 16,777,216.
-                    jsonMCIds.Add((float)MCIds[i]);
+                    jsonMCIds.Add(ApiBase.Helpers.JsonHelper.format(MCIds[i]));
                 }
                 json.AddField(JSON_M_C_IDS, jsonMCIds);
             }
@@ -357,7 +354,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             
             if (!(Experiences == null))
             {
-                JSONObject jsonExperiences = new JSONObject();
+                JSONObject jsonExperiences = new JSONObject(JSONObject.Type.ARRAY);
                 for (int i = 0; i < Experiences.Count; i++)
                 {
                     jsonExperiences.Add(Experiences[i].ToJson());
@@ -374,7 +371,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
         /// </summary>
         public static JSONObject ToJsonArray(List<ExperienceGroupSDKModel> models)
         {
-            JSONObject jsonArray = new JSONObject();
+            JSONObject jsonArray = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jsonArray.Add(models[i].ToJson());

@@ -53,12 +53,10 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             // empty array.
             if(ExperienceGroupIds != null)
 			{
-				JSONObject longList = new JSONObject();
+				JSONObject longList = new JSONObject(JSONObject.Type.ARRAY);
 	            for (int i = 0; i < ExperienceGroupIds.Count; i++)
 	            {
-                    // Each id is cast to float before being added, so ids above 2^24 (16,777,216)
-                    // lose precision; 16,777,217 becomes 16,777,216.
-                    longList.Add((float) ExperienceGroupIds[i]);
+                    longList.Add(JsonHelper.format(ExperienceGroupIds[i]));
 	            }
 				jobj.AddField(JSON_EXPERIENCE_GROUP_IDS, longList);
             }
@@ -70,7 +68,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<ExperienceGroupSetModel> models)
         {
-	        JSONObject jobj = new JSONObject();
+	        JSONObject jobj = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jobj.Add(models[i].ToJson());

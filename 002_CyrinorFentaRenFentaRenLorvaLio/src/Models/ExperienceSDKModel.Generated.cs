@@ -181,18 +181,16 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             }
             if(MCIds != null)
 			{
-				JSONObject longList = new JSONObject();
+				JSONObject longList = new JSONObject(JSONObject.Type.ARRAY);
 	            for (int i = 0; i < MCIds.Count; i++)
 	            {
-                    // The float cast means MC ids above 2^24 do not survive exact; 16,777,217 is
-                    // written as 16,777,216.
-                    longList.Add((float) MCIds[i]);
+                    longList.Add(JsonHelper.format(MCIds[i]));
 	            }
 				jobj.AddField(JSON_M_C_IDS, longList);
             }
             if(Contents != null)
 			{
-				JSONObject contentArray = new JSONObject();
+				JSONObject contentArray = new JSONObject(JSONObject.Type.ARRAY);
 	            for (int i = 0; i < Contents.Count; i++)
 	            {
                     // Every element must be non-null, or serializing throws partway through
@@ -206,7 +204,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 
 		public static JSONObject ToJsonArray(List<ExperienceSDKModel> models)
         {
-	        JSONObject jobj = new JSONObject();
+	        JSONObject jobj = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jobj.Add(models[i].ToJson());

@@ -52,12 +52,10 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             // A null list is left out of the output rather than written as an empty array.
             if(ExperienceIds != null)
 			{
-				JSONObject longList = new JSONObject();
+				JSONObject longList = new JSONObject(JSONObject.Type.ARRAY);
 	            for (int i = 0; i < ExperienceIds.Count; i++)
 	            {
-                    // Ids go through float, so values past 16,777,216 are rounded to the nearest
-                    // representable float.
-                    longList.Add((float) ExperienceIds[i]);
+                    longList.Add(JsonHelper.format(ExperienceIds[i]));
 	            }
 				jobj.AddField(JSON_EXPERIENCE_IDS, longList);
             }
@@ -69,7 +67,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<ExperienceSetModel> models)
         {
-	        JSONObject jobj = new JSONObject();
+	        JSONObject jobj = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jobj.Add(models[i].ToJson());

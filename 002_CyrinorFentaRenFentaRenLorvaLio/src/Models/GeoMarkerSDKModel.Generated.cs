@@ -206,7 +206,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<GeoMarkerSDKModel> models)
         {
-	        JSONObject jobj = new JSONObject();
+	        JSONObject jobj = new JSONObject(JSONObject.Type.ARRAY);
             for (int i = 0; i < models.Count; i++)
             {
                 jobj.Add(models[i].ToJson());

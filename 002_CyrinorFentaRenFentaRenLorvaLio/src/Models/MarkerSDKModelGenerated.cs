@@ -223,7 +223,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 	    /// Serializes each model in list order. A null list, or a null element, throws.
 	    /// </summary>
 	    public static JSONObject ToJsonArray(List<MarkerSDKModel> models) {
-	        JSONObject result = new JSONObject();
+	        JSONObject result = new JSONObject(JSONObject.Type.ARRAY);
 
 	        for (int i = 0; i < models.Count; i++)
 	        {

@@ -151,7 +151,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 	    /// Keeps list order; a null list, or a null entry, throws.
 	    /// </summary>
 	    public static JSONObject ToJsonArray(List<MediaContentSDKModel> models) {
-	        JSONObject result = new JSONObject();
+	        JSONObject result = new JSONObject(JSONObject.Type.ARRAY);
 
 	        for (int i = 0; i < models.Count; i++)
 	        {

@@ -79,7 +79,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 	    /// Order is kept; a null list or null element throws.
 	    /// </summary>
 	    public static JSONObject ToJsonArray(List<ProjectFeaturesSDKModel> models) {
-	        JSONObject result = new JSONObject();
+	        JSONObject result = new JSONObject(JSONObject.Type.ARRAY);
 
 	        for (int i = 0; i < models.Count; i++)
 	        {

@@ -586,22 +586,21 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			if (this.UpdateMessage != null)
 				data.AddField(JSON_UPDATE_MESSAGE, JsonHelper.format(this.UpdateMessage));
 
-			// Each id goes into the array as a float, the numeric type JSONObject.Add accepts
-			// here.
+			// Each id goes into the array as a whole number.
 			if (this.ExperienceGroups != null) {
-				var json_ExperienceGroups = new JSONObject();
+				var json_ExperienceGroups = new JSONObject(JSONObject.Type.ARRAY);
 				for(int i = 0; i < ExperienceGroups.Count; i++) {
-					json_ExperienceGroups.Add((float)ExperienceGroups[i]);
+					json_ExperienceGroups.Add(JsonHelper.format(ExperienceGroups[i]));
 				}
 				data.AddField(JSON_EXPERIENCE_GROUPS, json_ExperienceGroups);
 			}
 
-			// Same float conversion as ExperienceGroups; a null list is left out, while an empty
-			// list is written as an empty array.
+			// Same as ExperienceGroups; a null list is left out, while an empty list is written
+			// as an empty array.
 			if (this.Experiences != null) {
-				var json_Experiences = new JSONObject();
+				var json_Experiences = new JSONObject(JSONObject.Type.ARRAY);
 				for(int i = 0; i < Experiences.Count; i++) {
-					json_Experiences.Add((float)Experiences[i]);
+					json_Experiences.Add(JsonHelper.format(Experiences[i]));
 				}
 				data.AddField(JSON_EXPERIENCES, json_Experiences);
 			}
@@ -638,7 +637,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 
 			// Items are serialised in list order so FromJson rebuilds them at the same indices.
 			if (this.ExperienceSets != null) {
-				var json_ExperienceSets = new JSONObject();
+				var json_ExperienceSets = new JSONObject(JSONObject.Type.ARRAY);
 				for(int i = 0; i < ExperienceSets.Count; i++) {
 					json_ExperienceSets.Add(ExperienceSets[i].ToJson());
 				}
@@ -646,7 +645,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			}
 
 			if (this.ExperienceGroupSets != null) {
-				var json_ExperienceGroupSets = new JSONObject();
+				var json_ExperienceGroupSets = new JSONObject(JSONObject.Type.ARRAY);
 				for(int i = 0; i < ExperienceGroupSets.Count; i++) {
 					json_ExperienceGroupSets.Add(ExperienceGroupSets[i].ToJson());
 				}
@@ -671,9 +670,9 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<SetupModel> models)
 		{
-			// Order of models is kept; an empty list gives an empty JSONObject with no elements
+			// Order of models is kept; an empty list gives an empty JSON array with no elements
 			// added.
-			var array = new JSONObject();
+			var array = new JSONObject(JSONObject.Type.ARRAY);
 			for (var i = 0; i < models.Count; i++)
 				array.Add(models[i].ToJson());
 			return array;

@@ -153,8 +153,8 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 		/// </summary>
 		public static JSONObject ToJsonArray(List<SkinSDKModel> models)
 		{
-			// Models are added in list order; an empty list yields an empty JSONObject.
-			var array = new JSONObject();
+			// Models are added in list order; an empty list yields an empty JSON array.
+			var array = new JSONObject(JSONObject.Type.ARRAY);
 			for (var i = 0; i < models.Count; i++)
 				array.Add(models[i].ToJson());
 			return array;

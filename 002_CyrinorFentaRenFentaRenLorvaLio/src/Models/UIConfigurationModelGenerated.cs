@@ -139,15 +139,13 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
             {
                 this.MenuConfiguration = new MenuConfigurationModel(json.GetField(JSON_MENU_CONFIGURATION));
             }
-            // Unlike the menu field, each colour is read even when its key is absent, so the
-            // default set above can be overwritten by whatever the helper returns for a missing
-            // key.
-            this.PrimaryColor = JsonHelper.GetString(json, JSON_PRIMARY_COLOR);
-            this.PrimarySelectedColor = JsonHelper.GetString(json, JSON_PRIMARY_SELECTED_COLOR);
-            this.BackgroundColor = JsonHelper.GetString(json, JSON_BACKGROUND_COLOR);
-            this.BackgroundSelectedColor = JsonHelper.GetString(json, JSON_BACKGROUND_SELECTED_COLOR);
-            this.FontColor = JsonHelper.GetString(json, JSON_FONT_COLOR);
-            this.FontSelectedColor = JsonHelper.GetString(json, JSON_FONT_SELECTED_COLOR);
+            // Likewise each colour is only replaced when its key is present, keeping its default.
+            if (JsonHelper.HasField(json, JSON_PRIMARY_COLOR)) this.PrimaryColor = JsonHelper.GetString(json, JSON_PRIMARY_COLOR);
+            if (JsonHelper.HasField(json, JSON_PRIMARY_SELECTED_COLOR)) this.PrimarySelectedColor = JsonHelper.GetString(json, JSON_PRIMARY_SELECTED_COLOR);
+            if (JsonHelper.HasField(json, JSON_BACKGROUND_COLOR)) this.BackgroundColor = JsonHelper.GetString(json, JSON_BACKGROUND_COLOR);
+            if (JsonHelper.HasField(json, JSON_BACKGROUND_SELECTED_COLOR)) this.BackgroundSelectedColor = JsonHelper.GetString(json, JSON_BACKGROUND_SELECTED_COLOR);
+            if (JsonHelper.HasField(json, JSON_FONT_COLOR)) this.FontColor = JsonHelper.GetString(json, JSON_FONT_COLOR);
+            if (JsonHelper.HasField(json, JSON_FONT_SELECTED_COLOR)) this.FontSelectedColor = JsonHelper.GetString(json, JSON_FONT_SELECTED_COLOR);
         }
 
         public override JSONObject ToJson()
@@ -172,7 +170,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
         /// </summary>
         public static JSONObject ToJsonArray(List<UIConfigurationModel> models)
         {
-            var json = new JSONObject();
+            var json = new JSONObject(JSONObject.Type.ARRAY);
             for (var i = 0; i < models.Count; i++)
                 json.Add(models[i].ToJson());
             return json;

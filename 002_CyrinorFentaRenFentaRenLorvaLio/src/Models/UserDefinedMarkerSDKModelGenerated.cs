@@ -154,7 +154,7 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
         
         public static JSONObject ToJsonArray(List<UserDefinedMarkerSDKModel> models)
         {
-            var json = new JSONObject();
+            var json = new JSONObject(JSONObject.Type.ARRAY);
             for (var i = 0; i < models.Count; i++)
                 json.Add(models[i].ToJson());
             return json;
