@@ -97,6 +97,15 @@ public class ProgressionTests
             player.Send("click ButtonNextPortrait");
             Shown(player, "Card back-ContentInstance");
             Assert.False(front.activeSelf);
+
+            // The cube's description on a second card does not keep the first card's Next shown.
+            player.Send("click ButtonResetPortrait");
+            Shown(player, "ButtonNextPortrait");
+            player.Send("track card_beta");
+            Shown(player, "Cube-ContentInstance");
+            player.Send("lose card_alpha");
+            player.Run(0.2);
+            Assert.Null(GameObject.Find("ButtonNextPortrait"));
         }
     }
 

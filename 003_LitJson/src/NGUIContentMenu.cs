@@ -39,6 +39,8 @@ public class NGUIContentMenu :MonoBehaviour
 
     private Guid lastInfoId;
 
+    private Guid lastNextId;
+
     private bool autoOpenSkinChooser;
 
     private bool skinChooserIsOpen;
@@ -129,9 +131,9 @@ public class NGUIContentMenu :MonoBehaviour
     {
         // The id is stored so a later hide for an older step cannot hide the button shown for the
         // current step.
-        if (lastInfoId != stepId)
+        if (lastNextId != stepId)
         {
-            lastInfoId = stepId;
+            lastNextId = stepId;
         }
         gridPortrait.ShowNext(experienceStepType);
         gridLandscape.ShowNext(experienceStepType);
@@ -143,7 +145,7 @@ public class NGUIContentMenu :MonoBehaviour
     private void HandleNREventBusInstanceOnHideButtonNext(Guid stepId)
     {
         // Only a hide for the most recent step id is honoured; stale hides are dropped.
-        if (lastInfoId == stepId)
+        if (lastNextId == stepId)
         {
             gridPortrait.HideNext();
             gridLandscape.HideNext();
@@ -211,8 +213,6 @@ public class NGUIContentMenu :MonoBehaviour
     {
         if (show)
         {
-            // This shares lastInfoId with the next button, so a show or hide for one can change
-            // which step the other matches.
             lastInfoId = stepId;
             gridPortrait.ShowDescription();
             gridLandscape.ShowDescription();
@@ -308,6 +308,8 @@ public class NGUIContentMenu :MonoBehaviour
             {
                 contentInfoIsOpen = false;
                 contentInfoOrchestrator.Disable(lastInfoId);
+                gridPortrait.DeSelectButtonDescription();
+                gridLandscape.DeSelectButtonDescription();
             }
             OrientationHasChanged(orientationObserver.currentOrientation);
         }
