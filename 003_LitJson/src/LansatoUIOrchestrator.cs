@@ -47,16 +47,13 @@ public class LansatoUIOrchestrator : MonoBehaviour
         NREventBus.Instance.OnShowButtonInfo += HandleNREventBusInstanceOnShowButtonInfo;
     }
 
-    /// <summary>
-    /// OnNewContentsDownloadAlertWithTotalSize, OnLoadContentsStarted and OnShowButtonInfo are
-    /// subscribed in Start but not removed here, so the bus keeps those handlers attached after
-    /// this object is destroyed.
-    /// </summary>
     void OnDestroy()
     {
         NREventBus.Instance.OnDownloadExperiencesStarted -= DownloadExperiencesStarted;
         NREventBus.Instance.OnDownloadExperiencesEnded -= DownloadExperiencesEnded;
+        NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize -= NewContentsDownloadAlert;
         NREventBus.Instance.OnDownloadStarted -= DownloadStarted;
+        NREventBus.Instance.OnLoadContentsStarted -= LoadContentsStarted;
         NREventBus.Instance.OnTrackingIsActive -= ShowCamera;
         NREventBus.Instance.OnRuntimeIsReady -= ShowCamera;
 
@@ -75,6 +72,8 @@ public class LansatoUIOrchestrator : MonoBehaviour
         NREventBus.Instance.OnNRDispose -= Dispose;
         NREventBus.Instance.OnToggleUI -= HandleNREventBusInstanceOnToggleUI;
         NREventBus.Instance.OnToggleMask -= ToggleMask;
+
+        NREventBus.Instance.OnShowButtonInfo -= HandleNREventBusInstanceOnShowButtonInfo;
     }
 
     /// <summary>
@@ -547,31 +546,41 @@ public class LansatoUIOrchestrator : MonoBehaviour
     }
 
     /// <summary>
-    /// Hit-tests the rectangles from the last drawn frame. Rectangles of hidden elements stay at
-    /// their last values, so stale areas can still swallow touches.
+    /// Hit-tests the rectangles of the visible elements from the last drawn frame.
     /// </summary>
     bool IsUsingGUI(Vector2 screenPosition)
     {
         bool isUsingGUIok = false;
 
-        // GUI rectangles measure y from the top, while touch positions measure y from the bottom,
-        // so these tests compare two different vertical systems.
-        if(buttonNextRect.Contains(screenPosition))
+        // GUI rectangles measure y from the top, while touch positions measure y from the bottom.
+        screenPosition.y = Screen.height - screenPosition.y;
+
+        if(showButtonNext && buttonNextRect.Contains(screenPosition))
         {
             isUsingGUIok = true;
         }
 
-        if(skinChooserBackgroundRect.Contains(screenPosition))
+        if(showUDButton && buttonUDRect.Contains(screenPosition))
         {
             isUsingGUIok = true;
         }
 
-        if(skinChooserTopRect.Contains(screenPosition))
+        if(showButtonInfo && buttonInfoRect.Contains(screenPosition))
         {
             isUsingGUIok = true;
         }
 
-        if(skinChooserBottomRect.Contains(screenPosition))
+        if(showSkinChooser && skinChooserBackgroundRect.Contains(screenPosition))
+        {
+            isUsingGUIok = true;
+        }
+
+        if(showSkinChooser && skinChooserTopRect.Contains(screenPosition))
+        {
+            isUsingGUIok = true;
+        }
+
+        if(showSkinChooser && skinChooserBottomRect.Contains(screenPosition))
         {
             isUsingGUIok = true;
         }
@@ -645,7 +654,7 @@ public class LansatoUIOrchestrator : MonoBehaviour
                 {
                     if (isUsingGUI)
                     {
-                        if(!showMenu && skinChooserRect.Contains(Input.touches[0].position))
+                        if(!showMenu && skinChooserRect.Contains(new Vector2(Input.touches[0].position.x, Screen.height - Input.touches[0].position.y)))
                         {
                             // The zero vector means "no previous sample". A touch exactly at the
                             // origin would restart the drag from there.
@@ -916,6 +925,8 @@ public class LansatoUIOrchestrator : MonoBehaviour
         {
             DebugHelper.LogWarning("Client Logo: " + www.error + ", Path: " + path);
         }
+
+        www.Dispose();
     }
 
     void ShowSkinChooser(List<Texture2D> textures, Guid skinChooserGuid)
