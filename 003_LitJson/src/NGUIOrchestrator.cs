@@ -190,8 +190,10 @@ public class NGUIOrchestrator : MonoBehaviour
         if (www.error == null)
         {
             // A copy in ARGB32 format without mipmaps is made from the downloaded image.
-            Texture2D newTexture = new Texture2D(www.texture.width, www.texture.height, TextureFormat.ARGB32, false);
+            Texture2D downloadedTexture = www.texture;
+            Texture2D newTexture = new Texture2D(downloadedTexture.width, downloadedTexture.height, TextureFormat.ARGB32, false);
             www.LoadImageIntoTexture(newTexture);
+            Destroy(downloadedTexture);
 
             this.logoClientTexture.mainTexture = newTexture;
         }
@@ -199,11 +201,13 @@ public class NGUIOrchestrator : MonoBehaviour
         {
             DebugHelper.LogWarning("Client Logo: " + www.error + ", Path: " + path);
         }
+
+        www.Dispose();
     }
 
     /// <summary>
-    /// Client logo visibility follows setup.ShowLogo, so Initialize must have run before a Client
-    /// request.
+    /// With an Optional logo the FentaRen logo follows setup.ShowLogo, so Initialize must have run
+    /// before an Optional request.
     /// </summary>
     public void SetShowLogo(LogoType logoType)
     {
