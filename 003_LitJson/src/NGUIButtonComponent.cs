@@ -18,6 +18,11 @@ public class NGUIButtonComponent : MonoBehaviour
         NREventBus.Instance.OnSetupInitialized += HandleNREventBusInstanceOnSetupInitialized;
     }
 
+    private void OnDestroy()
+    {
+        NREventBus.Instance.OnSetupInitialized -= HandleNREventBusInstanceOnSetupInitialized;
+    }
+
     private void Start()
     {
         // Applies whatever colours the orchestrator holds now, so a button created after setup

@@ -26,6 +26,11 @@ public class NGUIColorChanger : MonoBehaviour
         NREventBus.Instance.OnSetupInitialized += HandleNREventBusInstanceOnSetupInitialized;
     }
 
+    private void OnDestroy()
+    {
+        NREventBus.Instance.OnSetupInitialized -= HandleNREventBusInstanceOnSetupInitialized;
+    }
+
     private void Start()
     {
         // Applies the current colours immediately, so an element created after setup still gets
