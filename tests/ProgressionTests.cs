@@ -46,6 +46,11 @@ public class ProgressionTests
         int hits = Hits(Catalogue.ImageExperience);
         using (PlayerSession player = Ready())
         {
+            StringWriter log = new StringWriter();
+            EngineHost.LogOut = log;
+            // Seen again while its image is still loading: the one load serves both.
+            player.Send("track card_alpha");
+            player.Send("lose card_alpha");
             player.Send("track card_alpha");
             GameObject content = Shown(player, "Card front-ContentInstance");
             Assert.True(Vector3.Distance(GameObject.Find("IMG-card_alpha").transform.position, content.transform.position) < 0.2f);
@@ -61,6 +66,7 @@ public class ProgressionTests
             for (int i = 0; i < 100 && Hits(Catalogue.ImageExperience) == hits; i++)
                 player.Run(0.05);
             Assert.True(Hits(Catalogue.ImageExperience) > hits);
+            Assert.DoesNotContain("Exception", log.ToString());
         }
     }
 

@@ -235,7 +235,7 @@ public class StepOrchestratorBase : MonoBehaviour
                 ActivateContentInstance(markerComponent);
             }
         }
-        else
+        else if (!loadingContentInstance)
         {
             LoadContentInstance(markerComponent);
         }
