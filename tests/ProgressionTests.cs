@@ -103,6 +103,14 @@ public class ProgressionTests
             player.Send("click ButtonNextPortrait");
             Shown(player, "Card back-ContentInstance");
             Assert.False(front.activeSelf);
+
+            // Reset pressed in the frame of a Dispose reaches no disposed experience.
+            StringWriter log = new StringWriter();
+            EngineHost.LogOut = log;
+            player.Send("Dispose");
+            player.Send("click ButtonResetPortrait");
+            player.WaitFor("DisposeIsComplete");
+            Assert.DoesNotContain("Exception", log.ToString());
         }
     }
 

@@ -464,6 +464,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
 
     public virtual void Dispose()
     {
+        NREventBus.Instance.OnButtonResetPressed -= Reset;
         if (steps != null && steps.Count > 0)
         {
             foreach (ExperienceStep step in steps)
