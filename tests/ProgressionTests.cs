@@ -133,6 +133,27 @@ public class ProgressionTests
     }
 
     [Fact]
+    public void AUserDefinedExperienceTakesItsTargetFromAContentThatHasOne()
+    {
+        using (PlayerSession player = Ready(203))
+        {
+            ExperienceOrchestratorUD orchestrator = Orchestrate<ExperienceOrchestratorUD>(
+                Content("own", 1, "{}").Replace("{'Id':501}", "{'Id':501,'MaskMCId':171}"),
+                Content("plain", 1, "{}").Replace("'UserDefinedMarkers':[{'Id':501}],", ""));
+            int done = 0;
+            orchestrator.OnInitializationIsDone += () => done++;
+            player.Run(0.5);
+            Assert.Equal(1, done);
+            Assert.NotNull(orchestrator.GetComponentInChildren<UserDefinedComponent>(true));
+
+            // The content without a target of its own matches none.
+            orchestrator.currentStep = 1;
+            orchestrator.MarkerDetected(Marker("501", 501));
+            Assert.False(orchestrator.steps[1].orchestrator.isActive);
+        }
+    }
+
+    [Fact]
     public void J21_ShareSavesAScreenshotUnderShareAndHandsOnItsPath()
     {
         using (PlayerSession player = Ready())

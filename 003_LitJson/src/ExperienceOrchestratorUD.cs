@@ -61,9 +61,9 @@ public class ExperienceOrchestratorUD : ExperienceOrchestratorBase
         bool result = false;
         long markerId = marker.GetComponent<MarkerComponent>().Id;
         
-        // Only the first content's user-defined markers are matched, by Id, and the list must not
-        // be null.
-        if (step.contentsList[0].UserDefinedMarkers.Any(m => m.Id == markerId))
+        // Only the first content's user-defined markers are matched, by Id; a content without them
+        // matches no marker.
+        if (step.contentsList[0].UserDefinedMarkers != null && step.contentsList[0].UserDefinedMarkers.Any(m => m.Id == markerId))
         {
             result = true;
         }
@@ -71,8 +71,7 @@ public class ExperienceOrchestratorUD : ExperienceOrchestratorBase
     }
 
 	/// <summary>
-	/// The last content in the last step decides udModel. When that content has no user-defined
-	/// markers, udModel becomes null and reading Id throws.
+	/// The last content that has user-defined markers decides udModel.
 	/// </summary>
 	private void InstantiateUserDefinedComponent()
 	{
@@ -81,7 +80,8 @@ public class ExperienceOrchestratorUD : ExperienceOrchestratorBase
         {
             foreach (ContentSDKModel content in step.contentsList)
             {
-                udModel = content.UserDefinedMarkers.FirstOrDefault();
+                if (content.UserDefinedMarkers != null && content.UserDefinedMarkers.Count > 0)
+                    udModel = content.UserDefinedMarkers.FirstOrDefault();
             }
         }
 		
