@@ -31,8 +31,8 @@ public class ExperienceOrchestratorUD : ExperienceOrchestratorBase
 	}
 
 	/// <summary>
-	/// The first step is not started here, unlike the base. Readiness is also raised by the
-	/// component callback, so it can fire twice.
+	/// The first step is not started here, unlike the base. Readiness is raised by whichever comes
+	/// last: the count reaching zero or the component callback.
 	/// </summary>
 	public override void InitializationIsDone ()
 	{
@@ -98,7 +98,8 @@ public class ExperienceOrchestratorUD : ExperienceOrchestratorBase
 		udComponent =  userDefinedComponentInstance.GetComponent<UserDefinedComponent>();
         udComponent.OnOnCreateNewMarker += CreateUserDefinedMarker;
         udComponent.Initialize();
-        RaiseInitializationIsDone();
+        if (numberOfPendingInits == 0)
+            RaiseInitializationIsDone();
     }
 
 	/// <summary>
