@@ -110,8 +110,7 @@ public class ContentsHelperBO
                     }
                 }
 
-                // A marker whose contentgroups is null reaches this line and throws.
-                if (marker.contentgroups.Count == 0)
+                if (marker.contentgroups == null || marker.contentgroups.Count == 0)
                     data.markers.Remove(marker);
             }
         }
