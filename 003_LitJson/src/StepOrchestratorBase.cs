@@ -170,8 +170,8 @@ public class StepOrchestratorBase : MonoBehaviour
     private void SetFinishOnMenuNextAction(ConfigSDKModel config)
     {
         finishEvent = FinishEventType.OnMenuNextAction;
-        // Subscribes each time it is called and never unsubscribes, so a disposed step can still
-        // receive the click; the isActive check in ButtonNextClicked limits that to active steps.
+        // Dispose unsubscribes; the isActive check in ButtonNextClicked limits the click to the
+        // active step.
         NREventBus.Instance.OnButtonNextOnClick += ButtonNextClicked;
     }
 
@@ -428,6 +428,7 @@ public class StepOrchestratorBase : MonoBehaviour
     /// </summary>
     public virtual void Dispose()
     {
+        NREventBus.Instance.OnButtonNextOnClick -= ButtonNextClicked;
         if (contentInstances != null && contentInstances.Count > 0)
         {
             foreach (var contentInstance in contentInstances.Values)
