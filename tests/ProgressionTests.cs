@@ -46,6 +46,11 @@ public class ProgressionTests
         int hits = Hits(Catalogue.ImageExperience);
         using (PlayerSession player = Ready())
         {
+            StringWriter log = new StringWriter();
+            EngineHost.LogOut = log;
+            // Seen again while its image is still loading: the one load serves both.
+            player.Send("track card_alpha");
+            player.Send("lose card_alpha");
             player.Send("track card_alpha");
             GameObject content = Shown(player, "Card front-ContentInstance");
             Assert.True(Vector3.Distance(GameObject.Find("IMG-card_alpha").transform.position, content.transform.position) < 0.2f);
@@ -61,6 +66,7 @@ public class ProgressionTests
             for (int i = 0; i < 100 && Hits(Catalogue.ImageExperience) == hits; i++)
                 player.Run(0.05);
             Assert.True(Hits(Catalogue.ImageExperience) > hits);
+            Assert.DoesNotContain("Exception", log.ToString());
         }
     }
 
@@ -106,6 +112,14 @@ public class ProgressionTests
             player.Send("lose card_alpha");
             player.Run(0.2);
             Assert.Null(GameObject.Find("ButtonNextPortrait"));
+
+            // Reset pressed in the frame of a Dispose reaches no disposed experience.
+            StringWriter log = new StringWriter();
+            EngineHost.LogOut = log;
+            player.Send("Dispose");
+            player.Send("click ButtonResetPortrait");
+            player.WaitFor("DisposeIsComplete");
+            Assert.DoesNotContain("Exception", log.ToString());
         }
     }
 
@@ -124,6 +138,27 @@ public class ProgressionTests
             Assert.NotNull(GameObject.Find("UserDefinedMarker-501"));
             Assert.Equal(2f, content.transform.localScale.y, 3);
             Assert.Equal(0f, button.alpha);
+        }
+    }
+
+    [Fact]
+    public void AUserDefinedExperienceTakesItsTargetFromAContentThatHasOne()
+    {
+        using (PlayerSession player = Ready(203))
+        {
+            ExperienceOrchestratorUD orchestrator = Orchestrate<ExperienceOrchestratorUD>(
+                Content("own", 1, "{}").Replace("{'Id':501}", "{'Id':501,'MaskMCId':171}"),
+                Content("plain", 1, "{}").Replace("'UserDefinedMarkers':[{'Id':501}],", ""));
+            int done = 0;
+            orchestrator.OnInitializationIsDone += () => done++;
+            player.Run(0.5);
+            Assert.Equal(1, done);
+            Assert.NotNull(orchestrator.GetComponentInChildren<UserDefinedComponent>(true));
+
+            // The content without a target of its own matches none.
+            orchestrator.currentStep = 1;
+            orchestrator.MarkerDetected(Marker("501", 501));
+            Assert.False(orchestrator.steps[1].orchestrator.isActive);
         }
     }
 
