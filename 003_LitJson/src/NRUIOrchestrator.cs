@@ -41,11 +41,11 @@ public class NRUIOrchestrator : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		// Only some subscriptions are removed here; the alert and load-contents handlers stay
-		// attached to the bus after destruction.
 		NREventBus.Instance.OnDownloadExperiencesStarted -= DownloadExperiencesStarted;
 		NREventBus.Instance.OnDownloadExperiencesEnded -= DownloadExperiencesEnded;
+		NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize -= NewContentsDownloadAlert;
 		NREventBus.Instance.OnDownloadStarted -= DownloadStarted;
+		NREventBus.Instance.OnLoadContentsStarted -= LoadContentsStarted;
 		NREventBus.Instance.OnTrackingIsActive -= ShowCamera;
 		NREventBus.Instance.OnRuntimeIsReady -= ShowCamera;
 	}
