@@ -76,6 +76,7 @@ public class NRUIOrchestrator : MonoBehaviour
 	{
 		showLogo = setup.ShowLogo;
 		updateMessage = setup.UpdateMessage;
+		uiColor = string.IsNullOrEmpty(setup.UIConfiguration.PrimaryColor) ? Color.white : ColorsHelper.HexToColor(setup.UIConfiguration.PrimaryColor);
 		if (setup.ShowLogo)
 		{
 			logoTexture = Resources.Load(PREFAB_NAME_LOGO) as Texture2D;
@@ -99,7 +100,6 @@ public class NRUIOrchestrator : MonoBehaviour
 			downloadExperiencesUI = Resources.Load(DOWNLOADEXPERIENCES_NOLOGO_PREFAB_NAME) as GameObject;
 		}
 		downloadExperiencesUI = (GameObject)Instantiate(downloadExperiencesUI, Vector3.zero, Quaternion.identity);
-		// uiColor is never assigned in this class, so it keeps its default value.
 		downloadExperiencesUI.GetComponent<GUITextureController>().SetColor(uiColor);
 		downloadExperiencesUI.GetComponent<GUITextureController>().FadeIn();
 	}
