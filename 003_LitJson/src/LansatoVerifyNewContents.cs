@@ -30,13 +30,11 @@ public class LansatoVerifyNewContents : NRComponentBase
         
         if (filesToSync.Count > 0)
         {
-            // The events are invoked directly, without the null check in the Raise methods, so a
-            // missing subscriber throws here.
-            OnVerifyCompletedWithContentsToSync(filesToSync);
+            RaiseVerifyCompletedWithContentsToSync(filesToSync);
         }
         else
         {
-            OnVerifyCompleteWithoutContents();
+            RaiseVerifyCompleteWithoutContents();
         }
         Unload();
     }
