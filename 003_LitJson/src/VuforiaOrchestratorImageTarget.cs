@@ -134,6 +134,7 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
                      DataSet.StorageType.STORAGE_ABSOLUTE))
         {
             DebugHelper.LogError("Data Set Load Failed: " + dataFileLocalPath);
+            imageTracker.DestroyDataSet(dataSet, false);
             RaiseVuforiaInitError();
             return;
         }
@@ -169,6 +170,7 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
         else
         {
             DebugHelper.LogError("Data Set Activation Failed: " + dataSet.Path);
+            imageTracker.DestroyDataSet(dataSet, false);
             RaiseVuforiaInitError();
             return;
         }

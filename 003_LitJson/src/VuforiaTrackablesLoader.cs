@@ -90,6 +90,7 @@ public class VuforiaTrackablesLoader : NRComponentBase
         if (!this.dataSet.Load(dataSetPath, DataSet.StorageType.STORAGE_ABSOLUTE))
         {
             DebugHelper.LogError("DataSetLoadBehaviour: Data Set Load Failed: " + dataSetPath);
+            imageTracker.DestroyDataSet(this.dataSet, false);
             RaiseLoadingTrackablesError();
             return;
         }
@@ -121,6 +122,7 @@ public class VuforiaTrackablesLoader : NRComponentBase
         else
         {
             DebugHelper.LogError("DataSetLoadBehaviour: Data Set Activation Failed: " + this.dataSet.Path);
+            imageTracker.DestroyDataSet(this.dataSet, false);
             RaiseLoadingTrackablesError();
             return;
         }

@@ -233,6 +233,14 @@ public class ImageTracker : Tracker
         return activeDataSets;
     }
 
+    public bool DestroyDataSet(DataSet dataSet, bool destroyGameObjects)
+    {
+        if (dataSet == null || activeDataSets.Contains(dataSet))
+            return false;
+        dataSet.DestroyAllTrackables(destroyGameObjects);
+        return dataSets.Remove(dataSet);
+    }
+
     public bool DestroyAllDataSets(bool destroyGameObjects)
     {
         foreach (var dataSet in dataSets)
