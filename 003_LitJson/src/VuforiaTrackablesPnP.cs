@@ -50,10 +50,16 @@ public class VuforiaTrackablesPnP : NRComponentBase
     protected override void Start()
     {
 
+        base.Start();
+    }
+
+    /// <summary>
+    /// Called when [enable].
+    /// </summary>
+    private void OnEnable()
+    {
         NREventBus.Instance.OnMarkerWasDetected += this.MarkerIsDetected;
         NREventBus.Instance.OnMarkerWasLost += this.MarkerIsLost;
-
-        base.Start();
     }
 
     /// <summary>
@@ -62,8 +68,8 @@ public class VuforiaTrackablesPnP : NRComponentBase
     protected override void OnDisable()
     {
 
-        // Unsubscribing here pairs with the subscription in Start; re-enabling does not subscribe
-        // again unless Start runs.
+        // Unsubscribing here pairs with the subscription in OnEnable, so re-enabling subscribes
+        // again.
         NREventBus.Instance.OnMarkerWasDetected -= this.MarkerIsDetected;
         NREventBus.Instance.OnMarkerWasLost -= this.MarkerIsLost;
 
