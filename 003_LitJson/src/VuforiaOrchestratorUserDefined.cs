@@ -93,11 +93,14 @@ public class VuforiaOrchestratorUserDefined : NRGameObjectBase, IUserDefinedTarg
     {
         NREventBus.Instance.RaiseHideUDButton();
         imageTracker = TrackerManager.Instance.GetTracker<ImageTracker>();
-        // Assumes OnInitialized has created dataSet; if the tracker never initialized, dataSet is
-        // null here.
-        imageTracker.DeactivateDataSet(dataSet);
-        dataSet.DestroyAllTrackables(true);
-        imageTracker.DestroyAllDataSets(true);
+        // dataSet is null until OnInitialized has run with a tracker; then there is nothing to
+        // release.
+        if (dataSet != null)
+        {
+            imageTracker.DeactivateDataSet(dataSet);
+            dataSet.DestroyAllTrackables(true);
+            imageTracker.DestroyAllDataSets(true);
+        }
         base.Unload();
     }
 
