@@ -107,6 +107,22 @@ public class LifecycleTests
     }
 
     [Fact]
+    public void J24_DisposeAsTheUserDefinedSceneLoadsCompletes()
+    {
+        using (PlayerSession player = Started())
+        {
+            player.Send(PlayerSession.Setup(service, json => json.Replace("[201]", "[203]")));
+            player.WaitFor("GetNewContentAlertWithTotalSize");
+            player.Send("ApproveNewContentsDownload");
+            // Dispose comes before the scene's first frame, so Vuforia has not initialised yet.
+            for (int i = 0; i < 5000 && Application.loadedLevelName != NRScenesManager.SCENE_VUFORIA_USERDEFINED; i++)
+                EngineHost.RunFrame();
+            player.Send("Dispose");
+            player.WaitFor("DisposeIsComplete");
+        }
+    }
+
+    [Fact]
     public void J24_DisposeDuringTheDownloadStopsItAndTheNextSetupAsksForTheRest()
     {
         using (PlayerSession player = Started())

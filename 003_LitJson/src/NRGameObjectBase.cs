@@ -2,10 +2,9 @@ using UnityEngine;
 
 public class NRGameObjectBase : MonoBehaviour
 {
-	protected virtual void Start()
+	protected virtual void OnEnable()
 	{
-		// Subscribes in Start but unsubscribes in OnDisable, so re-enabling an object does not
-		// subscribe it again.
+		// Subscribes on every enable, pairing the removal in OnDisable.
 		NREventBus.Instance.OnNRDispose += Unload;
 	}
 
