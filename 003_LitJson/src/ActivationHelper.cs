@@ -15,7 +15,7 @@ public class ActivationHelper : MonoBehaviour {
 		if (activateOnTouch) {
 			// A touch and a mouse click in the same frame both set the ray; the mouse position is
 			// used because it is assigned last.
-			if (Input.touchCount > 0 || Input.GetMouseButtonDown (0)) { // was either touch or mouse button 0 detected
+			if ((Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began) || Input.GetMouseButtonDown (0)) { // was either touch or mouse button 0 detected
 				if (Input.touchCount > 0) {
 					ray = Camera.main.ScreenPointToRay (Input.touches[0].position); // fire a ray from the touch position
 				}
