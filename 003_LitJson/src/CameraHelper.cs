@@ -121,8 +121,9 @@ public class CameraHelper : MonoBehaviour
                 float worldHeight = cameraDimensions.WorldHeight;
                 float worldWidth = cameraDimensions.WorldWidth;
 
-                // In portrait, width and height are swapped after the frustum maths.
-                if (currentOrientation == DeviceOrientation.Portrait)
+                // In portrait, width and height are swapped after the frustum maths only when the
+                // camera's aspect is still landscape; a portrait aspect already gives both.
+                if (currentOrientation == DeviceOrientation.Portrait && main.aspect > 1)
                 {
                     cameraDimensions.WorldHeight = worldWidth;
                     cameraDimensions.WorldWidth = worldHeight;
