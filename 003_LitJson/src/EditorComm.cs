@@ -68,11 +68,10 @@ public class EditorComm : MonoBehaviour
     }
     #endregion
 
-    void Start()
+    void OnEnable()
     {
-        // Subscribes in Start and unsubscribes in OnDisable, so the handler is attached at most
-        // once per enable cycle. A disable followed by a re-enable does not re-subscribe, because
-        // Start runs only once.
+        // Subscribes in OnEnable and unsubscribes in OnDisable, so the handlers are attached once
+        // per enable cycle.
         NREventBus.Instance.OnNRDisposeIsComplete += DisposeIsComplete;
         NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize += GetNewContentAlertWithTotalSize;
         NREventBus.Instance.OnThrowError += Error;
@@ -408,7 +407,7 @@ public class EditorComm : MonoBehaviour
                     if (GUILayout.Button("Close"))
                     {
                         // Closing an error raises dispose. When OnNRDisposeIsComplete fires, the
-                        // handler subscribed in Start calls CallStarted, which reopens the setup
+                        // handler subscribed in OnEnable calls CallStarted, which reopens the setup
                         // window.
                         showWindow = false;
                         NREventBus.Instance.RaiseNRDispose();
