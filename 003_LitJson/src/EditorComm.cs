@@ -364,9 +364,8 @@ public class EditorComm : MonoBehaviour
                     break;
                 case WindowType.NewContents:
 
-                    // Y is computed from Screen.width rather than Screen.height. The same rect is
-                    // used for the error and native-content windows.
-                    windowRect = new Rect(Screen.width * 0.3f, Screen.width * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
+                    // The same rect is used for the error and native-content windows.
+                    windowRect = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
                     GUILayout.BeginArea(windowRect);
                     // The download size fills the {0} placeholder. For example, with 12 and the
                     // default message, the text reads "Update Available 12 MB. Do you want to
@@ -389,7 +388,7 @@ public class EditorComm : MonoBehaviour
                     GUILayout.EndArea();
                     break;
                 case WindowType.NativeContents:
-                    windowRect = new Rect(Screen.width * 0.3f, Screen.width * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
+                    windowRect = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
                     GUILayout.BeginArea(windowRect);
                         GUILayout.Label("Marker: " + markerID);
                         GUILayout.Label("Content Group: " + contentGroupID);
@@ -401,7 +400,7 @@ public class EditorComm : MonoBehaviour
                     GUILayout.EndArea();
                     break;
                 case WindowType.Error:
-                    windowRect = new Rect(Screen.width * 0.3f, Screen.width * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
+                    windowRect = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
                     GUILayout.BeginArea(windowRect);
                     GUILayout.Label(errorMessage);
                     if (GUILayout.Button("Close"))
