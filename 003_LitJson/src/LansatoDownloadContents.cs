@@ -71,6 +71,10 @@ public class LansatoDownloadContents : NRComponentBase
 		foreach (LocalFile file in files)
 		{
 			currentFileSize = file.Size;
+			if (request != null)
+			{
+				request.Dispose();
+			}
 			request = new WWW(file.Url);
 			yield return request;
 
