@@ -68,11 +68,10 @@ public class EditorComm : MonoBehaviour
     }
     #endregion
 
-    void Start()
+    void OnEnable()
     {
-        // Subscribes in Start and unsubscribes in OnDisable, so the handler is attached at most
-        // once per enable cycle. A disable followed by a re-enable does not re-subscribe, because
-        // Start runs only once.
+        // Subscribes in OnEnable and unsubscribes in OnDisable, so the handlers are attached once
+        // per enable cycle.
         NREventBus.Instance.OnNRDisposeIsComplete += DisposeIsComplete;
         NREventBus.Instance.OnNewContentsDownloadAlertWithTotalSize += GetNewContentAlertWithTotalSize;
         NREventBus.Instance.OnThrowError += Error;
@@ -365,9 +364,8 @@ public class EditorComm : MonoBehaviour
                     break;
                 case WindowType.NewContents:
 
-                    // Y is computed from Screen.width rather than Screen.height. The same rect is
-                    // used for the error and native-content windows.
-                    windowRect = new Rect(Screen.width * 0.3f, Screen.width * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
+                    // The same rect is used for the error and native-content windows.
+                    windowRect = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
                     GUILayout.BeginArea(windowRect);
                     // The download size fills the {0} placeholder. For example, with 12 and the
                     // default message, the text reads "Update Available 12 MB. Do you want to
@@ -390,7 +388,7 @@ public class EditorComm : MonoBehaviour
                     GUILayout.EndArea();
                     break;
                 case WindowType.NativeContents:
-                    windowRect = new Rect(Screen.width * 0.3f, Screen.width * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
+                    windowRect = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
                     GUILayout.BeginArea(windowRect);
                         GUILayout.Label("Marker: " + markerID);
                         GUILayout.Label("Content Group: " + contentGroupID);
@@ -402,13 +400,13 @@ public class EditorComm : MonoBehaviour
                     GUILayout.EndArea();
                     break;
                 case WindowType.Error:
-                    windowRect = new Rect(Screen.width * 0.3f, Screen.width * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
+                    windowRect = new Rect(Screen.width * 0.3f, Screen.height * 0.4f, Screen.width * 0.4f, Screen.height * 0.3f);
                     GUILayout.BeginArea(windowRect);
                     GUILayout.Label(errorMessage);
                     if (GUILayout.Button("Close"))
                     {
                         // Closing an error raises dispose. When OnNRDisposeIsComplete fires, the
-                        // handler subscribed in Start calls CallStarted, which reopens the setup
+                        // handler subscribed in OnEnable calls CallStarted, which reopens the setup
                         // window.
                         showWindow = false;
                         NREventBus.Instance.RaiseNRDispose();
