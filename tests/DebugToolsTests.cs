@@ -89,6 +89,16 @@ public class DebugToolsTests
     }
 
     [Fact]
+    public void J30_InitializeWithNoTestDescriptorChosenStillStartsTheRuntime()
+    {
+        using (PlayerSession player = Panel())
+        {
+            Press(player, "Initialize");
+            Until("label: QCARManager Initialized: True");
+        }
+    }
+
+    [Fact]
     public void J30_WithoutTestDataTheServiceIsAskedForTheTypedIds()
     {
         using (PlayerSession player = Panel())

@@ -85,7 +85,8 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		}else
 			experiences = ((GetExperiencesServiceResponseGenerated)descriptor).Experiences;
 
-		return experiences;
+		// A descriptor without an experience list gives an empty list.
+		return experiences ?? new List<ExperienceSDKModel> ();
 	}
 
 	private int GetNumberOfInitializations(GetExperiencesServiceResponse descriptor, List<ExperienceSDKModel> experiences){
