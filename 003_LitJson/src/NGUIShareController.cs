@@ -184,6 +184,7 @@ public class NGUIShareController : MonoBehaviour
         {
 
             // A one-shot handler: it unsubscribes itself after the first screenshot event.
+            OnScreenshotTaken -= HandleOnScreenshotTaken;
             OnScreenshotTaken += HandleOnScreenshotTaken;
             StartCoroutine(TakeScreenshot(true));
         }
@@ -197,7 +198,7 @@ public class NGUIShareController : MonoBehaviour
     {
         if (shareImage)
         {
-           
+            OnScreenshotTakenFromGallery -= this.HandleOnScreenshotTakenFromGallery;
             OnScreenshotTakenFromGallery += this.HandleOnScreenshotTakenFromGallery;
             StartCoroutine(TakeScreenshotFromGallery(true));
         }
