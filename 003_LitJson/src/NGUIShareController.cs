@@ -235,6 +235,7 @@ public class NGUIShareController : MonoBehaviour
             screenshot.ReadPixels(new Rect(0.0f, 0.0f, Screen.width, Screen.height), 0, 0);
             screenshot.Apply();
             var bytes = screenshot.EncodeToPNG();
+            Destroy(screenshot);
             string screenshotPath = Application.persistentDataPath + "/Share/";
             if (!FileSystemHelper.CheckIfDirectoryExists(screenshotPath))
             {
@@ -271,6 +272,7 @@ public class NGUIShareController : MonoBehaviour
         screenshot.ReadPixels(textureFullScreenRect, 0, 0);
         screenshot.Apply();
         var bytes = screenshot.EncodeToPNG();
+        Destroy(screenshot);
         string screenshotPath = Application.persistentDataPath + "/Share/";
         if (!FileSystemHelper.CheckIfDirectoryExists(screenshotPath))
         {
