@@ -121,6 +121,8 @@ public class MediaStepTests
         using (PlayerSession player = Ready())
         {
             OpenGallery(player);
+            // The timeline fades in once, not again every frame.
+            Until(() => !GameObject.Find("Sprite-Timeline").GetComponent<TweenAlpha>().enabled);
             GalleryOrchestrator gallery = GameObject.Find("-ContentInstance").GetComponent<GalleryOrchestrator>();
             Assert.Equal(new[] { "Gallery orange", "Gallery blue", "Gallery purple" },
                 gallery.items.Select(i => i.Instance.GetComponent<GalleryItemComponent>().labelTitleThumbnail.text));

@@ -211,14 +211,14 @@ public class GalleryItemComponent : MonoBehaviour
 				}		
 
 				// gallery texture is now displaying an image, so show off the new item
-				if (texture != null && texture.isLoaded) {
+				if (texture != null && texture.isLoaded && !texture.isVisible) {
 						TweenAlpha tw = GetComponent<TweenAlpha> ();
 						// gallery comes from a name lookup in Awake. If that object is missing,
 						// these calls throw.
 						UISprite sp = gallery.GetComponent<UISprite> ();
 						TweenAlpha twg = gallery.GetComponent<TweenAlpha> ();
-						twg.value = 0;
 						if (tw != null && twg != null) {
+								twg.value = 0;
 								tw.PlayForward ();
 								sp.enabled = true;
 								twg.PlayForward ();
