@@ -63,6 +63,7 @@ public class GalleryItemComponent : MonoBehaviour
 
 		void OnDestroy ()
 		{
+				orchestrator.screenOrientationObserver.OnOrientationHasChanged -= HandleOrchestratorscreenOrientationObserverOnOrientationHasChanged;
 				texture.OnScaleIsDone -= HandleTextureOnScaleIsDone;
 				texture.OnItemIsGoingToScale -= HandleTextureOnItemIsGoingToScale;
 				texture.OnTextureWasTouched -= HandleTextureOnWasTouched;
