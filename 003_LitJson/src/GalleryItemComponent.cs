@@ -134,12 +134,15 @@ public class GalleryItemComponent : MonoBehaviour
 						if (share) {
 								Rect frame = texture.GetTextureFullScreenRect ();
 								shareController.SetScreenshotScreenRect (frame);
+								shareController.OnTakingScreenShot -= TakingScreenshot;
 								shareController.OnTakingScreenShot += TakingScreenshot;
 								shareController.Enable (shareText, shareImage, shareLocation);
 						}
 				} else {
-						if (share)
+						if (share) {
 								shareController.Disable ();
+								shareController.OnTakingScreenShot -= TakingScreenshot;
+						}
 				}
 		}
 
