@@ -74,6 +74,15 @@ public class StepOrchestratorGallery : StepOrchestratorBase
             contentInstances.Add(markerComponent.Identifier, instance);
         }
 
+        // A gallery that finishes loading after the step was left is dropped; the next Activate
+        // loads it again.
+        if (!isActive)
+        {
+            Destroy(instance);
+            isLoaded = false;
+            return;
+        }
+
         this.instance = instance;
         // Activates as soon as loading completes, whether or not a marker is currently seen.
         Activate(null);
