@@ -47,12 +47,12 @@ public class GUITextureController : MonoBehaviour
 	void Start()
 	{
 		NREventBus.Instance.OnNRDispose += Unload;
+		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, initialColorAlpha);
 		AdaptGUITexture();
 	}
 	
 	/// <summary>
-	/// The fade step runs before AdaptGUITexture, and AdaptGUITexture sets alpha back to
-	/// initialColorAlpha every frame.
+	/// The fade starts from initialColorAlpha, which Start sets once.
 	/// </summary>
 	void Update()
 	{
@@ -113,8 +113,6 @@ public class GUITextureController : MonoBehaviour
 	/// </summary>
 	private void AdaptGUITexture()
 	{
-		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, initialColorAlpha);
-		
 		switch(scaleMode)
 		{
 			case GUITextureScaleMode.ScaleToFill:
