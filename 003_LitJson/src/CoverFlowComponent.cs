@@ -432,6 +432,11 @@ public class CoverFlowComponent : MonoBehaviour {
                 this.photoTitle = this.photoInFocus.GetComponent<PhotoComponent>().photoTitle;
             }
         }
+        if (photoInFocus == null)
+        {
+            showPhotoTitle = false;
+            return;
+        }
         ObjectDimensions dimensions = GameObjectHelper.GetDimensions(photoInFocus);
         Vector2 photoInFocusRectUpper = Camera.main.WorldToScreenPoint(dimensions.TopLeft);   
         this.photoInFocusRect = new Rect(photoInFocusRectUpper.x,
