@@ -120,8 +120,10 @@ public class CoverFlowController : MonoBehaviour
 
 				// if the touch was detected before, ...drag the "filmstrip"
 				if (wasTouched) {
+						RaycastHit heldHit;
 						if (Input.GetMouseButton (0)
-								&& Physics.Raycast (ray, out (hit), camera.farClipPlane)) {
+								&& Physics.Raycast (ray, out (heldHit), camera.farClipPlane)) {
+								hit = heldHit;
 
 								screenDragPosition = Input.mousePosition;
 					
