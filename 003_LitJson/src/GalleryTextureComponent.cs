@@ -244,7 +244,7 @@ public class GalleryTextureComponent : MonoBehaviour
 
     /// <summary>
     /// A tap only scales the centered item; when already full screen it raises the touch event
-    /// instead. Scaling also requires an unrotated item.
+    /// instead. Scaling also requires an unrotated item whose image was loaded.
     /// </summary>
     public void ScaleTexture()
     {
@@ -254,7 +254,7 @@ public class GalleryTextureComponent : MonoBehaviour
             {
                 RaiseTextureWasTouched();
             }
-            else if(transform.localRotation == Quaternion.identity)
+            else if(transform.localRotation == Quaternion.identity && imageRatio > 0)
             {  
                 RaiseItemIsGoingToScale(!inFullScreen);
                 ScaleToFullScreen();
