@@ -63,6 +63,7 @@ public class GalleryItemComponent : MonoBehaviour
 
 		void OnDestroy ()
 		{
+				orchestrator.screenOrientationObserver.OnOrientationHasChanged -= HandleOrchestratorscreenOrientationObserverOnOrientationHasChanged;
 				texture.OnScaleIsDone -= HandleTextureOnScaleIsDone;
 				texture.OnItemIsGoingToScale -= HandleTextureOnItemIsGoingToScale;
 				texture.OnTextureWasTouched -= HandleTextureOnWasTouched;
@@ -133,12 +134,15 @@ public class GalleryItemComponent : MonoBehaviour
 						if (share) {
 								Rect frame = texture.GetTextureFullScreenRect ();
 								shareController.SetScreenshotScreenRect (frame);
+								shareController.OnTakingScreenShot -= TakingScreenshot;
 								shareController.OnTakingScreenShot += TakingScreenshot;
 								shareController.Enable (shareText, shareImage, shareLocation);
 						}
 				} else {
-						if (share)
+						if (share) {
 								shareController.Disable ();
+								shareController.OnTakingScreenShot -= TakingScreenshot;
+						}
 				}
 		}
 
@@ -211,14 +215,14 @@ public class GalleryItemComponent : MonoBehaviour
 				}		
 
 				// gallery texture is now displaying an image, so show off the new item
-				if (texture != null && texture.isLoaded) {
+				if (texture != null && texture.isLoaded && !texture.isVisible) {
 						TweenAlpha tw = GetComponent<TweenAlpha> ();
 						// gallery comes from a name lookup in Awake. If that object is missing,
 						// these calls throw.
 						UISprite sp = gallery.GetComponent<UISprite> ();
 						TweenAlpha twg = gallery.GetComponent<TweenAlpha> ();
-						twg.value = 0;
 						if (tw != null && twg != null) {
+								twg.value = 0;
 								tw.PlayForward ();
 								sp.enabled = true;
 								twg.PlayForward ();

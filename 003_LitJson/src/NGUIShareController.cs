@@ -184,6 +184,7 @@ public class NGUIShareController : MonoBehaviour
         {
 
             // A one-shot handler: it unsubscribes itself after the first screenshot event.
+            OnScreenshotTaken -= HandleOnScreenshotTaken;
             OnScreenshotTaken += HandleOnScreenshotTaken;
             StartCoroutine(TakeScreenshot(true));
         }
@@ -197,7 +198,7 @@ public class NGUIShareController : MonoBehaviour
     {
         if (shareImage)
         {
-           
+            OnScreenshotTakenFromGallery -= this.HandleOnScreenshotTakenFromGallery;
             OnScreenshotTakenFromGallery += this.HandleOnScreenshotTakenFromGallery;
             StartCoroutine(TakeScreenshotFromGallery(true));
         }
@@ -234,6 +235,7 @@ public class NGUIShareController : MonoBehaviour
             screenshot.ReadPixels(new Rect(0.0f, 0.0f, Screen.width, Screen.height), 0, 0);
             screenshot.Apply();
             var bytes = screenshot.EncodeToPNG();
+            Destroy(screenshot);
             string screenshotPath = Application.persistentDataPath + "/Share/";
             if (!FileSystemHelper.CheckIfDirectoryExists(screenshotPath))
             {
@@ -270,6 +272,7 @@ public class NGUIShareController : MonoBehaviour
         screenshot.ReadPixels(textureFullScreenRect, 0, 0);
         screenshot.Apply();
         var bytes = screenshot.EncodeToPNG();
+        Destroy(screenshot);
         string screenshotPath = Application.persistentDataPath + "/Share/";
         if (!FileSystemHelper.CheckIfDirectoryExists(screenshotPath))
         {
