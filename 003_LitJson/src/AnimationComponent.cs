@@ -34,6 +34,11 @@ public class AnimationComponent : MonoBehaviour {
 			}
 		}
 		
+		// a clip set here that the Animation component does not hold yet is added to it
+		if (animationClip != null && animation.GetClipCount () == 0) {
+			animation.AddClip (animationClip, animationClip.name);
+		}
+		
 		// create array of anmation names
 		animationNames = new string[animation.GetClipCount()];
 		// create animation name array
@@ -48,7 +53,7 @@ public class AnimationComponent : MonoBehaviour {
 		if (isAnimating) {
 			// check if duration is specified
 			if ((limitTime == true) && Time.time > (startTime + duration)) {
-				AnimationIsComplete ();		
+				animation.Stop ();		
 			}
 			// store frame for pausing animation
 			if (animation.isPlaying) {					
@@ -79,6 +84,7 @@ public class AnimationComponent : MonoBehaviour {
 		// if only one animation clip is attached, play it once, in loop or ping pong
 		if (animation.GetClipCount () == 1) {
 			animation.clip = animationClip;
+			currentAnimation = animationClip.name;
 			
 			// activate specified animation mode
 			switch (animationModeIndex) {
@@ -115,6 +121,7 @@ public class AnimationComponent : MonoBehaviour {
 			if (isAnimating == false) {
 				isAnimating = true;
 				currentAnimation = animationNames[animationIndex];
+				startTime = Time.time;
 				animation.CrossFade (currentAnimation);
 				// Wraps around, e.g. with 3 clips the order is 0, 1, 2, 0.
 				if (animationIndex < animationNames.Length-1) {
@@ -127,8 +134,7 @@ public class AnimationComponent : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Also called from Update when the limit passes; there the returned iterator is discarded and
-	/// nothing runs.
+	/// Started by ActivateAnimation when activateOnComplete is set.
 	/// </summary>
 	IEnumerator AnimationIsComplete () {
         // wait for animation to complete

@@ -130,6 +130,13 @@ namespace UnityEngine
 
         public int GetClipCount() => States.Count;
 
+        // Adds the clip under the given name, in place of a clip of that name.
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            States.RemoveAll(s => s.name == newName);
+            states.Add(new AnimationState { clip = clip, name = newName });
+        }
+
         public AnimationClip GetClip(string name) => this[name]?.clip;
 
         public bool isPlaying => States.Any(s => s.Running);
