@@ -35,8 +35,7 @@ public class NavigatorComponentGesture : NavigatorComponentBase
 	
 	public void Initialize(string rootObjectName)
 	{
-		// A null name targets this object; a name that is not found leaves rootObject unset, and
-		// the reads below throw.
+		// A null name, or a name that is not found, targets this object.
 		if(rootObjectName != null)
 		{
 			if(GameObject.Find(rootObjectName))
@@ -46,6 +45,7 @@ public class NavigatorComponentGesture : NavigatorComponentBase
 			else 
 			{
 				DebugHelper.Log("Navigator Root Object Not Found");
+				rootObject = gameObject;
 			}
 		}
 		else
