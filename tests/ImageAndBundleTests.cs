@@ -115,7 +115,10 @@ public class ImageAndBundleTests
             Seconds(0.5f);
             Assert.True(chime.isPlaying);
 
-            Seconds(1.5f);
+            // Paused half-way, the 1 s chime finishes after its other half and the timeline loops.
+            player.Send("lose card_beta");
+            player.Send("track card_beta");
+            Seconds(0.7f);
             Assert.False(chime.isPlaying);
             Assert.True(spin.isPlaying);
         }

@@ -145,7 +145,7 @@ public class BundleTimelineItemComponent : NRComponentBase {
 			{
 				audio.time = lastActiveAudioTime;
 				audio.Play();
-				StartCoroutine(CoWaitToFinish(audio.clip.length));
+				StartCoroutine(CoWaitToFinish(audio.clip.length - lastActiveAudioTime));
 			}
 			else
 			{
