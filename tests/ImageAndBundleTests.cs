@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,9 +15,9 @@ public class ImageAndBundleTests
         this.service = service;
     }
 
-    PlayerSession Ready()
+    PlayerSession Ready(bool onDemand = false)
     {
-        PlayerSession player = PlayerSession.Ready(service);
+        PlayerSession player = PlayerSession.Ready(service, onDemand: onDemand);
         player.Run(0.3);
         EngineHost.FixedDeltaTime = 0.05f;
         return player;
@@ -28,6 +29,24 @@ public class ImageAndBundleTests
         player.Send("track card_beta");
         player.WaitFor("ExperienceActivated 102");
         return player;
+    }
+
+    /// <summary>Tracks card_beta with the bundle file changed before it is loaded (on demand).</summary>
+    PlayerSession TrackChangedCube(Func<string, string> change)
+    {
+        PlayerSession player = Ready(onDemand: true);
+        string file = Path.Combine(player.Data, "media", "bundles", "cube.bundle");
+        File.WriteAllText(file, change(File.ReadAllText(file)));
+        player.Send("track card_beta");
+        player.WaitFor("ExperienceActivated 102");
+        Seconds(0.2f);
+        return player;
+    }
+
+    /// <summary>Single quotes as the escaped double quotes of the configuration text.</summary>
+    static string Q(string s)
+    {
+        return s.Replace("'", "\\\"");
     }
 
     /// <summary>Frames of about the given seconds of game time (FixedDeltaTime 0.05).</summary>
@@ -121,6 +140,29 @@ public class ImageAndBundleTests
             Seconds(0.7f);
             Assert.False(chime.isPlaying);
             Assert.True(spin.isPlaying);
+        }
+    }
+
+    [Fact]
+    public void EveryTimelinePlaysPastAMissingObjectAndTheNavigatorMovesABundleWithoutConfiguration()
+    {
+        // Intro starts with an item on a missing object; a second timeline plays the chime after
+        // (no) previous item.
+        using (PlayerSession player = TrackChangedCube(json => json
+            .Replace(Q("'TimelineItems':["), Q("'TimelineItems':[{'ItemType':1,'ItemName':'Gone','ObjectName':'Gone','TimelineItemTransition':2},"))
+            .Replace(Q("}]}],'Navigator'"), Q("}]},{'Name':'Lid','PlayMode':2,'TimelineItems':[{'ItemType':2,'ItemName':'CubeChime','ObjectName':'CubeLid','TimelineItemTransition':3}]}],'Navigator'"))))
+        {
+            GameObject body = GameObject.Find("CubeBody");
+            Assert.True(body.GetComponent<Animation>().isPlaying);
+            Assert.True(GameObject.Find("CubeLid").GetComponent<AudioSource>().isPlaying);
+            Seconds(2.5f);
+            Assert.NotNull(body.GetComponent<BundleTouchReceiver>());
+        }
+        using (PlayerSession player = TrackChangedCube(json => json.Replace("bundleConfigFile", "none")))
+        {
+            player.Send("drag 700 1100 900 1300");
+            Seconds(0.5f);
+            Assert.True(GameObject.Find("Cube-ContentInstance").transform.position.x > 0.2f);
         }
     }
 

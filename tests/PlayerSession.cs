@@ -69,13 +69,15 @@ public sealed class PlayerSession : IDisposable
     }
 
     /// <summary>
-    /// A session brought to Ready on the Player's setup for the given group, new contents approved.
+    /// A session brought to Ready on the Player's setup for the given group (bundles preloaded or
+    /// loaded on demand), new contents approved.
     /// </summary>
-    public static PlayerSession Ready(ServiceFixture service, long group = Catalogue.ChannelGroup)
+    public static PlayerSession Ready(ServiceFixture service, long group = Catalogue.ChannelGroup, bool onDemand = false)
     {
         PlayerSession player = new PlayerSession();
         player.WaitFor("Started");
-        player.Send(Setup(service, json => json.Replace("[201]", "[" + group + "]")));
+        player.Send(Setup(service, json => json.Replace("[201]", "[" + group + "]")
+            .Replace("\"LoadBundlesOnDemand\": false", "\"LoadBundlesOnDemand\": " + (onDemand ? "true" : "false"))));
         player.WaitFor("GetNewContentAlertWithTotalSize");
         player.Send("ApproveNewContentsDownload");
         player.WaitFor("Ready");

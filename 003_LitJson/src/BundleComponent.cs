@@ -49,6 +49,7 @@ public class BundleComponent : MonoBehaviour
             if (content.Configurations.Any(c => c.NavigatorMode == NavigatorModeType.GestureNavigator))
             {
                 this.navigator = gameObject.AddComponent<NavigatorComponentGesture>();
+                this.navigator.Initialize(null);
             
             // An invisible quad on layer 8, rotated flat and scaled to a huge size, acting as a
             // catch-all surface for gestures.
@@ -61,7 +62,7 @@ public class BundleComponent : MonoBehaviour
             }
 
         // Everything below is optional; with no config component, file or text, only the
-        // navigator, if any, is set up and it is never initialized.
+        // navigator, if any, is set up, and it moves this object.
         if (GetComponentInChildren<BundleConfigComponent>() != null)
         {
             BundleConfigComponent bundleConfigComponent = GetComponentInChildren<BundleConfigComponent>(); 
@@ -97,8 +98,8 @@ public class BundleComponent : MonoBehaviour
                         {
                             foreach (BundleTimelineModel tm in bundleConfig.Timelines)
                             {
-								// One orchestrator is added per timeline, but only the last is
-								// kept, so Activate, Deactivate and Reset reach only that one.
+								// One orchestrator is added per timeline; Activate, Deactivate and
+								// Reset reach each of them on this object.
 								timelineOrchestrator = this.gameObject.AddComponent<BundleTimelineOrchestrator>();
                                 timelineOrchestrator.Initialize(tm);
                             }
@@ -132,7 +133,10 @@ public class BundleComponent : MonoBehaviour
 
         if (timelineOrchestrator != null)
         {
-            this.timelineOrchestrator.Activate();
+            foreach (BundleTimelineOrchestrator orchestrator in GetComponents<BundleTimelineOrchestrator>())
+            {
+                orchestrator.Activate();
+            }
         }
     }
 
@@ -155,7 +159,10 @@ public class BundleComponent : MonoBehaviour
 
         if(timelineOrchestrator != null)
         {
-            this.timelineOrchestrator.Deactivate();
+            foreach (BundleTimelineOrchestrator orchestrator in GetComponents<BundleTimelineOrchestrator>())
+            {
+                orchestrator.Deactivate();
+            }
         }
     }
 
@@ -189,7 +196,10 @@ public class BundleComponent : MonoBehaviour
 
         if (this.timelineOrchestrator != null)
         {
-            this.timelineOrchestrator.Reset();
+            foreach (BundleTimelineOrchestrator orchestrator in GetComponents<BundleTimelineOrchestrator>())
+            {
+                orchestrator.Reset();
+            }
         }
     }
     #endregion //MONO_BEHAVIOUR

@@ -41,7 +41,7 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
                 if (itemGO != null)
                 {
                     BundleTimelineItemComponent itemComponent = itemGO.AddComponent<BundleTimelineItemComponent>();
-                    itemComponent.Initialize(items[i],i);
+                    itemComponent.Initialize(items[i],returnItems.Count);
                     returnItems.Add(itemComponent);
                 }
                 else
@@ -111,7 +111,8 @@ public class BundleTimelineOrchestrator : LansatoComponentBase
     /// </summary>
     private void PlayItem(int index)
     {
-        if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.WithPrevious)
+        if (items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.WithPrevious
+            || items[index].item.TimelineItemTransition == BundleTimelineItemTransitionType.AfterPrevious)
         {
             items[index].Play();
             lastPlayedItem = index;
