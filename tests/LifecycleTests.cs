@@ -158,6 +158,15 @@ public class LifecycleTests
             player.Send("track card_beta");
             Assert.True(Shown(player, "Cube-ContentInstance") != instance);
         }
+        // Loaded on demand for two markers at once: loaded once, one bundle for both.
+        using (PlayerSession player = PlayerSession.Ready(service, 207, onDemand: true))
+        {
+            player.Send("track card_beta");
+            player.Send("track card_kappa");
+            player.WaitFor("ExperienceActivated 115");
+            player.Run(0.3);
+            Assert.Single(Bundles("instantiatedBundles").Values.Distinct());
+        }
     }
 
     [Fact]

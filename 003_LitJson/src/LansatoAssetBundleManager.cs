@@ -62,8 +62,11 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	#endregion
 
 	protected override void Start(){
-		NREventBus.Instance.OnMemoryWarning += MemoryWarningReceived;
 		base.Start ();
+	}
+
+	void OnEnable(){
+		NREventBus.Instance.OnMemoryWarning += MemoryWarningReceived;
 	}
 
 	protected override void OnDisable(){
@@ -80,6 +83,10 @@ public class LansatoAssetBundleManager : NRComponentBase {
 			foreach (string key in instantiatedBundlesKeys) {
 				DisposeBundle (instantiatedBundles [key]);
 			}
+		}
+		// Bundles that were preloaded and never instantiated are unloaded too.
+		foreach (NRBundle bundle in loadedBundles.Values.ToArray ()) {
+			DisposeBundle (bundle);
 		}
 
 		base.Unload ();
@@ -130,7 +137,12 @@ public class LansatoAssetBundleManager : NRComponentBase {
 			
 			//Start the Loading of the bundle
 			if (IsBundleLoaded (path)) {
-				InstantiateAssetBundle (markerComponent, loadedBundles [path], instance);
+				// A bundle still loading for this path is waited on, not loaded a second time.
+				if (loadedBundles [path].isBeingLoaded) {
+					StartCoroutine (COWaitForBundleToFinish (markerComponent, loadedBundles [path], instance));
+				} else {
+					InstantiateAssetBundle (markerComponent, loadedBundles [path], instance);
+				}
 			} else {
 				StartCoroutine (COLoadAssetBundle (markerComponent, path, instance));
 			}
@@ -181,6 +193,8 @@ public class LansatoAssetBundleManager : NRComponentBase {
 			NRBundle bundle = new NRBundle ();
 			bundle.path = path;
 			bundle.isBeingLoaded = true;
+			//Add Bundle to LoadedBundles now, so that another request for the path waits for this load
+			loadedBundles.Add (path, bundle);
 
 			WWW localWWW = new WWW(path);
 			yield return localWWW;
@@ -208,14 +222,17 @@ public class LansatoAssetBundleManager : NRComponentBase {
 						InstantiateAssetBundle (markerComponent, bundle, instance);
 					}
 
-					//Add Bundle to LoadedBundles
-					loadedBundles.Add (path, bundle);
 					bundle.isBeingLoaded = false;
 				}else{
 					DebugHelper.LogError ("Asset Bundle Is Null on WWW");
 				}
 			}else{
 				DebugHelper.LogError ("There was an error loading the bundle " + localWWW.error);
+			}
+
+			// A failed load is forgotten, so that a later request loads the path again.
+			if (bundle.isBeingLoaded) {
+				loadedBundles.Remove (path);
 			}
 
 			if (localWWW != null)
@@ -323,7 +340,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 		List<NRBundle> bundlesForDispose = new List<NRBundle> ();
 
 		if (loadedBundles != null && loadedBundles.Count > 0) {
-			foreach (NRBundle bundle in loadedBundles.Values) {
+			foreach (NRBundle bundle in loadedBundles.Values.Where (b => !b.isBeingLoaded)) {
 				// A bundle qualifies when it has no instances or none of them is active.
 				if (bundle.bundleInstances.Count == 0) {
 					bundlesForDispose.Add (bundle);
