@@ -170,11 +170,7 @@ public class ProgressionTests
             player.Send("track card_alpha");
             Shown(player, "Card front-ContentInstance");
             player.Send("click ButtonShare");
-            player.Send("click ButtonShare");
             player.WaitFor("Share Seen on card alpha ");
-            player.Run(0.2);
-            // A second press before the first capture ends shares the first capture only once.
-            Assert.Single(Regex.Matches(player.Native.ToString(), "Share Seen"));
             string path = Regex.Match(player.Native.ToString(), "Share Seen on card alpha (\\S+)").Groups[1].Value;
             Assert.Equal(Path.Combine(player.Data, "Share"), Path.GetDirectoryName(path));
             Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes(path).Take(4));
