@@ -150,11 +150,11 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			{
 				// Each element becomes a new ContentSDKModel; a present Contents key replaces any
 				// earlier list rather than appending to it.
-				JSONObject l = json.GetField(JSON_CONTENTS);
+				JSONObject jsonContentsList = json.GetField(JSON_CONTENTS);
                 Contents = new List<ContentSDKModel>();
-                for (int i = 0; i < l.list.Count; i++)
+                for (int i = 0; i < jsonContentsList.list.Count; i++)
                 {
-                    Contents.Add(new ContentSDKModel(l.list[i]));
+                    Contents.Add(new ContentSDKModel(jsonContentsList.list[i]));
                 }
 			}
 
