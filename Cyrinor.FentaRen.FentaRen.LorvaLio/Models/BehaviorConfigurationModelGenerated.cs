@@ -159,8 +159,6 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
     /// </summary>
     public static JSONObject ToJsonArray(List<BehaviorConfigurationModel> models)
     {
-      // Created without an explicit type, unlike the ARRAY used in the response lists; the type
-      // comes from the first Add.
       JSONObject ret = new JSONObject(JSONObject.Type.ARRAY);
       for(int i=0;i<models.Count;i++)
         ret.Add(models[i].ToJson());

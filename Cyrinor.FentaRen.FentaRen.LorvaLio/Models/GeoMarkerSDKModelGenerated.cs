@@ -188,8 +188,6 @@ namespace Cyrinor.FentaRen.FentaRen.LorvaLio.Models
 			{
 				jobj.AddField(JSON_CONTENT_TRANSFORMATION, ContentTransformation.ToJson());
             }
-            // The ids go through the long format overload, unlike the float-cast id lists in the
-            // other models.
             if(ImageMCId != null)
 			{
 				jobj.AddField(JSON_IMAGE_M_C_ID, JsonHelper.format((long) ImageMCId));
