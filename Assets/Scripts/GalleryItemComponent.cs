@@ -216,16 +216,16 @@ public class GalleryItemComponent : MonoBehaviour
 
 				// gallery texture is now displaying an image, so show off the new item
 				if (texture != null && texture.isLoaded && !texture.isVisible) {
-						TweenAlpha tw = GetComponent<TweenAlpha> ();
+						TweenAlpha itemTween = GetComponent<TweenAlpha> ();
 						// gallery comes from a name lookup in Awake. If that object is missing,
 						// these calls throw.
-						UISprite sp = gallery.GetComponent<UISprite> ();
-						TweenAlpha twg = gallery.GetComponent<TweenAlpha> ();
-						if (tw != null && twg != null) {
-								twg.value = 0;
-								tw.PlayForward ();
-								sp.enabled = true;
-								twg.PlayForward ();
+						UISprite gallerySprite = gallery.GetComponent<UISprite> ();
+						TweenAlpha galleryTween = gallery.GetComponent<TweenAlpha> ();
+						if (itemTween != null && galleryTween != null) {
+								galleryTween.value = 0;
+								itemTween.PlayForward ();
+								gallerySprite.enabled = true;
+								galleryTween.PlayForward ();
 								texture.isVisible = true;
 						}
 				}
