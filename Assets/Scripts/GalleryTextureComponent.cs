@@ -305,9 +305,7 @@ public class GalleryTextureComponent : MonoBehaviour
         }
         
         
-        Rect rect = new Rect(x, y, width, height); 
-
-        return rect;
+        return new Rect(x, y, width, height);
     }
     
     private void UpdateTextureWidth (float val)
