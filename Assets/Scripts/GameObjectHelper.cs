@@ -74,7 +74,6 @@ public class GameObjectHelper
 	{
 		ObjectDimensions objDim = GetDimensions(obj);
 		Vector3 objScale = obj.transform.localScale;
-		Vector3 scale = new Vector3();
 
 		float x = obj.transform.localScale.x;
 		float y = obj.transform.localScale.y;
@@ -106,8 +105,6 @@ public class GameObjectHelper
 			break;
 		}
 
-		scale = new Vector3 (x, y, z);
-
-		return scale;
+		return new Vector3 (x, y, z);
 	}
 }
