@@ -213,8 +213,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 					AssetBundleRequest request = assetBundle.LoadAsync(assetBundle.mainAsset.name, typeof(GameObject));
 					yield return request;
 
-					GameObject bundleObject = request.asset as GameObject;
-					bundle.bundleObject = bundleObject;
+					bundle.bundleObject = request.asset as GameObject;
 
 					//Instantiate the given instance
 					if (instance != null && markerComponent != null) {
@@ -362,10 +361,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 		List<NRBundle> bundlesForDispose = new List<NRBundle> ();
 		if (instantiatedBundles != null && instantiatedBundles.Count > 0) {
 
-			NRBundle bundle;
-			foreach (NRBundle _bundle in instantiatedBundles.Values) {
-
-				bundle = _bundle;
+			foreach (NRBundle bundle in instantiatedBundles.Values) {
 
 				// Active bundles are remembered so that inactive entries sharing the same asset
 				// are kept.
