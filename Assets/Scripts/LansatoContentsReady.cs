@@ -59,10 +59,10 @@ public class LansatoContentsReady : NRComponentBase
 			string tmpEntry = string.Empty;
 			while ((theEntry = s.GetNextEntry()) != null)
 			{
-				string directoryName = Path.GetFileName(theEntry.Name);
+				string fileName = Path.GetFileName(theEntry.Name);
 				// Entries whose name ends in a separator are directory entries and are skipped, as
 				// is any entry with ".ini" in its name.
-				if (!string.IsNullOrEmpty(directoryName) && (theEntry.Name.IndexOf(".ini") < 0))
+				if (!string.IsNullOrEmpty(fileName) && (theEntry.Name.IndexOf(".ini") < 0))
 				{
 					string targetFile = destinationDirectory + "/" + theEntry.Name;
 					targetFile = targetFile.Replace("// ", "//");
