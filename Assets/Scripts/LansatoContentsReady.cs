@@ -56,7 +56,6 @@ public class LansatoContentsReady : NRComponentBase
 			}
 
 			ZipEntry theEntry = null;
-			string tmpEntry = string.Empty;
 			while ((theEntry = s.GetNextEntry()) != null)
 			{
 				string fileName = Path.GetFileName(theEntry.Name);
@@ -84,17 +83,16 @@ public class LansatoContentsReady : NRComponentBase
 					using (FileStream streamWriter = File.Create(targetFile))
 					{
 						int size = 2048;
-						byte[] data = new byte[2048];
-						byte[] data2 = new byte[size];
+						byte[] data = new byte[size];
 
 						while (true)
 						{
 							// Read returns 0 at the end of the current entry, which ends this copy
 							// loop.
-							size = s.Read(data2, 0, data2.Length);
+							size = s.Read(data, 0, data.Length);
 							if (size > 0)
 							{
-								streamWriter.Write(data2, 0, size);
+								streamWriter.Write(data, 0, size);
 							}
 							else
 							{
