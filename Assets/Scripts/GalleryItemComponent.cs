@@ -73,7 +73,6 @@ public class GalleryItemComponent : MonoBehaviour
 
 		public virtual void Initialize (GalleryItem item)
 		{
-				long time = System.DateTime.Now.Millisecond;
 				this.item = item;
 
 				// An empty title, description or information leaves that label's existing text

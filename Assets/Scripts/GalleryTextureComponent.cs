@@ -73,9 +73,6 @@ public class GalleryTextureComponent : MonoBehaviour
     
     public virtual void Initialize(string imagePath)
     {
-		// Millisecond is only the 0-999 part of the current second, not elapsed time.
-		long start = System.DateTime.Now.Millisecond;
-		
 		initialWidth = texture.width;
         initialHeight = texture.height;
 		
@@ -108,7 +105,6 @@ public class GalleryTextureComponent : MonoBehaviour
     
     private void LoadTexture()
 	{ 
-		long start = System.DateTime.Now.Millisecond;
 		// Drops the first 7 characters of the path, so imagePath must be at least 7 characters
 		// long or Remove throws.
 		string pathCleaned = imagePath.Remove (0, 7); // this takes also "file://"
