@@ -813,16 +813,16 @@ public class LansatoUIOrchestrator : MonoBehaviour
         initializationState = InitializationState.DownloadContents;
 
 		// Each alert adds another dialogue component to this object.
-		LansatoUIDownloadDialogue updp = (LansatoUIDownloadDialogue)ComponentsHelper.AddComponent<LansatoUIDownloadDialogue>(this.gameObject);
-        updp.Initialize(size, updateMessage, uiColorPrimary);
+		LansatoUIDownloadDialogue downloadDialogue = (LansatoUIDownloadDialogue)ComponentsHelper.AddComponent<LansatoUIDownloadDialogue>(this.gameObject);
+        downloadDialogue.Initialize(size, updateMessage, uiColorPrimary);
     }
 
     void DownloadStarted(int size)
     {
         initializationState = InitializationState.DownloadContents;
 
-		LansatoUIDownloadContents uidp = (LansatoUIDownloadContents)ComponentsHelper.AddComponent<LansatoUIDownloadContents>(this.gameObject);
-        uidp.Initialize(size, uiColorPrimary);
+		LansatoUIDownloadContents downloadContents = (LansatoUIDownloadContents)ComponentsHelper.AddComponent<LansatoUIDownloadContents>(this.gameObject);
+        downloadContents.Initialize(size, uiColorPrimary);
     }
 
     void LoadContentsStarted()
