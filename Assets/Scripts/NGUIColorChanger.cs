@@ -41,7 +41,7 @@ public class NGUIColorChanger : MonoBehaviour
     private void HandleNREventBusInstanceOnSetupInitialized(SetupModel setup)
     {
         // White is used when no case matches the type.
-        Color color = new Color(1f, 1f, 1f, 1f);
+        Color color = Color.white;
 
         switch (colorType)
         {
