@@ -42,11 +42,10 @@ public class LansatoVerifyNewContents : NRComponentBase
     private List<LocalFile> GetFilesToSync(Dictionary<string, LocalFile> localFiles, List<LocalFile> lansatoFiles)
     {
         List<LocalFile> filesToSync = new List<LocalFile>();
-        string localPath;
 
         foreach (LocalFile localFile in lansatoFiles.Where(i => i.FileType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Youtube && i.FileType != Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.MediaContentType.Url))
         {
-            localPath = localFile.LocalPath;
+            string localPath = localFile.LocalPath;
 
             // A file is synced when it is absent, when its size differs, or when its LastModified
             // differs. The two checks only decide when both match.
