@@ -172,12 +172,12 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	/// <param name="key">Key.</param>
 	private bool IsBundleInstantiated(string key){
 
-		bool isLoaded = false;
+		bool isInstantiated = false;
 
 		if (instantiatedBundles != null && instantiatedBundles.Count > 0 &&  instantiatedBundles.ContainsKey (key))
-			isLoaded = true;
+			isInstantiated = true;
 
-		return isLoaded;
+		return isInstantiated;
 	}
 
 	/// <summary>
