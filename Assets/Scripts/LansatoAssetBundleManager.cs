@@ -172,12 +172,12 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	/// <param name="key">Key.</param>
 	private bool IsBundleInstantiated(string key){
 
-		bool isLoaded = false;
+		bool isInstantiated = false;
 
 		if (instantiatedBundles != null && instantiatedBundles.Count > 0 &&  instantiatedBundles.ContainsKey (key))
-			isLoaded = true;
+			isInstantiated = true;
 
-		return isLoaded;
+		return isInstantiated;
 	}
 
 	/// <summary>
@@ -213,8 +213,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 					AssetBundleRequest request = assetBundle.LoadAsync(assetBundle.mainAsset.name, typeof(GameObject));
 					yield return request;
 
-					GameObject bundleObject = request.asset as GameObject;
-					bundle.bundleObject = bundleObject;
+					bundle.bundleObject = request.asset as GameObject;
 
 					//Instantiate the given instance
 					if (instance != null && markerComponent != null) {
@@ -362,10 +361,7 @@ public class LansatoAssetBundleManager : NRComponentBase {
 		List<NRBundle> bundlesForDispose = new List<NRBundle> ();
 		if (instantiatedBundles != null && instantiatedBundles.Count > 0) {
 
-			NRBundle bundle;
-			foreach (NRBundle _bundle in instantiatedBundles.Values) {
-
-				bundle = _bundle;
+			foreach (NRBundle bundle in instantiatedBundles.Values) {
 
 				// Active bundles are remembered so that inactive entries sharing the same asset
 				// are kept.
