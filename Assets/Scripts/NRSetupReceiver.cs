@@ -34,8 +34,8 @@ public class NRSetupReceiver : MonoBehaviour
 
 		// The version check runs before the orchestrators are created, so any cleanup of stored
 		// files and prefs finishes before content work starts.
-		NRVersionChecker chk = (NRVersionChecker)ComponentsHelper.AddComponent<NRVersionChecker>(gameObject);
-		chk.Initialize();
+		NRVersionChecker versionChecker = (NRVersionChecker)ComponentsHelper.AddComponent<NRVersionChecker>(gameObject);
+		versionChecker.Initialize();
 
 		CreateOrchestrators(setup);
 	}
@@ -47,8 +47,8 @@ public class NRSetupReceiver : MonoBehaviour
 			case BackendType.Lansato:
 			NGUIOrchestrator.Instance.Initialize(setup); //Starts the UI Orchestrator
 			// The UI orchestrator is initialized first, and then the backend orchestrator.
-			LansatoOrchestrator chk = (LansatoOrchestrator)ComponentsHelper.AddComponent<LansatoOrchestrator>(gameObject);
-			chk.Initialize(setup);
+			LansatoOrchestrator lansatoOrchestrator = (LansatoOrchestrator)ComponentsHelper.AddComponent<LansatoOrchestrator>(gameObject);
+			lansatoOrchestrator.Initialize(setup);
 				break;
 
 			// Any other backend gets no orchestrator, but setup-initialized is still raised below.
