@@ -107,17 +107,17 @@ public class SharedContentManager : LansatoGameObjectBase {
 		return Application.persistentDataPath + uri.AbsolutePath;
 	}
 		
-	public void GetAssetBundle (MarkerComponent markerComponent, long mcid, Action<GameObject> instance)
+	public void GetAssetBundle (MarkerComponent markerComponent, long mcid, Action<GameObject> callback)
 	{
-		LansatoAssetBundleManager.Instance.GetAssetBundle(markerComponent, localContents[mcid], instance);
+		LansatoAssetBundleManager.Instance.GetAssetBundle(markerComponent, localContents[mcid], callback);
 	}
 
-	public void GetImage (MarkerComponent markerComponent, long mcid, Action<GameObject> instance)
+	public void GetImage (MarkerComponent markerComponent, long mcid, Action<GameObject> callback)
 	{
-		StartCoroutine(CreateImage(markerComponent, localContents[mcid], instance));
+		StartCoroutine(CreateImage(markerComponent, localContents[mcid], callback));
 	}
 
-	IEnumerator CreateImage (MarkerComponent markerComponent, string path, Action<GameObject> instance)
+	IEnumerator CreateImage (MarkerComponent markerComponent, string path, Action<GameObject> callback)
 	{
 		WWW www = new WWW(path);
 		yield return www;
@@ -165,18 +165,18 @@ public class SharedContentManager : LansatoGameObjectBase {
 		float imageInstanceScaleX = imageRatio * imageInstance.transform.localScale.y;
 		imageInstance.transform.localScale = new Vector3(imageInstanceScaleX, imageInstance.transform.localScale.y, imageInstance.transform.localScale.z);
 
-		if (instance != null) 
-			instance(imageInstance);
+		if (callback != null) 
+			callback(imageInstance);
 	}
 
-	public void GetUserDefinedComponent(long id, long? mcid, Action<GameObject> instance)
+	public void GetUserDefinedComponent(long id, long? mcid, Action<GameObject> callback)
 	{
 		// Without a media id no component is created and the callback is never invoked.
 		if (mcid != null) 
-			StartCoroutine(CreateUserDefinedComponent(id, localContents[(long)mcid], instance));
+			StartCoroutine(CreateUserDefinedComponent(id, localContents[(long)mcid], callback));
 	}
 
-	IEnumerator CreateUserDefinedComponent(long id, string path, Action<GameObject> instance)
+	IEnumerator CreateUserDefinedComponent(long id, string path, Action<GameObject> callback)
 	{
 		GameObject UDComponentPrefab = Resources.Load("Prefabs/user_defined") as GameObject;
 		GameObject UDComponentInstance = Instantiate(UDComponentPrefab, Vector3.zero, Quaternion.identity) as GameObject;
@@ -200,15 +200,15 @@ public class SharedContentManager : LansatoGameObjectBase {
 		}
 
 		// The callback is invoked without a null check, unlike the other builders.
-		instance(UDComponentInstance);
+		callback(UDComponentInstance);
 	}
 
-	public void GetGallery(bool cameraOn, long? backgroundPhotoMCId, List<GalleryItem> galleryItems, Action<GameObject> instance)
+	public void GetGallery(bool cameraOn, long? backgroundPhotoMCId, List<GalleryItem> galleryItems, Action<GameObject> callback)
 	{
-		StartCoroutine(CoCreateGallery(cameraOn, backgroundPhotoMCId, galleryItems, instance));
+		StartCoroutine(CoCreateGallery(cameraOn, backgroundPhotoMCId, galleryItems, callback));
 	}
 
-	IEnumerator CoCreateGallery(bool cameraOn, long? backgroundPhotoMCId, List<GalleryItem> galleryItems, Action<GameObject> instance)
+	IEnumerator CoCreateGallery(bool cameraOn, long? backgroundPhotoMCId, List<GalleryItem> galleryItems, Action<GameObject> callback)
 	{
 		GameObject gallery = Resources.Load("Prefabs/gallery") as GameObject;
 		GameObject galleryInstance = Instantiate(gallery, Vector3.zero, Quaternion.identity) as GameObject;
@@ -238,16 +238,16 @@ public class SharedContentManager : LansatoGameObjectBase {
 		if(galleryInstance.GetComponentInChildren<GalleryOrchestrator>() != null)
 			galleryInstance.GetComponentInChildren<GalleryOrchestrator>().Initialize(cameraOn, texture, galleryItems, galleryItems.Count - 1);
 
-		if (instance != null)
-			instance(galleryInstance);
+		if (callback != null)
+			callback(galleryInstance);
 	}
 
-	public void GetUniWebView(Action<GameObject> instance)
+	public void GetUniWebView(Action<GameObject> callback)
 	{
 		UniWebViewComponentBase uniWebView = new GameObject("UniWebView", typeof(UniWebViewComponentBase)).GetComponent<UniWebViewComponentBase>();
 
-		if (instance != null)
-			instance(uniWebView.gameObject);
+		if (callback != null)
+			callback(uniWebView.gameObject);
 	}
 
 	public string GetWebLocalFile (long mcid)
@@ -266,14 +266,14 @@ public class SharedContentManager : LansatoGameObjectBase {
 		return mediaContents[mcid].Path;
 	}
 
-	public void GetLocalVideoInstance(Action<GameObject> instance)
+	public void GetLocalVideoInstance(Action<GameObject> callback)
 	{
 		GameObject localVideo = Resources.Load("Prefabs/local_video") as GameObject;
 		GameObject localVideoInstance = Instantiate(localVideo, Vector3.zero, Quaternion.identity) as GameObject;
 
 		if (localVideoInstance != null) 
 		{
-			instance(localVideoInstance);
+			callback(localVideoInstance);
 		}
 	}
 
