@@ -141,56 +141,56 @@ public class StepOrchestratorImage : StepOrchestratorBase
 	
 	void MakeTransformation(bool increment)
 	{
-		float increment_utl = 0;
+		float delta = 0;
 		Vector3 axis = Vector3.zero;
 		// Steps are 0.5 units of local translation, 1 degree of rotation, or a 1% change in scale.
 		// The "XYZ" axis (3) only has an effect for scale; translation and rotation leave the axis
 		// at zero.
 		switch (currentTransformation) {
 		case 0:
-			increment_utl = (increment)?0.5f:-0.5f;
+			delta = (increment)?0.5f:-0.5f;
 			switch (currentAxis) {
 			case 0:
-				axis = new Vector3(increment_utl,0,0);
+				axis = new Vector3(delta,0,0);
 				break;
 			case 1:
-				axis = new Vector3(0,increment_utl,0);
+				axis = new Vector3(0,delta,0);
 				break;
 			case 2:
-				axis = new Vector3(0,0,increment_utl);
+				axis = new Vector3(0,0,delta);
 				break;
 			}
 			contentInstance.transform.Translate(axis, Space.Self);
 			break;
 		case 1:
-			increment_utl = (increment)?1:-1;
+			delta = (increment)?1:-1;
 			switch (currentAxis) {
 			case 0:
-				axis = new Vector3(increment_utl,0,0);
+				axis = new Vector3(delta,0,0);
 				break;
 			case 1:
-				axis = new Vector3(0,increment_utl,0);
+				axis = new Vector3(0,delta,0);
 				break;
 			case 2:
-				axis = new Vector3(0,0,increment_utl);
+				axis = new Vector3(0,0,delta);
 				break;
 			}
 			contentInstance.transform.Rotate(axis, Space.Self);
 			break;
 		case 2:
-			increment_utl = (increment)?0.01f:-0.01f;
+			delta = (increment)?0.01f:-0.01f;
 			switch (currentAxis) {
 			case 0:
-				axis = new Vector3(increment_utl,0,0);
+				axis = new Vector3(delta,0,0);
 				break;
 			case 1:
-				axis = new Vector3(0,increment_utl,0);
+				axis = new Vector3(0,delta,0);
 				break;
 			case 2:
-				axis = new Vector3(0,0,increment_utl);
+				axis = new Vector3(0,0,delta);
 				break;
 			case 3:
-				axis = new Vector3(increment_utl,increment_utl,increment_utl);
+				axis = new Vector3(delta,delta,delta);
 				break;
 			}
 			// Scale grows in proportion to its current value: 2.0 with a +0.01 step becomes 2.02.
