@@ -27,11 +27,11 @@ public class TransformationsHelper
 				}
 				break;
 			case ExperienceActivationType.UserDefined:
-				var udm = step.contentsList[0].UserDefinedMarkers.Where(udms => udms.Id == markerComponent.Id).Where(m => m.Transformation != null).FirstOrDefault();
+				var userDefinedMarker = step.contentsList[0].UserDefinedMarkers.Where(udms => udms.Id == markerComponent.Id).Where(m => m.Transformation != null).FirstOrDefault();
 
-				if (udm != null && udm.Transformation != null)
+				if (userDefinedMarker != null && userDefinedMarker.Transformation != null)
 				{
-					SetTransformation(instance, udm.Transformation);
+					SetTransformation(instance, userDefinedMarker.Transformation);
 				}
 				break;
 			case ExperienceActivationType.AutoStart:
