@@ -144,20 +144,20 @@ public class VuforiaOrchestratorImageTarget : NRGameObjectBase, ITrackerEventHan
         {
             // The state manager holds the trackables of every data set loaded so far; only this
             // data set's get a handler and a marker component.
-            var tbs = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
+            var trackableBehaviours = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
 
-            foreach (TrackableBehaviour tb in tbs)
+            foreach (TrackableBehaviour trackableBehaviour in trackableBehaviours)
             {
-                if (!dataSet.Contains(tb.Trackable))
+                if (!dataSet.Contains(trackableBehaviour.Trackable))
                     continue;
-                tb.gameObject.name = "IMG-" + tb.TrackableName;
+                trackableBehaviour.gameObject.name = "IMG-" + trackableBehaviour.TrackableName;
 
                 // Add the Default Event Handler for changes in tracking status:
-                tb.gameObject.AddComponent<NRVuforiaTrackableEventHandler>();
+                trackableBehaviour.gameObject.AddComponent<NRVuforiaTrackableEventHandler>();
 
-                var markercomp = tb.gameObject.AddComponent<MarkerComponent>();
+                var markercomp = trackableBehaviour.gameObject.AddComponent<MarkerComponent>();
                 markercomp.ActivationType = Cyrinor.FentaRen.FentaRen.LorvaLio.Enums.ExperienceActivationType.Img;
-                markercomp.Key = tb.TrackableName;
+                markercomp.Key = trackableBehaviour.TrackableName;
                 markercomp.Id = 0;
                 // The identifier is the key with the id appended; for example, key "poster" gives
                 // "poster0".

@@ -100,21 +100,21 @@ public class VuforiaTrackablesLoader : NRComponentBase
         if (imageTracker.ActivateDataSet(this.dataSet))
         {
 
-            IEnumerable<TrackableBehaviour> tbs = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
+            IEnumerable<TrackableBehaviour> trackableBehaviours = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
 
             Dictionary<string, GameObject> trackables = new Dictionary<string, GameObject>();
 
-            foreach (TrackableBehaviour tb in tbs)
+            foreach (TrackableBehaviour trackableBehaviour in trackableBehaviours)
             {
 				// Renaming lets marker events match these GameObjects by name against content
 				// keys.
-				tb.gameObject.name = tb.TrackableName;
+				trackableBehaviour.gameObject.name = trackableBehaviour.TrackableName;
 
                 // Add the Handler to the GameObject
-                tb.gameObject.AddComponent<NRVuforiaTrackableEventHandler>();
+                trackableBehaviour.gameObject.AddComponent<NRVuforiaTrackableEventHandler>();
 
 				// Dictionary.Add throws if two trackable behaviours share a name.
-				trackables.Add(tb.TrackableName, tb.gameObject);
+				trackables.Add(trackableBehaviour.TrackableName, trackableBehaviour.gameObject);
             }
 
             RaiseLoadingTrackablesIsDone(trackables);
