@@ -15,18 +15,18 @@ public class UpdateScrollView : MonoBehaviour
 		DebugHelper.Log("Awaking ScrollView..." + scrollView.name);
 		// ItemDetail must have assigned its observer in its own Awake before this runs, or this
 		// throws.
-		itemDetail.screenOrientationObserver.OnOrientationHasChanged += HandleOrchestratorscreenOrientationObserverOnOrientationHasChanged;
+		itemDetail.screenOrientationObserver.OnOrientationHasChanged += UpdateView;
 		
 	}
 	
 	private void OnDestroy()
 	{
 		DebugHelper.Log("Destroying ScrollView..." + scrollView.name);
-		itemDetail.screenOrientationObserver.OnOrientationHasChanged -= HandleOrchestratorscreenOrientationObserverOnOrientationHasChanged;
+		itemDetail.screenOrientationObserver.OnOrientationHasChanged -= UpdateView;
 		
 	}
 	
-	void HandleOrchestratorscreenOrientationObserverOnOrientationHasChanged (ScreenOrientation currentOrientation)
+	void UpdateView (ScreenOrientation currentOrientation)
 	{
 		DebugHelper.Log("Updating ScrollView..." + scrollView.name);
 		
