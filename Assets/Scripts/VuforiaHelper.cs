@@ -78,8 +78,7 @@ public class VuforiaHelper : MonoBehaviour
 	{
 		ImageTracker tracker = GetImageTracker();
 		IEnumerable<DataSet> activeDataSetsEnumerable = tracker.GetActiveDataSets();
-		List<DataSet> activeDataSets = activeDataSetsEnumerable.ToList();
-		return activeDataSets;
+		return activeDataSetsEnumerable.ToList();
 	}
 
 	public static bool DeactivateDataSet(DataSet dataSet)
@@ -91,8 +90,7 @@ public class VuforiaHelper : MonoBehaviour
 	public static List<TrackableBehaviour> GetAllTrackableBehaviours()
 	{
 		IEnumerable<TrackableBehaviour> behavioursEnumerable = TrackerManager.Instance.GetStateManager().GetTrackableBehaviours();
-		List<TrackableBehaviour> behaviours = behavioursEnumerable.ToList();
-		return behaviours;
+		return behavioursEnumerable.ToList();
 	}
 
 	public static void DestroyTrackableBehaviour(TrackableBehaviour trackableBehaviour)

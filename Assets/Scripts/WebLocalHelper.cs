@@ -13,8 +13,7 @@ public class WebLocalHelper
 	public static string GetWebPagesDirectory(string path)
 	{
 		int index = path.LastIndexOf("/");
-		string parentFolder = path.Remove(index);
-		return parentFolder;
+		return path.Remove(index);
 	}
 
 	public static string GetWebLocalDirectory(string path)
@@ -22,15 +21,12 @@ public class WebLocalHelper
 		// Drops everything from the last '.', so "a/site.zip" gives "a/site". Throws if there is
 		// no '.'.
 		int index = path.LastIndexOf(".");
-		string folder = path.Remove(index);
-		return folder;
+		return path.Remove(index);
 	}
 
 	public static string GetWebLocalIndexFile(string path)
 	{
 		var webLocalDirectory = GetWebLocalDirectory(path);
-		string indexFile = webLocalDirectory + "/index.html";
-
-		return indexFile;
+		return webLocalDirectory + "/index.html";
 	}
 }
