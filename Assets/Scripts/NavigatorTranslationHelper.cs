@@ -20,8 +20,7 @@ public class NavigatorTranslationHelper : NRComponentBase
 		if(helperCameraPosition != null && helperRotation != null)
 		{
 			// The camera's height is dropped so LookAt rotates only about Y.
-			Vector3 newHelperTransform = new Vector3(Camera.main.transform.position.x,helperCameraPosition.transform.position.y, Camera.main.transform.position.z);
-			helperCameraPosition.transform.position = newHelperTransform;
+			helperCameraPosition.transform.position = new Vector3(Camera.main.transform.position.x,helperCameraPosition.transform.position.y, Camera.main.transform.position.z);
 			
 			helperRotation.transform.LookAt(helperCameraPosition.transform.position);
 		}
