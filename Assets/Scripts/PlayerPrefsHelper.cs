@@ -73,9 +73,9 @@ public class PlayerPrefsHelper
 		return experiencesDescriptorJson;
 	}
 
-	public static void SetBOExperiencesDescription(string exp)
+	public static void SetBOExperiencesDescription(string experiencesDescription)
 	{
-		PlayerPrefs.SetString(FIELD_EXPERIENCES_DESCRIPTION, exp);
+		PlayerPrefs.SetString(FIELD_EXPERIENCES_DESCRIPTION, experiencesDescription);
 		PlayerPrefs.Save ();
 	}
 
