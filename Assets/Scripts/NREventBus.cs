@@ -79,7 +79,7 @@ public class NREventBus
 	public delegate void OnHideUDButtonEvent();
 	public delegate void OnUDButtonPressedEvent();
 
-	public delegate void OnShowNGUISkinChooserEvent(System.Collections.Generic.List<SkinChooserItem> skinItems, Guid skinItemGuid);
+	public delegate void OnShowNGUISkinChooserEvent(System.Collections.Generic.List<SkinChooserItem> skinItems, Guid skinChooserGuid);
 
 	public delegate void OnShowSkinChooserEvent(System.Collections.Generic.List<Texture2D> textures, Guid skinChooserGuid);
 	public delegate void OnHideSkinChooserEvent(Guid skinChooserGuid);
@@ -612,12 +612,12 @@ public class NREventBus
 		}
 	}
 
-	public void RaiseShowNGUISkinChooser(System.Collections.Generic.List<SkinChooserItem> skinItems, Guid skinItemGuid)
+	public void RaiseShowNGUISkinChooser(System.Collections.Generic.List<SkinChooserItem> skinItems, Guid skinChooserGuid)
 	{
 		DebugHelper.Log("RaiseShowNGUISkinChooser");
 		if (OnShowNGUISkinChooser != null)
 		{
-			OnShowNGUISkinChooser(skinItems, skinItemGuid);
+			OnShowNGUISkinChooser(skinItems, skinChooserGuid);
 		}
 	}
 
