@@ -122,16 +122,16 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	/// </summary>
 	/// <param name="markerComponent">Marker component.</param>
 	/// <param name="path">Path.</param>
-	/// <param name="instance">Instance.</param>
-	public void GetAssetBundle (MarkerComponent markerComponent, string path, Action<GameObject> instance){
+	/// <param name="callback">Callback.</param>
+	public void GetAssetBundle (MarkerComponent markerComponent, string path, Action<GameObject> callback){
 
 		//Check if the instance is already instantiated
 		if (IsBundleInstantiated (markerComponent.Identifier)) {
 			// A bundle still loading for this identifier is waited on, not loaded a second time.
 			if (instantiatedBundles [markerComponent.Identifier].isBeingLoaded) {
-				StartCoroutine (COWaitForBundleToFinish (markerComponent, instantiatedBundles [markerComponent.Identifier], instance));
+				StartCoroutine (COWaitForBundleToFinish (markerComponent, instantiatedBundles [markerComponent.Identifier], callback));
 			} else {
-				InstantiateAssetBundle (markerComponent, instantiatedBundles [markerComponent.Identifier], instance);
+				InstantiateAssetBundle (markerComponent, instantiatedBundles [markerComponent.Identifier], callback);
 			}
 		}else {
 			
@@ -139,12 +139,12 @@ public class LansatoAssetBundleManager : NRComponentBase {
 			if (IsBundleLoaded (path)) {
 				// A bundle still loading for this path is waited on, not loaded a second time.
 				if (loadedBundles [path].isBeingLoaded) {
-					StartCoroutine (COWaitForBundleToFinish (markerComponent, loadedBundles [path], instance));
+					StartCoroutine (COWaitForBundleToFinish (markerComponent, loadedBundles [path], callback));
 				} else {
-					InstantiateAssetBundle (markerComponent, loadedBundles [path], instance);
+					InstantiateAssetBundle (markerComponent, loadedBundles [path], callback);
 				}
 			} else {
-				StartCoroutine (COLoadAssetBundle (markerComponent, path, instance));
+				StartCoroutine (COLoadAssetBundle (markerComponent, path, callback));
 			}
 		}
 
@@ -186,8 +186,8 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	/// <returns>The asset bundle.</returns>
 	/// <param name="markerComponent">Marker component.</param>
 	/// <param name="path">Path.</param>
-	/// <param name="instance">Instance.</param>
-	private IEnumerator COLoadAssetBundle(MarkerComponent markerComponent, string path, Action<GameObject> instance){
+	/// <param name="callback">Callback.</param>
+	private IEnumerator COLoadAssetBundle(MarkerComponent markerComponent, string path, Action<GameObject> callback){
 		
 		if (!string.IsNullOrEmpty (path)) {
 			NRBundle bundle = new NRBundle ();
@@ -216,9 +216,9 @@ public class LansatoAssetBundleManager : NRComponentBase {
 					bundle.bundleObject = request.asset as GameObject;
 
 					//Instantiate the given instance
-					if (instance != null && markerComponent != null) {
+					if (callback != null && markerComponent != null) {
 						bundle.identifier = markerComponent.Identifier;
-						InstantiateAssetBundle (markerComponent, bundle, instance);
+						InstantiateAssetBundle (markerComponent, bundle, callback);
 					}
 
 					bundle.isBeingLoaded = false;
@@ -240,8 +240,8 @@ public class LansatoAssetBundleManager : NRComponentBase {
 			DebugHelper.LogError ("Asset Bundle Path is null or empty. Cannot Preload Bundle");
 		}
 
-		//If the instance is null, then we are only Pre-Loading the asset
-		if (instance == null) {
+		//If the callback is null, then we are only Pre-Loading the asset
+		if (callback == null) {
 			BundleWasPreloaded ();
 		}
 	}
@@ -252,13 +252,13 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	/// <returns>The wait for bundle to finish.</returns>
 	/// <param name="markerComponent">Marker component.</param>
 	/// <param name="bundle">Bundle.</param>
-	/// <param name="instance">Instance.</param>
-	private IEnumerator COWaitForBundleToFinish(MarkerComponent markerComponent, NRBundle bundle, Action<GameObject> instance){
+	/// <param name="callback">Callback.</param>
+	private IEnumerator COWaitForBundleToFinish(MarkerComponent markerComponent, NRBundle bundle, Action<GameObject> callback){
 		// Polls each frame. If the load fails, bundleObject stays null and this loop never ends.
 		while (bundle.bundleObject == null) {
 			yield return 0;
 		}
-		InstantiateAssetBundle (markerComponent, bundle, instance);
+		InstantiateAssetBundle (markerComponent, bundle, callback);
 	}
 	#endregion LOAD
 
@@ -268,8 +268,8 @@ public class LansatoAssetBundleManager : NRComponentBase {
 	/// </summary>
 	/// <param name="markerComponent">Marker component.</param>
 	/// <param name="bundle">Bundle.</param>
-	/// <param name="instance">Instance.</param>
-	private void InstantiateAssetBundle(MarkerComponent markerComponent, NRBundle bundle, Action<GameObject> instance){
+	/// <param name="callback">Callback.</param>
+	private void InstantiateAssetBundle(MarkerComponent markerComponent, NRBundle bundle, Action<GameObject> callback){
 
 		//Instantiate the Object
 		GameObject instantiatedObject = (GameObject)UnityEngine.Object.Instantiate (bundle.bundleObject, Vector3.zero, bundle.bundleObject.transform.rotation);
@@ -309,8 +309,8 @@ public class LansatoAssetBundleManager : NRComponentBase {
 		instantiatedBundles [markerComponent.Identifier] = bundle;
 
 		//Raise the associated event
-		if (instance != null) {
-			instance (instantiatedObject);
+		if (callback != null) {
+			callback (instantiatedObject);
 		}
 	}
 
