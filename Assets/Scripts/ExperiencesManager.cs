@@ -51,7 +51,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 		// A missing flag counts as enabled, so sharing is only off when the setup explicitly says
 		// false.
-		shareEnabled = ((SetupModelGenerated)setup).YesILikeEnabled.HasValue ? ((SetupModelGenerated)setup).YesILikeEnabled.Value : true;
+		shareEnabled = setup.YesILikeEnabled.HasValue ? setup.YesILikeEnabled.Value : true;
 		experiences = GetListOfExperiences (descriptor);
 
 		// The counter must be set before any init starts, since a synchronous completion would
@@ -59,9 +59,9 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		numberOfPendingInits = GetNumberOfInitializations (descriptor, experiences);
 
 		//Initialize SharedContentManager
-		if (((GetExperiencesServiceResponseGenerated)descriptor).MediaContents != null &&
-			((GetExperiencesServiceResponseGenerated)descriptor).MediaContents.Count > 0) {
-			InitContentManager(((GetExperiencesServiceResponseGenerated)descriptor).MediaContents, ((BehaviorConfigurationModelGenerated)((SetupModelGenerated)setup).BehaviorConfiguration).LoadBundlesOnDemand, ((BehaviorConfigurationModelGenerated)((SetupModelGenerated)setup).BehaviorConfiguration).MaximumAllowedBundles);
+		if (descriptor.MediaContents != null &&
+			descriptor.MediaContents.Count > 0) {
+			InitContentManager(descriptor.MediaContents, setup.BehaviorConfiguration.LoadBundlesOnDemand, setup.BehaviorConfiguration.MaximumAllowedBundles);
 		}
 
 		//Initialize Vuforia Orchestrators
@@ -77,13 +77,13 @@ public class ExperiencesManager : LansatoGameObjectBase {
 	private List<ExperienceSDKModel> GetListOfExperiences(GetExperiencesServiceResponse descriptor){
 		List<ExperienceSDKModel> experiences = new List<ExperienceSDKModel> ();
 
-		if (((GetExperiencesServiceResponseGenerated)descriptor).ExperienceGroups != null && 
-			((GetExperiencesServiceResponseGenerated)descriptor).ExperienceGroups.Count > 0) {
+		if (descriptor.ExperienceGroups != null && 
+			descriptor.ExperienceGroups.Count > 0) {
 			// Only the first group is used when groups exist; the top-level list is ignored in
 			// that case.
-			experiences = ((ExperienceGroupSDKModelGenerated)((GetExperiencesServiceResponseGenerated)descriptor).ExperienceGroups [0]).Experiences;
+			experiences = descriptor.ExperienceGroups [0].Experiences;
 		}else
-			experiences = ((GetExperiencesServiceResponseGenerated)descriptor).Experiences;
+			experiences = descriptor.Experiences;
 
 		// A descriptor without an experience list gives an empty list.
 		return experiences ?? new List<ExperienceSDKModel> ();
@@ -94,8 +94,8 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		int numberOfPendingInits = 0;
 
 		//Pending init for preload asset bundles
-		if (((GetExperiencesServiceResponseGenerated)descriptor).MediaContents != null && 
-			((GetExperiencesServiceResponseGenerated)descriptor).MediaContents.Count > 0) {
+		if (descriptor.MediaContents != null && 
+			descriptor.MediaContents.Count > 0) {
 			numberOfPendingInits ++;
 		}
 
@@ -103,7 +103,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		numberOfPendingInits ++;
 
 		//Pending init for Experiences Initialization
-		numberOfPendingInits += experiences.Count (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType != ExperienceActivationType.Geo);
+		numberOfPendingInits += experiences.Count (ex => ex.ExperienceActivationType != ExperienceActivationType.Geo);
 
 
 		return numberOfPendingInits;
@@ -138,7 +138,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 		bool hasUserDefined = false;
 
-		if (experiences.Any (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType == ExperienceActivationType.UserDefined))
+		if (experiences.Any (ex => ex.ExperienceActivationType == ExperienceActivationType.UserDefined))
 			hasUserDefined = true;
 		
 		return hasUserDefined;
@@ -171,7 +171,7 @@ public class ExperiencesManager : LansatoGameObjectBase {
 
 		bool hasImageMarker = false;
 
-		if (experiences.Any (ex => ((ExperienceSDKModelGenerated)ex).ExperienceActivationType == ExperienceActivationType.Img))
+		if (experiences.Any (ex => ex.ExperienceActivationType == ExperienceActivationType.Img))
 			hasImageMarker = true;
 
 		return hasImageMarker;
@@ -189,10 +189,10 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		// Collects marker ids only from image-marker experiences. Markers without an id are
 		// skipped.
 		foreach (ExperienceSDKModel experience in experiences) {
-			if (((ExperienceSDKModelGenerated)experience).ExperienceActivationType == ExperienceActivationType.Img) {
-				foreach (ContentSDKModel content in ((ExperienceSDKModelGenerated)experience).Contents) {
-					if (((ContentSDKModelGenerated)content).Markers != null && ((ContentSDKModelGenerated)content).Markers.Count > 0)
-						imageMarkersIds.AddRange (((ContentSDKModelGenerated)content).Markers.Where (m => ((MarkerSDKModelGenerated)m).XmlMCId.HasValue).Select (m => ((MarkerSDKModelGenerated)m).XmlMCId.Value));
+			if (experience.ExperienceActivationType == ExperienceActivationType.Img) {
+				foreach (ContentSDKModel content in experience.Contents) {
+					if (content.Markers != null && content.Markers.Count > 0)
+						imageMarkersIds.AddRange (content.Markers.Where (m => m.XmlMCId.HasValue).Select (m => m.XmlMCId.Value));
 				}
 			}
 		}
@@ -220,21 +220,21 @@ public class ExperiencesManager : LansatoGameObjectBase {
 	private void InitExperienceOrchestrators(List<ExperienceSDKModel> experiences){
 
 		foreach (ExperienceSDKModel experience in experiences) {
-			switch (((ExperienceSDKModelGenerated)experience).ExperienceActivationType) {
+			switch (experience.ExperienceActivationType) {
 			case ExperienceActivationType.Img:
-				ExperienceOrchestratorImage experienceOrchestrator = new GameObject (((ExperienceSDKModelGenerated)experience).Name, typeof(ExperienceOrchestratorImage)).GetComponent<ExperienceOrchestratorImage>();
+				ExperienceOrchestratorImage experienceOrchestrator = new GameObject (experience.Name, typeof(ExperienceOrchestratorImage)).GetComponent<ExperienceOrchestratorImage>();
 				experienceOrchestrator.OnInitializationIsDone += ExperienceIsInit;
 				experienceOrchestrator.Initialize (experience, shareEnabled);
 
 				// Keyed by experience name, so two experiences with the same name make Add throw.
-				experiencesOrchestrators.Add (((ExperienceSDKModelGenerated)experience).Name, experienceOrchestrator.gameObject);
+				experiencesOrchestrators.Add (experience.Name, experienceOrchestrator.gameObject);
 				break;
 
 			case ExperienceActivationType.UserDefined:
-				ExperienceOrchestratorUD experienceOrchestratorUD = new GameObject (((ExperienceSDKModelGenerated)experience).Name, typeof(ExperienceOrchestratorUD)).GetComponent<ExperienceOrchestratorUD>();
+				ExperienceOrchestratorUD experienceOrchestratorUD = new GameObject (experience.Name, typeof(ExperienceOrchestratorUD)).GetComponent<ExperienceOrchestratorUD>();
 				experienceOrchestratorUD.OnInitializationIsDone += ExperienceIsInit;
 				experienceOrchestratorUD.Initialize (experience, shareEnabled);
-				experiencesOrchestrators.Add (((ExperienceSDKModelGenerated)experience).Name, experienceOrchestratorUD.gameObject);
+				experiencesOrchestrators.Add (experience.Name, experienceOrchestratorUD.gameObject);
 				break;
 
 			// GPS experiences get no orchestrator.
@@ -242,10 +242,10 @@ public class ExperiencesManager : LansatoGameObjectBase {
 				break;
 
 			case ExperienceActivationType.AutoStart:
-				ExperienceOrchestratorAuto experienceOrchestratorAuto = new GameObject (((ExperienceSDKModelGenerated)experience).Name, typeof(ExperienceOrchestratorAuto)).GetComponent<ExperienceOrchestratorAuto>();
+				ExperienceOrchestratorAuto experienceOrchestratorAuto = new GameObject (experience.Name, typeof(ExperienceOrchestratorAuto)).GetComponent<ExperienceOrchestratorAuto>();
 				experienceOrchestratorAuto.OnInitializationIsDone += ExperienceIsInit;
 				experienceOrchestratorAuto.Initialize (experience, shareEnabled);
-				experiencesOrchestrators.Add (((ExperienceSDKModelGenerated)experience).Name, experienceOrchestratorAuto.gameObject);
+				experiencesOrchestrators.Add (experience.Name, experienceOrchestratorAuto.gameObject);
 				break;
 			}
 		}
