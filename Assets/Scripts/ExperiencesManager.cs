@@ -273,16 +273,16 @@ public class ExperiencesManager : LansatoGameObjectBase {
 		if (experiencesOrchestrators != null &&
 		    experiencesOrchestrators.Count > 0) {
 
-			ExperienceOrchestratorBase experience = null;
-			foreach (GameObject exp in experiencesOrchestrators.Values) {
-				if (exp != null) {
+			ExperienceOrchestratorBase orchestrator = null;
+			foreach (GameObject orchestratorObject in experiencesOrchestrators.Values) {
+				if (orchestratorObject != null) {
 
-					experience = exp.GetComponent<ExperienceOrchestratorBase> ();
-					if (experience != null) {
+					orchestrator = orchestratorObject.GetComponent<ExperienceOrchestratorBase> ();
+					if (orchestrator != null) {
 						// Unsubscribing first keeps a late completion from a disposed orchestrator
 						// from touching the counter.
-						experience.OnInitializationIsDone -= ExperienceIsInit;
-						experience.Dispose ();
+						orchestrator.OnInitializationIsDone -= ExperienceIsInit;
+						orchestrator.Dispose ();
 					}
 				}
 			}
