@@ -62,11 +62,11 @@ public class BundleSkinChooserComponent : NRComponentBase
         List<SkinChooserItem> items = new List<SkinChooserItem>();
         for (int i = 0; i < skins.Count; i++)
         {
-            SkinChooserItem scj = new SkinChooserItem();
-            scj.name = skins[i].Name;
-            scj.texture = skins[i].TextureUI;
+            SkinChooserItem item = new SkinChooserItem();
+            item.name = skins[i].Name;
+            item.texture = skins[i].TextureUI;
 
-            items.Add(scj);
+            items.Add(item);
         }
 
 
@@ -120,10 +120,10 @@ public class BundleSkinChooserComponent : NRComponentBase
             model.TextureUI = GetSkinChooserUITexture(model);
 
             //Skin Items
-            foreach (BundleSkinItemModel i in model.SkinItems)
+            foreach (BundleSkinItemModel skinItem in model.SkinItems)
             {
-                i.ObjectToChange = GetSkinChooserItemGameObject(i);
-                i.MaterialToApply = GetMaterialFromSkinContainer(i.MaterialName);
+                skinItem.ObjectToChange = GetSkinChooserItemGameObject(skinItem);
+                skinItem.MaterialToApply = GetMaterialFromSkinContainer(skinItem.MaterialName);
             }
         }
     }
