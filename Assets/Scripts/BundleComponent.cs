@@ -96,12 +96,12 @@ public class BundleComponent : MonoBehaviour
                     {
                         if (bundleConfig.Timelines != null && bundleConfig.Timelines.Count > 0)
                         {
-                            foreach (BundleTimelineModel tm in bundleConfig.Timelines)
+                            foreach (BundleTimelineModel timeline in bundleConfig.Timelines)
                             {
 								// One orchestrator is added per timeline; Activate, Deactivate and
 								// Reset reach each of them on this object.
 								timelineOrchestrator = this.gameObject.AddComponent<BundleTimelineOrchestrator>();
-                                timelineOrchestrator.Initialize(tm);
+                                timelineOrchestrator.Initialize(timeline);
                             }
                         }
                         else
