@@ -24,7 +24,7 @@ public class ContentsHelperLansato
         List<MediaContentSDKModel> mediaContents = null;
         if(experiencesDescriptor != null && experiencesDescriptor.MediaContents != null && experiencesDescriptor.MediaContents.Count > 0)
         {
-            mediaContents = (from mc in experiencesDescriptor.MediaContents where activeMediaContentsIDs.Contains(mc.Id) select mc).ToList();
+            mediaContents = (from mediaContent in experiencesDescriptor.MediaContents where activeMediaContentsIDs.Contains(mediaContent.Id) select mediaContent).ToList();
         }
 
         return LocalFilesAdapter.ToLocalFiles(mediaContents);
@@ -41,17 +41,17 @@ public class ContentsHelperLansato
         // Only the first group is read; experiences in any later group contribute no ids.
         if (experiencesDescriptor.ExperienceGroups != null && experiencesDescriptor.ExperienceGroups.Count > 0)
         {
-            foreach (ExperienceSDKModel ex in experiencesDescriptor.ExperienceGroups[0].Experiences)
+            foreach (ExperienceSDKModel experience in experiencesDescriptor.ExperienceGroups[0].Experiences)
             {
-                mediaContentIds.AddRange(GetMediaContentIds(ex));
+                mediaContentIds.AddRange(GetMediaContentIds(experience));
             }
         }
 
         if (experiencesDescriptor.Experiences != null)
         {
-            foreach (ExperienceSDKModel ex in experiencesDescriptor.Experiences)
+            foreach (ExperienceSDKModel experience in experiencesDescriptor.Experiences)
             {
-                mediaContentIds.AddRange(GetMediaContentIds(ex));
+                mediaContentIds.AddRange(GetMediaContentIds(experience));
             }
         }
 
@@ -64,9 +64,9 @@ public class ContentsHelperLansato
 
         if (experiences != null)
         {
-            foreach (ExperienceSDKModel ex in experiences)
+            foreach (ExperienceSDKModel experience in experiences)
             {
-                mediaContentIds.AddRange(GetMediaContentIds(ex));
+                mediaContentIds.AddRange(GetMediaContentIds(experience));
             }
         }
 
@@ -86,9 +86,9 @@ public class ContentsHelperLansato
 
         if (experience.Contents != null)
         {
-            foreach (ContentSDKModel con in experience.Contents)
+            foreach (ContentSDKModel content in experience.Contents)
             {
-                mediaContentIds.AddRange(GetMediaContentIds(con));
+                mediaContentIds.AddRange(GetMediaContentIds(content));
             }
         }
 
@@ -122,7 +122,7 @@ public class ContentsHelperLansato
 
             if (content.GeoMarkers != null)
             {
-                mediaContentIds.AddRange((from id in content.GeoMarkers select (long)id.ImageMCId).ToList());
+                mediaContentIds.AddRange((from geoMarker in content.GeoMarkers select (long)geoMarker.ImageMCId).ToList());
             }
 
             #endregion GeoMarkers
@@ -133,9 +133,9 @@ public class ContentsHelperLansato
             {
                 // Each marker contributes three ids, one image, one xml and one dat, so two
                 // markers add six entries before duplicates are removed.
-                mediaContentIds.AddRange((from id in content.Markers select (long)id.ImageMCId).ToList());
-                mediaContentIds.AddRange((from id in content.Markers select (long)id.XmlMCId).ToList());
-                mediaContentIds.AddRange((from id in content.Markers select (long)id.DatMCId).ToList());
+                mediaContentIds.AddRange((from marker in content.Markers select (long)marker.ImageMCId).ToList());
+                mediaContentIds.AddRange((from marker in content.Markers select (long)marker.XmlMCId).ToList());
+                mediaContentIds.AddRange((from marker in content.Markers select (long)marker.DatMCId).ToList());
             }
 
             #endregion Markers
@@ -144,7 +144,7 @@ public class ContentsHelperLansato
 
             if (content.UserDefinedMarkers != null)
             {
-                mediaContentIds.AddRange((from id in content.UserDefinedMarkers select (long)id.MaskMCId).ToList());
+                mediaContentIds.AddRange((from userDefinedMarker in content.UserDefinedMarkers select (long)userDefinedMarker.MaskMCId).ToList());
             }
 
             #endregion UserDefinedMarkers
@@ -153,7 +153,7 @@ public class ContentsHelperLansato
 
             if (content.Skins != null)
             {
-                mediaContentIds.AddRange((from id in content.Skins select (long)id.ImageMCId).ToList());
+                mediaContentIds.AddRange((from skin in content.Skins select (long)skin.ImageMCId).ToList());
             }
 
             #endregion Skins
