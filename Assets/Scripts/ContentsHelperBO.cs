@@ -5,9 +5,7 @@ public class ContentsHelperBO
 {
     public static ContentData JsonToContentData(string json)
     {
-        ContentData return_value = new ContentData();
-
-        return return_value;
+        return new ContentData();
     }
 
     /// <summary>
