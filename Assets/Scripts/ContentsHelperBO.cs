@@ -22,7 +22,7 @@ public class ContentsHelperBO
         // Markers sit under persistentDataPath/markerId/groupId/contentId, and AR files sit in the
         // group folder.
         string pathPrefix = Application.persistentDataPath + "/";
-        string pathSufix = "/";
+        string folderPath = "/";
 
         // The dat and xml files live at the root, and file_dat and file_xml must not be null.
         data.file_dat.localpath = pathPrefix;
@@ -38,23 +38,23 @@ public class ContentsHelperBO
         {
             foreach (ARMarker marker in data.markers)
             {
-                pathSufix = pathPrefix + marker.id;
-                return_value.folders.Add(pathSufix);
+                folderPath = pathPrefix + marker.id;
+                return_value.folders.Add(folderPath);
 
                 if (marker.contentgroups != null && marker.contentgroups.Count > 0)
                 {
                     foreach (ContentGroup group in marker.contentgroups)
                     {
-                        // pathSufix is reset for each group so the AR files below land in the
+                        // folderPath is reset for each group so the AR files below land in the
                         // group folder, not in the last content folder.
-                        pathSufix = pathPrefix + marker.id + "/" + group.id;
-                        return_value.folders.Add(pathSufix);
+                        folderPath = pathPrefix + marker.id + "/" + group.id;
+                        return_value.folders.Add(folderPath);
 
                         if (group.ar != null && group.ar.Count > 0)
                         {
                             foreach (DataFile datafile in group.ar)
                             {
-                                datafile.localpath = pathSufix + "/";
+                                datafile.localpath = folderPath + "/";
                                 return_value.dataFiles.Add(datafile);
                                 return_value.files.Add(datafile.localpath + datafile.name);
                             }
@@ -65,14 +65,14 @@ public class ContentsHelperBO
                         {
                             foreach (Content content in group.contents)
                             {
-                                pathSufix = pathPrefix + marker.id + "/" + group.id + "/" + content.id;
-                                return_value.folders.Add(pathSufix);
+                                folderPath = pathPrefix + marker.id + "/" + group.id + "/" + content.id;
+                                return_value.folders.Add(folderPath);
 
                                 if (content.fs != null && content.fs.Count > 0)
                                 {
                                     foreach (DataFile datafile in content.fs)
                                     {
-                                        datafile.localpath = pathSufix + "/";
+                                        datafile.localpath = folderPath + "/";
                                         return_value.dataFiles.Add(datafile);
                                         return_value.files.Add(datafile.localpath + datafile.name);
                                     }
