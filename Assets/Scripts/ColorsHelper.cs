@@ -7,8 +7,7 @@ public class ColorsHelper
     {
         // Alpha is dropped; output is six uppercase digits with no '#', e.g. (255,128,0) gives
         // "FF8000".
-        string hex = color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-        return hex;
+        return color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
     }
 
     /// <summary>
