@@ -163,9 +163,7 @@ public static class FileSystemHelper
 
 	public static List<string> GetAllFoldersUnderPath (string path)
 	{
-		var folders = System.IO.Directory.GetDirectories(path, "*", SearchOption.AllDirectories).ToList();
-
-		return folders;
+		return System.IO.Directory.GetDirectories(path, "*", SearchOption.AllDirectories).ToList();
 	}
 
 	/// <summary>
@@ -230,9 +228,7 @@ public static class FileSystemHelper
 	/// </summary>
 	public static List<string> GetAllFilenamesOnThisFolder(string path)
 	{
-		List<string> filenames = Directory.GetFiles(path, "*", SearchOption.AllDirectories).Select(f => Path.GetFileNameWithoutExtension(f)).ToList();
-
-		return filenames;
+		return Directory.GetFiles(path, "*", SearchOption.AllDirectories).Select(f => Path.GetFileNameWithoutExtension(f)).ToList();
 	}
 
 	/// <summary>
