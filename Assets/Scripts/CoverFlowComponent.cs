@@ -154,7 +154,7 @@ public class CoverFlowComponent : MonoBehaviour {
             Application.Quit();
         }
         // Escape quits only once 0.5 s have passed after backButtonReady was cleared.
-        if (!backButtonReady && (Time.time > backButtonPressedTime + 0.5f))
+        if (!backButtonReady && (Time.time > backButtonPressedTime + BACK_KEY_COOLDOWN))
         {
             backButtonReady = true;
             backButtonPressedTime = 0f;
