@@ -410,8 +410,8 @@ public class CoverFlowComponent : MonoBehaviour {
 			// With 5 nodes the middle is 2; alpha falls 0.4 per node away, so 1, 0.6, 0.2, then
 			// negative further out.
 			int middleIndex = (nodes.Count - 1) / 2;
-			int middleList = (middleIndex) - currentNodeIndex[i];
-			float alpha = 1.0f - Mathf.Abs(middleList) * 0.4f;
+			int nodesFromMiddle = (middleIndex) - currentNodeIndex[i];
+			float alpha = 1.0f - Mathf.Abs(nodesFromMiddle) * 0.4f;
             if (inFullScreenMode)
             {
                 alpha = 0f;
