@@ -86,12 +86,12 @@ public class DescriptorsHelper {
         //GET FILENAMES FOR DIRECTORIES
         List<string> filenameOfDescriptors = FileSystemHelper.GetAllFilenamesOnThisFolder(path);
         //GET THE LOCAL DESCRIPTOR BY SEARCHING BY THE REQUEST HASH CODE
-        string response = filenameOfDescriptors.Where(f => f == requestHash).SingleOrDefault();
-        // When no file matches, response is null and the path ends in just the extension.
-        response = Application.persistentDataPath + DESCRIPTORS_FOLDER + response + DESCRIPTORS_FILE_EXTENSION;
+        string descriptorFile = filenameOfDescriptors.Where(f => f == requestHash).SingleOrDefault();
+        // When no file matches, descriptorFile is null and the path ends in just the extension.
+        descriptorFile = Application.persistentDataPath + DESCRIPTORS_FOLDER + descriptorFile + DESCRIPTORS_FILE_EXTENSION;
         GetExperiencesServiceResponse descriptor = new GetExperiencesServiceResponse();
         //PARSE INTO EXPERIENCE OBJECT
-        string firstLineOfDescriptor = FileSystemHelper.GetFirstLineOfTextFromFile(response);
+        string firstLineOfDescriptor = FileSystemHelper.GetFirstLineOfTextFromFile(descriptorFile);
         // Only the first line is parsed; the writer stores the whole JSON as a single line, and an
         // empty file yields an empty descriptor.
         if (!string.IsNullOrEmpty(firstLineOfDescriptor))
