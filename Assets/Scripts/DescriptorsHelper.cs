@@ -166,9 +166,9 @@ public class DescriptorsHelper {
                 //REMOVED OBJECTS SAVED IN PREVIOUS STEP
                 if (experiencesToRemove != null && experiencesToRemove.Count > 0)
                 {
-                    foreach (ExperienceSDKModel ex in experiencesToRemove)
+                    foreach (ExperienceSDKModel experience in experiencesToRemove)
                     {
-                        customDescriptor.Experiences.Remove(ex);
+                        customDescriptor.Experiences.Remove(experience);
                     }
                 }
 
@@ -182,9 +182,9 @@ public class DescriptorsHelper {
                 }
 
                 //GET HASH CODE
-                string req = GetRequestHashCode(customSetup);
+                string requestHash = GetRequestHashCode(customSetup);
                 //SET LOCAL DESCRIPTOR
-                SetLansatoLocalDescriptor(req, customDescriptor);
+                SetLansatoLocalDescriptor(requestHash, customDescriptor);
             }//end foreach (ExperienceSetModel set in setup.ExperienceSets)
         }//end if (setup.ExperienceSets != null && setup.ExperienceSets.Count > 0)
 
@@ -231,9 +231,9 @@ public class DescriptorsHelper {
                 }
 
                 //GET HASH CODE
-                string req = GetRequestHashCode(customSetup);
+                string requestHash = GetRequestHashCode(customSetup);
                 //SET LOCAL DESCRIPTOR
-                SetLansatoLocalDescriptor(req, customDescriptor);
+                SetLansatoLocalDescriptor(requestHash, customDescriptor);
             }//end foreach (ExperienceSetModel set in setup.ExperienceGroupSets)
         }//end if (setup.ExperienceGroupSets != null && setup.ExperienceGroupSets.Count > 0)
     }
