@@ -133,8 +133,7 @@ public class ExperienceOrchestratorBase : MonoBehaviour
         List<ExperienceStep> expSteps = new List<ExperienceStep>();
 
         if (activeContents.Any(cont => cont.Configurations.Any(c => c.GalleryMode == GalleryModeType.Gallery))) {
-            ExperienceStep galleryStep = CreateGalleryExperienceStep(activeContents);
-            expSteps.Add(galleryStep);
+            expSteps.Add(CreateGalleryExperienceStep(activeContents));
         }
 
 
