@@ -56,10 +56,10 @@ public class ActivationComponent : MonoBehaviour {
 		// Every ActivationComponent on the object fires, in component order, so several actions
 		// can chain from one trigger.
 		if (obj.GetComponents<ActivationComponent>() != null) {
-			ActivationComponent[] methods = obj.GetComponents<ActivationComponent> ();		
-			if (methods.Length > 0) {
-				for (int i=0; i < methods.Length; i++) {
-					methods[i].Activate ();
+			ActivationComponent[] activations = obj.GetComponents<ActivationComponent> ();		
+			if (activations.Length > 0) {
+				for (int i=0; i < activations.Length; i++) {
+					activations[i].Activate ();
 				}
 			}
 		}
