@@ -30,8 +30,7 @@ public class DateTimeHelper
     /// </summary>
     public static long GetDateFromString(string date)
     {
-        DateTime parsedDate = DateTime.Parse(date);
-        return parsedDate.Ticks;
+        return DateTime.Parse(date).Ticks;
     }
 
     /// <summary>
